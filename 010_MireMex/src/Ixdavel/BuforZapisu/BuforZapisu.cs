@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using MireMex.Model.Zrodla;
+
+namespace MireMex.Ixdavel.BuforZapisu
+{
+    public class BuforZapisu
+    {
+        private static BuforZapisu _instance;
+        public static BuforZapisu Instance
+        {
+            get{ return _instance ?? (_instance = new BuforZapisu()); }
+        }
+
+        private Dictionary<string, PozycjaBuforaZapisu> _zapisaneWartosci = new Dictionary<string, PozycjaBuforaZapisu>();
+
+        private static readonly System.Security.Cryptography.MD5 Md5 = System.Security.Cryptography.MD5.Create();
+
+        private BuforZapisu()
+        {
+        }
+
+        public string PobierzWartosc(IZrodlo zrodlo, string miara, string zapytanie)
+        {
+            string zapytanieMD5 = GetMD5(zapytanie);
+            int counter = 0;
+            string hashstr = zapytanieMD5 + (counter > 0 ? "_" + counter : "");
+            // The same query under another source or measure takes the next key in turn: the hash
+            // itself, then hash_1, hash_2 and so on. The search stops at the first absent key and
+            // returns null.
+            while(_zapisaneWartosci.ContainsKey(hashstr))
+            {
+                if (_zapisaneWartosci[hashstr].Zrodlo.Porownaj(zrodlo) &&
+                    _zapisaneWartosci[hashstr].Miara == miara)
+                    return _zapisaneWartosci[hashstr].Wartosc;
+                counter++;
+                hashstr = zapytanieMD5 + (counter > 0 ? "_" + counter : "");
+            }
+            return null;
+        }
+
+        public void ZapiszWartosc(IZrodlo zrodlo, string zapytanie, string miara, string wartosc)
+        {
+            string zapytanieMD5 = GetMD5(zapytanie);
+            int counter = 0;
+            string hashstr = zapytanieMD5 + (counter > 0 ? "_" + counter : "");
+            while (_zapisaneWartosci.ContainsKey(hashstr))
+            {
+                if (_zapisaneWartosci[hashstr].Zrodlo.Porownaj(zrodlo) &&
+                    _zapisaneWartosci[hashstr].Miara == miara)
+                {
+                    _zapisaneWartosci[hashstr].Wartosc = wartosc;
+                    return;
+                }
+                counter++;
+                hashstr = zapytanieMD5 + (counter > 0 ? "_" + counter : "");
+            }
+            // This is reached only when no entry matches, so hashstr is the first unused suffix.
+            _zapisaneWartosci.Add(hashstr, new PozycjaBuforaZapisu(zrodlo, miara, wartosc));
+        }
+
+        public void WyczyscBufor(IZrodlo zrodlo)
+        {
+            // Keys are gathered first because removing from the dictionary while enumerating its
+            // Keys throws InvalidOperationException.
+            List<string> klucze = new List<string>();
+            foreach(var k in _zapisaneWartosci.Keys)
+            {
+                if (_zapisaneWartosci[k].Zrodlo.Porownaj(zrodlo))
+                    klucze.Add(k);
+            }
+            foreach(var k in klucze)
+            {
+                _zapisaneWartosci.Remove(k);
+            }
+        }
+
+        public void WyczyscBufor()
+        {
+            _zapisaneWartosci = new Dictionary<string, PozycjaBuforaZapisu>();
+        }
+
+        public string GetMD5(string str)
+        {
+            // The 16 hash bytes become uppercase hex pairs joined by hyphens, giving 47
+            // characters: 32 hex digits and 15 hyphens.
+            return BitConverter.ToString(Md5.ComputeHash(Encoding.UTF8.GetBytes(str)));
+        }
+    }
+}

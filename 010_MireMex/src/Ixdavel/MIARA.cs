@@ -1,0 +1,6 @@
+namespace Ixdavel
+{
+    public class MIARA
+    {
+    }
+}
