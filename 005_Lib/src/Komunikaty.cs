@@ -40,6 +40,15 @@ namespace Lib
 		/// Przekazuje komunikat o wystapieniu bledu
 		/// </summary>
 		/// <param name="text">Tresc komunikatu</param>
+		public static void ShowError(string text)
+		{
+			Komunikaty.ShowError(text, null);
+		}
+
+		/// <summary>
+		/// Przekazuje komunikat o wystapieniu bledu
+		/// </summary>
+		/// <param name="text">Tresc komunikatu</param>
 		public static void ShowError(List<string> text)
 		{
 			StringBuilder msg = new StringBuilder();

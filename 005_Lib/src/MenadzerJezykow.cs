@@ -22,12 +22,13 @@ namespace Lib
 
         public enum Project
         {
-            MireMex, Aktualizator, AktualizatorStarter, AktualizatorStarterLight, CubeProcessor, Registry, Serwery, Tools, ExcelConnector, Lib, Licencja
+            MireMex, Aktualizator, AktualizatorStarter, AktualizatorStarterLight, CubeProcessor, Registry, Serwery, Tools, ExcelConnector, Lib, Licencja,
+            IxdavelArchitekt = MireMex, IxdavelRejestracja = Registry, Launcher_licencja = Licencja, ProgramBazowy = Serwery, ProjektLib = Serwery, MapViewer = Serwery
         }
 
         public enum Typ
         {
-            Dialog, Control, Class
+            Dialog, Control, Class, Message = Class, Messages = Class
         }
 
         private XmlDocument _doc;

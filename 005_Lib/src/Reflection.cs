@@ -12,7 +12,7 @@ namespace Lib
 		/// <summary>
 		/// Unlike the property helpers, exceptions reach the caller.
 		/// </summary>
-		public static object InvokeMethod(object obj, string name, object[] args)
+		public static object InvokeMethod(object obj, string name, params object[] args)
 		{
 			return obj.GetType().InvokeMember( name, BindingFlags.InvokeMethod, null, obj, args);
 		}
@@ -33,7 +33,7 @@ namespace Lib
 			}
 		}
 
-		public static object GetProperty(object obj, string name, object[] args)
+		public static object GetProperty(object obj, string name, params object[] args)
 		{
 			try
 			{

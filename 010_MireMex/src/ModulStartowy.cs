@@ -203,13 +203,13 @@ namespace MireMex
 
                     switch (MenadzerJezykow.InstallLanguage)
                     {
-                        case MenadzerJezykow.Lang.Niemiecki:
+                        case MenadzerJezykow.Lang.de:
                             jezykStr = "_DE";
                             break;
-                        case MenadzerJezykow.Lang.Angielski:
+                        case MenadzerJezykow.Lang.en:
                             jezykStr = "_EN";
                             break;
-                        case MenadzerJezykow.Lang.Polski:
+                        case MenadzerJezykow.Lang.pl:
                         default:
                             jezykStr = "_PL";
                             break;
@@ -286,13 +286,13 @@ namespace MireMex
                 // listed get the Polish names.
                 switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                 {
-                    case MenadzerJezykow.Lang.Niemiecki:
+                    case MenadzerJezykow.Lang.de:
                         _connector = new ExcelConnector.ExcelConnector(ExcelConnector.RCNames.GermanNames, application);
                         break;
-                    case MenadzerJezykow.Lang.Angielski:
+                    case MenadzerJezykow.Lang.en:
                         _connector = new ExcelConnector.ExcelConnector(ExcelConnector.RCNames.EnglishNames, application);
                         break;
-                    case MenadzerJezykow.Lang.Polski:
+                    case MenadzerJezykow.Lang.pl:
                     default:
                         _connector = new ExcelConnector.ExcelConnector(ExcelConnector.RCNames.PolishNames, application);
                         break;
@@ -1371,13 +1371,13 @@ namespace MireMex
             string lang;
             switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
             {
-                case MenadzerJezykow.Lang.Niemiecki:
+                case MenadzerJezykow.Lang.de:
                     lang = "_de";
                     break;
-                case MenadzerJezykow.Lang.Angielski:
+                case MenadzerJezykow.Lang.en:
                     lang = "_en";
                     break;
-                case MenadzerJezykow.Lang.Polski:
+                case MenadzerJezykow.Lang.pl:
                 default:
                     lang = "";
                     break;
@@ -1398,13 +1398,13 @@ namespace MireMex
                             {
                                 switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                                 {
-                                    case MenadzerJezykow.Lang.Niemiecki:
+                                    case MenadzerJezykow.Lang.de:
                                         retVal = MireMex.Properties.Resources.Ribbon_de_XAB;
                                         break;
-                                    case MenadzerJezykow.Lang.Angielski:
+                                    case MenadzerJezykow.Lang.en:
                                         retVal = MireMex.Properties.Resources.Ribbon_en_XAB;
                                         break;
-                                    case MenadzerJezykow.Lang.Polski:
+                                    case MenadzerJezykow.Lang.pl:
                                     default:
                                         retVal = MireMex.Properties.Resources.Ribbon_XAB;
                                         break;
@@ -1418,13 +1418,13 @@ namespace MireMex
                             {
                                 switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                                 {
-                                    case MenadzerJezykow.Lang.Niemiecki:
+                                    case MenadzerJezykow.Lang.de:
                                         retVal = MireMex.Properties.Resources.Ribbon_de_XAE;
                                         break;
-                                    case MenadzerJezykow.Lang.Angielski:
+                                    case MenadzerJezykow.Lang.en:
                                         retVal = MireMex.Properties.Resources.Ribbon_en_XAE;
                                         break;
-                                    case MenadzerJezykow.Lang.Polski:
+                                    case MenadzerJezykow.Lang.pl:
                                     default:
                                         retVal = MireMex.Properties.Resources.Ribbon_XAE;
                                         break;
@@ -1438,13 +1438,13 @@ namespace MireMex
                             {
                                 switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                                 {
-                                    case MenadzerJezykow.Lang.Niemiecki:
+                                    case MenadzerJezykow.Lang.de:
                                         retVal = MireMex.Properties.Resources.Ribbon_de_XAP;
                                         break;
-                                    case MenadzerJezykow.Lang.Angielski:
+                                    case MenadzerJezykow.Lang.en:
                                         retVal = MireMex.Properties.Resources.Ribbon_en_XAP;
                                         break;
-                                    case MenadzerJezykow.Lang.Polski:
+                                    case MenadzerJezykow.Lang.pl:
                                     default:
                                         retVal = MireMex.Properties.Resources.Ribbon_XAP;
                                         break;
@@ -1458,13 +1458,13 @@ namespace MireMex
                             {
                                 switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                                 {
-                                    case MenadzerJezykow.Lang.Niemiecki:
+                                    case MenadzerJezykow.Lang.de:
                                         retVal = MireMex.Properties.Resources.Ribbon_de_XASB;
                                         break;
-                                    case MenadzerJezykow.Lang.Angielski:
+                                    case MenadzerJezykow.Lang.en:
                                         retVal = MireMex.Properties.Resources.Ribbon_en_XASB;
                                         break;
-                                    case MenadzerJezykow.Lang.Polski:
+                                    case MenadzerJezykow.Lang.pl:
                                     default:
                                         retVal = MireMex.Properties.Resources.Ribbon_XASB;
                                         break;
@@ -2554,9 +2554,9 @@ namespace MireMex
             {
                 switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                 {
-                    case MenadzerJezykow.Lang.Angielski: _connector.WstawFunkcje("=FA()"); break;
-                    case MenadzerJezykow.Lang.Niemiecki: _connector.WstawFunkcje("=FB()"); break;
-                    case MenadzerJezykow.Lang.Polski:
+                    case MenadzerJezykow.Lang.en: _connector.WstawFunkcje("=FA()"); break;
+                    case MenadzerJezykow.Lang.de: _connector.WstawFunkcje("=FB()"); break;
+                    case MenadzerJezykow.Lang.pl:
                     default: _connector.WstawFunkcje("=FK()"); break;
                 }
             }
@@ -2572,9 +2572,9 @@ namespace MireMex
             {
                 switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                 {
-                    case MenadzerJezykow.Lang.Angielski: _connector.WstawFunkcje("=FAD()"); break;
-                    case MenadzerJezykow.Lang.Niemiecki: _connector.WstawFunkcje("=FBD()"); break;
-                    case MenadzerJezykow.Lang.Polski:
+                    case MenadzerJezykow.Lang.en: _connector.WstawFunkcje("=FAD()"); break;
+                    case MenadzerJezykow.Lang.de: _connector.WstawFunkcje("=FBD()"); break;
+                    case MenadzerJezykow.Lang.pl:
                     default: _connector.WstawFunkcje("=FKD()"); break;
                 }
             }
@@ -2595,29 +2595,29 @@ namespace MireMex
                         // nothing.
                         switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                         {
-                            case MenadzerJezykow.Lang.Polski: Connector.WstawFunkcje("=MIARAX()"); break;
-                            case MenadzerJezykow.Lang.Niemiecki: Connector.WstawFunkcje("=KZAHLX()"); break;
+                            case MenadzerJezykow.Lang.pl: Connector.WstawFunkcje("=MIARAX()"); break;
+                            case MenadzerJezykow.Lang.de: Connector.WstawFunkcje("=KZAHLX()"); break;
                         }
                         break;
                     case "D":
                         switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                         {
-                            case MenadzerJezykow.Lang.Polski: Connector.WstawFunkcje("=MIARAD()"); break;
-                            case MenadzerJezykow.Lang.Niemiecki: Connector.WstawFunkcje("=MIARAD()"); break;
+                            case MenadzerJezykow.Lang.pl: Connector.WstawFunkcje("=MIARAD()"); break;
+                            case MenadzerJezykow.Lang.de: Connector.WstawFunkcje("=MIARAD()"); break;
                         }
                         break;
                     case "E":
                         switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                         {
-                            case MenadzerJezykow.Lang.Polski: Connector.WstawFunkcje("=MIARAE()"); break;
-                            case MenadzerJezykow.Lang.Niemiecki: Connector.WstawFunkcje("=KZAHLE()"); break;
+                            case MenadzerJezykow.Lang.pl: Connector.WstawFunkcje("=MIARAE()"); break;
+                            case MenadzerJezykow.Lang.de: Connector.WstawFunkcje("=KZAHLE()"); break;
                         }
                         break;
                     case "":
                         switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                         {
-                            case MenadzerJezykow.Lang.Polski: Connector.WstawFunkcje("=MIARA()"); break;
-                            case MenadzerJezykow.Lang.Niemiecki: Connector.WstawFunkcje("=KZAHL()"); break;
+                            case MenadzerJezykow.Lang.pl: Connector.WstawFunkcje("=MIARA()"); break;
+                            case MenadzerJezykow.Lang.de: Connector.WstawFunkcje("=KZAHL()"); break;
                         }
                         break;
                 }
@@ -2634,8 +2634,8 @@ namespace MireMex
             {
                 switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                 {
-                    case MenadzerJezykow.Lang.Polski: Connector.WstawFunkcje("=ZMIARA()"); break;
-                    case MenadzerJezykow.Lang.Niemiecki: Connector.WstawFunkcje("=ZKZAHL()"); break;
+                    case MenadzerJezykow.Lang.pl: Connector.WstawFunkcje("=ZMIARA()"); break;
+                    case MenadzerJezykow.Lang.de: Connector.WstawFunkcje("=ZKZAHL()"); break;
                 }
             }
             catch (Exception ex)
@@ -2650,8 +2650,8 @@ namespace MireMex
             {
                 switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                 {
-                    case MenadzerJezykow.Lang.Polski: Connector.WstawFunkcje("=OMIARA()"); break;
-                    case MenadzerJezykow.Lang.Niemiecki: Connector.WstawFunkcje("=OKZAHL()"); break;
+                    case MenadzerJezykow.Lang.pl: Connector.WstawFunkcje("=OMIARA()"); break;
+                    case MenadzerJezykow.Lang.de: Connector.WstawFunkcje("=OKZAHL()"); break;
                 }
             }
             catch (Exception ex)
@@ -2691,8 +2691,8 @@ namespace MireMex
             {
                 switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                 {
-                    case MenadzerJezykow.Lang.Polski: Connector.WstawFunkcje("=XFILTR()"); break;
-                    case MenadzerJezykow.Lang.Niemiecki: Connector.WstawFunkcje("=XFILTER()"); break;
+                    case MenadzerJezykow.Lang.pl: Connector.WstawFunkcje("=XFILTR()"); break;
+                    case MenadzerJezykow.Lang.de: Connector.WstawFunkcje("=XFILTER()"); break;
                 }
             }
             catch (Exception ex)
@@ -2802,9 +2802,9 @@ namespace MireMex
 
                 switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                 {
-                    case MenadzerJezykow.Lang.Niemiecki: fileName = "xelfinpomoc_de.chm"; break;
-                    case MenadzerJezykow.Lang.Angielski: fileName = "xelfinpomoc_en.chm"; break;
-                    case MenadzerJezykow.Lang.Polski:
+                    case MenadzerJezykow.Lang.de: fileName = "xelfinpomoc_de.chm"; break;
+                    case MenadzerJezykow.Lang.en: fileName = "xelfinpomoc_en.chm"; break;
+                    case MenadzerJezykow.Lang.pl:
                     default: fileName = "xelfinpomoc_pl.chm"; break;
                 }
 
@@ -2838,8 +2838,8 @@ namespace MireMex
             string jezykStr = "_pl";
             switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
             {
-                case MenadzerJezykow.Lang.Niemiecki: jezykStr = "_de"; break;
-                case MenadzerJezykow.Lang.Angielski: jezykStr = "_en"; break;
+                case MenadzerJezykow.Lang.de: jezykStr = "_de"; break;
+                case MenadzerJezykow.Lang.en: jezykStr = "_en"; break;
             }
 
             if (!File.Exists(Sciezki.InstallPath + "xelfinpodrecznik" + jezykStr + ".pdf"))

@@ -1,4 +1,4 @@
-namespace Properties
+namespace Lib.Properties
 {
 	using System.CodeDom.Compiler;
 	using System.ComponentModel;

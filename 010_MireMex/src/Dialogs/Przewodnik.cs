@@ -153,10 +153,10 @@ namespace MireMex.Dialogs
                 var jezyk = "";
                 switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                 {
-                    case MenadzerJezykow.Lang.DE:
+                    case MenadzerJezykow.Lang.de:
                         jezyk = "_DE";
                         break;
-                    case MenadzerJezykow.Lang.EN:
+                    case MenadzerJezykow.Lang.en:
                         jezyk = "_EN";
                         break;
                 }

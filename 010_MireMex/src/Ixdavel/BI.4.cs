@@ -451,7 +451,7 @@ namespace Ixdavel
             // Only German switches the function name to KZAHLD; every other language uses MIARAD.
             switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
             {
-                case Lib.MenadzerJezykow.Lang.Niemiecki:
+                case Lib.MenadzerJezykow.Lang.de:
                     miaraD = "KZAHLD";
                     break;
                 default:

@@ -27,8 +27,8 @@ namespace Ixdavel
             string sNazwaFunkcji = "MIARA";
             switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
             {
-                case MenadzerJezykow.Lang.PL: sNazwaFunkcji = "MIARA"; break;
-                case MenadzerJezykow.Lang.DE: sNazwaFunkcji = "KZAHL"; break;
+                case MenadzerJezykow.Lang.pl: sNazwaFunkcji = "MIARA"; break;
+                case MenadzerJezykow.Lang.de: sNazwaFunkcji = "KZAHL"; break;
             }
 
             // Each selected cell is processed on its own, so a cell with no OLAP source shows its
@@ -77,8 +77,8 @@ namespace Ixdavel
             string sNazwaFunkcji = "MIARAX";
             switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
             {
-                case MenadzerJezykow.Lang.PL: sNazwaFunkcji = "MIARAX"; break;
-                case MenadzerJezykow.Lang.DE: sNazwaFunkcji = "KZAHLX"; break;
+                case MenadzerJezykow.Lang.pl: sNazwaFunkcji = "MIARAX"; break;
+                case MenadzerJezykow.Lang.de: sNazwaFunkcji = "KZAHLX"; break;
             }
 
             foreach (ExcelRange rZaznaczony in aZaznaczone)
@@ -187,8 +187,8 @@ namespace Ixdavel
             string sNazwaFunkcji = "MIARAX";
             switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
             {
-                case MenadzerJezykow.Lang.PL: sNazwaFunkcji = "MIARAX"; break;
-                case MenadzerJezykow.Lang.DE: sNazwaFunkcji = "KZAHLX"; break;
+                case MenadzerJezykow.Lang.pl: sNazwaFunkcji = "MIARAX"; break;
+                case MenadzerJezykow.Lang.de: sNazwaFunkcji = "KZAHLX"; break;
             }
 
             string sWarunek = "";
@@ -265,8 +265,8 @@ namespace Ixdavel
             string sNazwaFunkcji = "MIARAD";
             switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
             {
-                case MenadzerJezykow.Lang.PL: sNazwaFunkcji = "MIARAD"; break;
-                case MenadzerJezykow.Lang.DE: sNazwaFunkcji = "KZAHLD"; break;
+                case MenadzerJezykow.Lang.pl: sNazwaFunkcji = "MIARAD"; break;
+                case MenadzerJezykow.Lang.de: sNazwaFunkcji = "KZAHLD"; break;
             }
 
             string sWarunek = "";
@@ -292,8 +292,8 @@ namespace Ixdavel
             string sNazwaFunkcji = "MIARA";
             switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
             {
-                case MenadzerJezykow.Lang.PL: sNazwaFunkcji = "MIARA"; break;
-                case MenadzerJezykow.Lang.DE: sNazwaFunkcji = "KZAHL"; break;
+                case MenadzerJezykow.Lang.pl: sNazwaFunkcji = "MIARA"; break;
+                case MenadzerJezykow.Lang.de: sNazwaFunkcji = "KZAHL"; break;
             }
 
             string sWarunek = "";

@@ -512,11 +512,11 @@ namespace Ixdavel
                 default:
                     switch(Managers.MenadzerKonfiguracji.Instance.Consts.Jezyk)
                     {
-                        case MenadzerJezykow.Lang.PL:
+                        case MenadzerJezykow.Lang.pl:
                             return "ROK";
-                        case MenadzerJezykow.Lang.DE:
+                        case MenadzerJezykow.Lang.de:
                             return "YAHR";
-                        case MenadzerJezykow.Lang.EN:
+                        case MenadzerJezykow.Lang.en:
                             return "YEAR";
                     }
                     return "ROK";
@@ -536,11 +536,11 @@ namespace Ixdavel
                 default:
                     switch(Managers.MenadzerKonfiguracji.Instance.Consts.Jezyk)
                     {
-                        case MenadzerJezykow.Lang.PL:
+                        case MenadzerJezykow.Lang.pl:
                             return "MC";
-                        case MenadzerJezykow.Lang.DE:
+                        case MenadzerJezykow.Lang.de:
                             return "MONAT";
-                        case MenadzerJezykow.Lang.EN:
+                        case MenadzerJezykow.Lang.en:
                             return "MONTH";
                     }
                     return "MC";

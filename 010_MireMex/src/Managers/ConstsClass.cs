@@ -123,7 +123,7 @@ namespace MireMex.Managers
         private string patch_PrzypisujTworzoneModeleDoNastepujacegoLoginu = "";
 
 
-        private MenadzerJezykow.Lang jezyk = MenadzerJezykow.Lang.Polski;
+        private MenadzerJezykow.Lang jezyk = MenadzerJezykow.Lang.pl;
 
         //Wersje silnikow
         private string wersjaSilnikaSQLNCLI = "";
@@ -980,7 +980,7 @@ namespace MireMex.Managers
                 if (doc.GetAsString(node, "Jezyk") != "")
                     retObj.Jezyk = (MenadzerJezykow.Lang)Enum.Parse(typeof(MenadzerJezykow.Lang), doc.GetAsString(node, "Jezyk"));
                 else
-                    retObj.Jezyk = MenadzerJezykow.Lang.Polski;
+                    retObj.Jezyk = MenadzerJezykow.Lang.pl;
 
                 //Wersje silnikow
 

@@ -231,9 +231,9 @@ namespace MireMex.Managers
                     // Określenie jezyka
                     //
                     if (System.Globalization.CultureInfo.InstalledUICulture.TwoLetterISOLanguageName.ToUpper() == "DE")
-                        Lib.MenadzerJezykow.Instance.SetLang(Lib.MenadzerJezykow.Lang.DE);
+                        Lib.MenadzerJezykow.Instance.SetLang(Lib.MenadzerJezykow.Lang.de);
                     else
-                        Lib.MenadzerJezykow.Instance.SetLang(Lib.MenadzerJezykow.Lang.PL);
+                        Lib.MenadzerJezykow.Instance.SetLang(Lib.MenadzerJezykow.Lang.pl);
 
                     //
                     // Wyszukanie predefiniowanych katalogow storage i import

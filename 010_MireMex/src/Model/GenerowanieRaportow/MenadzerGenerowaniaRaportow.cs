@@ -1086,9 +1086,9 @@ namespace MireMex.Model.GenerowanieRaportow
                         {
                             switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                             {
-                                case Lib.MenadzerJezykow.Lang.PL: result[i, j] = string.Format("=SUMA({0})", formulaSuma); break;
-                                case Lib.MenadzerJezykow.Lang.DE: result[i, j] = string.Format("=SUMME({0})", formulaSuma); break;
-                                case Lib.MenadzerJezykow.Lang.EN: result[i, j] = string.Format("=SUM({0})", formulaSuma); break;
+                                case Lib.MenadzerJezykow.Lang.pl: result[i, j] = string.Format("=SUMA({0})", formulaSuma); break;
+                                case Lib.MenadzerJezykow.Lang.de: result[i, j] = string.Format("=SUMME({0})", formulaSuma); break;
+                                case Lib.MenadzerJezykow.Lang.en: result[i, j] = string.Format("=SUM({0})", formulaSuma); break;
                                 default: result[i, j] = string.Format("=SUMA({0})", formulaSuma); break;
                             }
                         }
@@ -1160,9 +1160,9 @@ namespace MireMex.Model.GenerowanieRaportow
                         {
                             switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                             {
-                                case Lib.MenadzerJezykow.Lang.PL: result[i, j] = string.Format("=SUMA({0})", formulaSuma); break;
-                                case Lib.MenadzerJezykow.Lang.DE: result[i, j] = string.Format("=SUMME({0})", formulaSuma); break;
-                                case Lib.MenadzerJezykow.Lang.EN: result[i, j] = string.Format("=SUM({0})", formulaSuma); break;
+                                case Lib.MenadzerJezykow.Lang.pl: result[i, j] = string.Format("=SUMA({0})", formulaSuma); break;
+                                case Lib.MenadzerJezykow.Lang.de: result[i, j] = string.Format("=SUMME({0})", formulaSuma); break;
+                                case Lib.MenadzerJezykow.Lang.en: result[i, j] = string.Format("=SUM({0})", formulaSuma); break;
                                 default: result[i, j] = string.Format("=SUMA({0})", formulaSuma); break;
                             }
                         }
