@@ -367,6 +367,7 @@ namespace Serwery
         /// <returns>zwaraca ConnectionString z hasłem jesli potrzeba</returns>
         public string UtworzConnectionString(bool pytaj, string bazaDanych)
         {
+            if (_autoryzacja.TypAutoryzacji == TypAutoryzacjiSQL.taAutoryzacjaZPytaniem || _autoryzacja.TypAutoryzacji == TypAutoryzacjiSQL.taAutoryzacjaSQL)
             {
                 // Returns null when credentials are missing and pytaj is false, or when the user
                 // cancels the dialog. The dialog is shown once, and the entered credentials are
@@ -624,12 +625,12 @@ namespace Serwery
 
         private static void MenadzerLogu_Add(string opisBledu, Exception ex)
         {
-            Log.Add(typeof(SerwerDanychMsSQL), LogObjects.Kategoria.Error, opisBledu, ex);
+            Log.Add(typeof(SerwerDanychMsSQL), Lib.LogObjects.Kategoria.Error, opisBledu, ex);
         }
 
         private static void MenadzerLogu_Add(string opisBledu, SqlCommand cmd, Exception ex)
         {
-            Log.Add(typeof(SerwerDanychMsSQL), LogObjects.Kategoria.Error, opisBledu, cmd, ex);
+            Log.Add(typeof(SerwerDanychMsSQL), Lib.LogObjects.Kategoria.Error, opisBledu, cmd, ex);
         }
         
         #endregion
