@@ -14,6 +14,7 @@ using System.Security.Policy;
 using System.Windows.Forms;
 using System.Xml;
 using Microsoft.Win32;
+using Lib;
 
 namespace Aktualizator
 {

@@ -1,4 +1,5 @@
 using Microsoft.Win32;
+using Lib;
 using System;
 using System.Windows.Forms;
 using System.Xml;
@@ -175,13 +176,13 @@ namespace Aktualizator
             switch (lang)
             {
                 case Lang.pl:
-                    _doc.LoadXml(Aktualizator.Properties.Resources.lang_pl);
+                    _doc.LoadXml(global::Aktualizator.Properties.Resources.lang_pl);
                     break;
                 case Lang.de:
-                    _doc.LoadXml(Aktualizator.Properties.Resources.lang_de);
+                    _doc.LoadXml(global::Aktualizator.Properties.Resources.lang_de);
                     break;
                 case Lang.en:
-                    _doc.LoadXml(Aktualizator.Properties.Resources.lang_en);
+                    _doc.LoadXml(global::Aktualizator.Properties.Resources.lang_en);
                     break;
             }
         }
