@@ -1,10 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Automation;
-using Soneta.AddIns;
-using Soneta.AddIns.Types;
-using Soneta.Business.Licence;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ExcelConnector
 {

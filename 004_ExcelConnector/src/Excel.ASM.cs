@@ -1,10 +1,4 @@
-using Excel = Microsoft.Office.Interop.Excel;
-using Office = Microsoft.Office.Core;
-using Soneta.AddIns;
-using Soneta.AddIns.Types;
-using Automation;
 using System.Windows.Forms;
-using Soneta.Business.Licence;
 
 namespace ExcelConnector
 {

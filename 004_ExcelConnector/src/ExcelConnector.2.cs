@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
-using ExcelConnector.Properties;
 using Lib;
 using Licencja;
 using MyReflection = Lib.Reflection;
@@ -43,7 +42,7 @@ namespace ExcelConnector
             if (ixdavelZarejestrowany)
             {
                 // program ixdavel powerpal został zarejestrowany
-                CreateMenuExcel2003_NewItem(_excel2003MenuBar, PoleceniaMenu.WlasciwosciSkoroszytow, @"&Właściwości skoroszytów...", false, "Alt+F3", Resource.excel2003_menu_ikona_wlasciwosci_skoroszytow, Resource.excel2003_mask_menu_ikona_wlasciwosci_skoroszytow, true);
+                CreateMenuExcel2003_NewItem(_excel2003MenuBar, PoleceniaMenu.WlasciwosciSkoroszytu, @"&Właściwości skoroszytów...", false, "Alt+F3", Resource.excel2003_menu_ikona_wlasciwosci_skoroszytow, Resource.excel2003_mask_menu_ikona_wlasciwosci_skoroszytow, true);
                 // tworzenie komend specyficznych wersji
                 if (_licencja.FeatureKonsollidacja)
                 {
@@ -51,9 +50,9 @@ namespace ExcelConnector
                     CreateMenuExcel2003_NewItem(_excel2003MenuBar, PoleceniaMenu.Konsolidacja, @"Konso&lidacja...", false, "", Resource.excel2003_menu_ikona_konsolidacja, Resource.excel2003_mask_menu_ikona_konsolidacja, false);
                 }
                 control = CreateMenuExcel2003_NewSubMenu(_excel2003MenuBar, @"&Odśwież", false);
-                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.OdswiezArkusz, @"&Arkusz", false, "Ctrl+F9", Resource.excel2003_menu_ikona_odswiez_arkusz, Resource.excel2003_mask_menu_ikona_odswiez_arkusz, true);
-                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.OdswiezSkoroszyt, @"&Skoroszyt", false, "Ctrl+Shift+F9", Resource.excel2003_menu_ikona_odswiez_skoroszyt, Resource.excel2003_mask_menu_ikona_odswiez_skoroszyt, true);
-                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.OdswiezWszystko, @"&Wszystko", false, "Ctrl+Shift+A", Resource.excel2003_menu_ikona_odswiez_wszystko, Resource.excel2003_mask_menu_ikona_odswiez_wszystko, true);
+                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.PrzeliczOdswiezArkusz, @"&Arkusz", false, "Ctrl+F9", Resource.excel2003_menu_ikona_odswiez_arkusz, Resource.excel2003_mask_menu_ikona_odswiez_arkusz, true);
+                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.PrzeliczOdswiezSkoroszyt, @"&Skoroszyt", false, "Ctrl+Shift+F9", Resource.excel2003_menu_ikona_odswiez_skoroszyt, Resource.excel2003_mask_menu_ikona_odswiez_skoroszyt, true);
+                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.PrzeliczOdswiezWszystko, @"&Wszystko", false, "Ctrl+Shift+A", Resource.excel2003_menu_ikona_odswiez_wszystko, Resource.excel2003_mask_menu_ikona_odswiez_wszystko, true);
                 // The Wyczyść bufor submenu is created when either flag is set, and each item
                 // inside checks its own flag, so the submenu never stays empty.
                 if (_licencja.FeatureWyczyscBufor || _licencja.FeatureWyczyscBuforSchematowKostek)
@@ -62,37 +61,37 @@ namespace ExcelConnector
                     control = CreateMenuExcel2003_NewSubMenu(_excel2003MenuBar, @"Wyczyść &bufor", true);
                     if (_licencja.FeatureWyczyscBufor)
                     {
-                        CreateMenuExcel2003_NewItem(control, PoleceniaMenu.WyczyscBufor, @"Wyczyść &bufor", false, "Ctrl+Shift+B", Resource.excel2003_menu_ikona_wyczysc_bufor, Resource.excel2003_mask_menu_ikona_wyczysc_bufor, true);
+                        CreateMenuExcel2003_NewItem(control, PoleceniaMenu.WyczyscBuforZapytan, @"Wyczyść &bufor", false, "Ctrl+Shift+B", Resource.excel2003_menu_ikona_wyczysc_bufor, Resource.excel2003_mask_menu_ikona_wyczysc_bufor, true);
                         CreateMenuExcel2003_NewItem(control, PoleceniaMenu.WyczyscBuforExcela, "Wyczyść bufor excela", false, "", Resource.excel2003_menu_ikona_wyczysc_bufor_excela, Resource.excel2003_mask_menu_ikona_wyczysc_bufor_excela, true);
                     }
                     if (_licencja.FeatureWyczyscBuforSchematowKostek)
                     {
-                        CreateMenuExcel2003_NewItem(control, PoleceniaMenu.WyczyscBuforKostek, @"Wyczyść bufor &kostek", false, "", Resource.excel2003_menu_ikona_wyczysc_bufor_kostek, Resource.excel2003_mask_menu_ikona_wyczysc_bufor_kostek, true);
+                        CreateMenuExcel2003_NewItem(control, PoleceniaMenu.WyczyscBuforSchematowKostek, @"Wyczyść bufor &kostek", false, "", Resource.excel2003_menu_ikona_wyczysc_bufor_kostek, Resource.excel2003_mask_menu_ikona_wyczysc_bufor_kostek, true);
                     }
                 }
-                CreateMenuExcel2003_NewItem(_excel2003MenuBar, PoleceniaMenu.KonfiguratorTrybowPracy, @"Ko&nfigurator trybów pracy...", false, "", Resource.excel2003_menu_ikona_konfiguracja, Resource.excel2003_mask_menu_ikona_konfiguracja, true);
+                CreateMenuExcel2003_NewItem(_excel2003MenuBar, PoleceniaMenu.Konfiguracja, @"Ko&nfigurator trybów pracy...", false, "", Resource.excel2003_menu_ikona_konfiguracja, Resource.excel2003_mask_menu_ikona_konfiguracja, true);
                 if (_licencja.FeatureZapiszDane)
                 {
                     // zapisywanie danych: Pal ADV, Pal EXP, Pal PRO
                     control = CreateMenuExcel2003_NewSubMenu(_excel2003MenuBar, @"&Zapisywanie danych", true);
-                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.ZapisywanieDanychZapiszArkusz, @"Zapisz &arkusz", false, "", Resource.excel2003_menu_ikona_zapisz_arkusz, Resource.excel2003_mask_menu_ikona_zapisz_arkusz, true);
-                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.ZapisywanieDanychZapiszSkoroszyt, @"Zapisz &skoroszyt", false, "", Resource.excel2003_menu_ikona_zapisz_skoroszyt, Resource.excel2003_mask_menu_ikona_zapisz_skoroszyt, true);
-                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.ZapisywanieDanychZapiszWszystko, @"Zapisz &wszystko", false, "", Resource.excel2003_menu_ikona_zapisz_wszystko, Resource.excel2003_mask_menu_ikona_zapisz_wszystko, true);
+                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.Zapisz_Arkusz, @"Zapisz &arkusz", false, "", Resource.excel2003_menu_ikona_zapisz_arkusz, Resource.excel2003_mask_menu_ikona_zapisz_arkusz, true);
+                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.Zapisz_Skoroszyt, @"Zapisz &skoroszyt", false, "", Resource.excel2003_menu_ikona_zapisz_skoroszyt, Resource.excel2003_mask_menu_ikona_zapisz_skoroszyt, true);
+                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.Zapisz_Pliki, @"Zapisz &wszystko", false, "", Resource.excel2003_menu_ikona_zapisz_wszystko, Resource.excel2003_mask_menu_ikona_zapisz_wszystko, true);
                 }
                 if (_licencja.FeaturePobierzDane)
                 {
                     // odczytywanie danych: wszystkie wersje poza Viewerem
                     control = CreateMenuExcel2003_NewSubMenu(_excel2003MenuBar, @"&Odczytywanie danych", false);
-                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.OdczytywanieDanychModeli, @"Pobierz dane do skoroszytu ze wszystkich model&i", false, "", Resource.excel2003_menu_ikona_odczyta_skoroszyt, Resource.excel2003_mask_menu_ikona_odczyta_skoroszyt, true);
-                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.OdczytywanieDanychSkoroszytow, @"Pobierz dane do wszystkich &skoroszytów", false, "", Resource.excel2003_menu_ikona_odczytaj_pliki, Resource.excel2003_mask_menu_ikona_odczytaj_pliki, true);
-                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.OdczytywanieDanychModelu, @"Pobierz dane do skoroszytu z jednego &modelu", false, "", Resource.excel2003_menu_ikona_odczytaj_arkusz, Resource.excel2003_mask_menu_ikona_odczytaj_arkusz, true);
+                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.PobierzDane_Skoroszyt, @"Pobierz dane do skoroszytu ze wszystkich model&i", false, "", Resource.excel2003_menu_ikona_odczyta_skoroszyt, Resource.excel2003_mask_menu_ikona_odczyta_skoroszyt, true);
+                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.PobierzDane_Pliki, @"Pobierz dane do wszystkich &skoroszytów", false, "", Resource.excel2003_menu_ikona_odczytaj_pliki, Resource.excel2003_mask_menu_ikona_odczytaj_pliki, true);
+                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.PobierzDane_Model, @"Pobierz dane do skoroszytu z jednego &modelu", false, "", Resource.excel2003_menu_ikona_odczytaj_arkusz, Resource.excel2003_mask_menu_ikona_odczytaj_arkusz, true);
                 }
                 if (_licencja.FeatureAktualizujKostkiLokalne || _licencja.FeatureAktualizujKostkiAS)
                 {
                     // aktualizowanie kostek: wszystkie wersje poza Viewerem
                     control = CreateMenuExcel2003_NewSubMenu(_excel2003MenuBar, @"&Aktualizowanie kostek", false);
-                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.AktualizowanieKostekAktualizujKostkiSkoroszytu, @"Aktualizuj kostki &skoroszytu", false, "", Resource.excel2003_menu_ikona_aktualizuj_kostki_skoroszytu, Resource.excel2003_mask_menu_ikona_aktualizuj_kostki_skoroszytu, true);
-                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.AktualizowanieKostekAktualizujKostkiModeli, @"Aktualizuj kostki &modeli", false, "", Resource.excel2003_menu_ikona_aktualizuj_kostki_modeli, Resource.excel2003_mask_menu_ikona_aktualizuj_kostki_modeli, true);
+                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.ProcesowanieKostki_Skoroszyt, @"Aktualizuj kostki &skoroszytu", false, "", Resource.excel2003_menu_ikona_aktualizuj_kostki_skoroszytu, Resource.excel2003_mask_menu_ikona_aktualizuj_kostki_skoroszytu, true);
+                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.ProcesowanieKostki_Model, @"Aktualizuj kostki &modeli", false, "", Resource.excel2003_menu_ikona_aktualizuj_kostki_modeli, Resource.excel2003_mask_menu_ikona_aktualizuj_kostki_modeli, true);
                 }
                 // The Źródła danych item takes a separator before it only when the Kreator
                 // raportów group was not added. This keeps exactly one divider between groups.
@@ -103,7 +102,7 @@ namespace ExcelConnector
                     control = CreateMenuExcel2003_NewSubMenu(_excel2003MenuBar, @"Kreator &raportów", true);
                     if (_licencja.FeatureWstawRaportTabeliPrzestawnej)
                     {
-                        CreateMenuExcel2003_NewItem(control, PoleceniaMenu.KreatorRaportowWstawTabelePrzestawna, @"&Wstaw tabelę przestawną...", false, "Ctrl+Shift+W", Resource.excel2003_menu_ikona_wstaw_tabele_przestawna, Resource.excel2003_mask_menu_ikona_wstaw_tabele_przestawna, true);
+                        CreateMenuExcel2003_NewItem(control, PoleceniaMenu.KreatorRaportowWstawTabele, @"&Wstaw tabelę przestawną...", false, "Ctrl+Shift+W", Resource.excel2003_menu_ikona_wstaw_tabele_przestawna, Resource.excel2003_mask_menu_ikona_wstaw_tabele_przestawna, true);
                     }
                     if (_licencja.FeatureZamienTabeleNaRaport)
                     {
@@ -111,7 +110,7 @@ namespace ExcelConnector
                     }
                     if (_licencja.FeatureZamienTabeleNaRaportZMIARA)
                     {
-                        CreateMenuExcel2003_NewItem(control, PoleceniaMenu.KreatorRaportowZmienTabeleNaRaportZmiara, @"Zamień tabelę na raport (&ZMIARA)", false, "", Resource.excel2003_menu_ikona_zmien_tabele_na_raport, Resource.excel2003_mask_menu_ikona_zmien_tabele_na_raport, true);
+                        CreateMenuExcel2003_NewItem(control, PoleceniaMenu.KreatorRaportowZmienTabeleNaRaportZMIARA, @"Zamień tabelę na raport (&ZMIARA)", false, "", Resource.excel2003_menu_ikona_zmien_tabele_na_raport, Resource.excel2003_mask_menu_ikona_zmien_tabele_na_raport, true);
                     }
                     if (_licencja.FeatureZamienTabeleNaPlan)
                     {
@@ -121,7 +120,7 @@ namespace ExcelConnector
                     // Źródła danych needs none.
                     pierwszyWElemencieMenuKreatorRaportow = false;
                 }
-                CreateMenuExcel2003_NewItem(_excel2003MenuBar, PoleceniaMenu.ZrodlaDanych, @"Źró&dła danych...", pierwszyWElemencieMenuKreatorRaportow, "Ctrl+Shift+D", Resource.excel2003_menu_ikona_zrodla_danych, Resource.excel2003_mask_menu_ikona_zrodla_danych, true);
+                CreateMenuExcel2003_NewItem(_excel2003MenuBar, PoleceniaMenu.Zrodla, @"Źró&dła danych...", pierwszyWElemencieMenuKreatorRaportow, "Ctrl+Shift+D", Resource.excel2003_menu_ikona_zrodla_danych, Resource.excel2003_mask_menu_ikona_zrodla_danych, true);
                 control = CreateMenuExcel2003_NewSubMenu(_excel2003MenuBar, @"F&iltry", false);
                 CreateMenuExcel2003_NewItem(control, PoleceniaMenu.FiltryBelka, @"Filtry na belce", false, "Ctrl+Shift+I", Resource.excel2003_menu_ikona_filtry, Resource.excel2003_mask_menu_ikona_filtry, true);
                 CreateMenuExcel2003_NewItem(control, PoleceniaMenu.FiltryArkusz, @"Filtry w arkuszu", false, "", Resource.excel2003_menu_ikona_filtry_arkusz, Resource.excel2003_mask_menu_ikona_filtry_arkusz, true);
@@ -130,21 +129,21 @@ namespace ExcelConnector
                     CreateMenuExcel2003_NewItem(_excel2003MenuBar, PoleceniaMenu.Publikuj, @"P&ublikuj...", false, "Ctrl+Shift+U", Resource.excel2003_menu_ikona_publikuj, Resource.excel2003_mask_menu_ikona_publikuj, true);
                 }
                 control = CreateMenuExcel2003_NewSubMenu(_excel2003MenuBar, @"Funkcje", false);
-                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.FunkcjeFK, @"FK", false, "", null, null, true);
-                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.FunkcjeFKD, @"FKD", false, "", null, null, true);
-                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.FunkcjeMIARA, @"MIARA", true, "", null, null, true);
-                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.FunkcjeMIARAX, @"MIARAX", false, "", null, null, true);
-                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.FunkcjeMIARAE, @"MIARAE", false, "", null, null, true);
-                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.FunkcjeZMIARA, @"ZMIARA", false, "", null, null, true);
-                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.FunkcjeOMIARA, @"OMIARA", false, "", null, null, true);
-                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.FunkcjeELEMENT, @"ELEMENT", false, "", null, null, true);
+                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.FunkcjaFk, @"FK", false, "", null, null, true);
+                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.FunkcjaFkd, @"FKD", false, "", null, null, true);
+                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.FunkcjaMiara, @"MIARA", true, "", null, null, true);
+                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.FunkcjaMiaraX, @"MIARAX", false, "", null, null, true);
+                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.FunkcjaMiaraE, @"MIARAE", false, "", null, null, true);
+                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.FunkcjaZMiara, @"ZMIARA", false, "", null, null, true);
+                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.FunkcjaOMiara, @"OMIARA", false, "", null, null, true);
+                CreateMenuExcel2003_NewItem(control, PoleceniaMenu.FunkcjaElement, @"ELEMENT", false, "", null, null, true);
 
                 // Architekt modeli, Mapowanie modelii -- wszystkie wersje poza Viewerem
                 if (_licencja.FeatureArchitektModeli)
                 {
                     control = CreateMenuExcel2003_NewSubMenu(_excel2003MenuBar, @"Architekt &modeli...", true);
-                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.ArchitektModeli, @"Architekt &modeli...", true, "Ctrl+Shift+M", Resource.excel2003_menu_ikona_architekt_modeli, Resource.excel2003_mask_menu_ikona_architekt_modeli, true);
-                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.MapowanieModeli, @"Ma&powanie modeli...", true, "", Resource.excel2003_menu_ikona_mapowanie_modeli, Resource.excel2003_mask_menu_ikona_mapowanie_modeli, true);
+                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.TworzenieModelu, @"Architekt &modeli...", true, "Ctrl+Shift+M", Resource.excel2003_menu_ikona_architekt_modeli, Resource.excel2003_mask_menu_ikona_architekt_modeli, true);
+                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.MapowanieModelu, @"Ma&powanie modeli...", true, "", Resource.excel2003_menu_ikona_mapowanie_modeli, Resource.excel2003_mask_menu_ikona_mapowanie_modeli, true);
                 }
                 // Asystent importu, Asystent importu FK -- wszystkie wersje poza Viewerem
                 if (_licencja.FeatureAsystentImportu)
@@ -153,12 +152,12 @@ namespace ExcelConnector
                     // When that submenu is present, which opens its own group, the two stay
                     // together.
                     control = CreateMenuExcel2003_NewSubMenu(_excel2003MenuBar, @"A&systent importu", !_licencja.FeatureArchitektModeli);
-                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.AsystentImportuAsystentImportu, @"&Asystent importu", false, "", Resource.excel2003_menu_ikona_asystent_importu, Resource.excel2003_mask_menu_ikona_asystent_importu, true);
-                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.AsystentImportuAsystentImportuFK, @"&Asystent importu FK", false, "", Resource.excel2003_menu_ikona_asystent_importu_fk, Resource.excel2003_mask_menu_ikona_asystent_importu_fk, true);
+                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.AsystentImportu, @"&Asystent importu", false, "", Resource.excel2003_menu_ikona_asystent_importu, Resource.excel2003_mask_menu_ikona_asystent_importu, true);
+                    CreateMenuExcel2003_NewItem(control, PoleceniaMenu.AsystentImportu_FK, @"&Asystent importu FK", false, "", Resource.excel2003_menu_ikona_asystent_importu_fk, Resource.excel2003_mask_menu_ikona_asystent_importu_fk, true);
                 }
                 // Konfiguracja Ixdavel, Komunikaty, Wtyczki, Pomoc, Przewodnik, O programie
-                CreateMenuExcel2003_NewItem(_excel2003MenuBar, PoleceniaMenu.KonfiguracjaIxdavel, @"Konfiguracja &Ixdavel...", true, "", Resource.excel2003_menu_ikona_konfiguracja, Resource.excel2003_mask_menu_ikona_konfiguracja, true);
-                CreateMenuExcel2003_NewItem(_excel2003MenuBar, PoleceniaMenu.Komunikaty, @"&Komunikaty...", false, "Ctrl+Shift+K", Resource.excel2003_menu_ikona_komunikaty, Resource.excel2003_mask_menu_ikona_komunikaty, true);
+                CreateMenuExcel2003_NewItem(_excel2003MenuBar, PoleceniaMenu.Opcje, @"Konfiguracja &Ixdavel...", true, "", Resource.excel2003_menu_ikona_konfiguracja, Resource.excel2003_mask_menu_ikona_konfiguracja, true);
+                CreateMenuExcel2003_NewItem(_excel2003MenuBar, PoleceniaMenu.OknoKomunikatow, @"&Komunikaty...", false, "Ctrl+Shift+K", Resource.excel2003_menu_ikona_komunikaty, Resource.excel2003_mask_menu_ikona_komunikaty, true);
                 // The plugin item is shown only when the caller reports plugins as present.
                 if (saWtyczki) // Wtyczki
                     CreateMenuExcel2003_NewItem(_excel2003MenuBar, PoleceniaMenu.Wtyczki, @"W&tyczki...", true, "", Resource.excel2003_menu_ikona_wtyczka, Resource.excel2003_mask_menu_ikona_wtyczka, true);

@@ -361,7 +361,7 @@ namespace ExcelConnector
             return null;
         }
 
-        public void SetBackgroundColor(object workbook, ExcelAddress address, int color, bool setIndex)
+        public void SetBackgroundColor(object workbook, ExcelAddress address, int color, bool setIndex = false)
         {
             var worksheet = GetWorkSheetByName(workbook, address.Worksheet);
             if (worksheet == null) return;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using Lib;
+using MireMex.Model.Zrodla;
 
 using System.Collections;
 

@@ -635,6 +635,10 @@ namespace ExcelConnector
 
       foreach (int i in _commandBarComboBoxEventsCookie)
         _connectionPointCommandBarComboBoxEvents.Unadvise(i);
+
+      UnadviseEvents(_adviseCellMenuCookies);
+      UnadviseEvents(_advisePivotTableMenuCookies);
+      UnadviseEvents(_adviseCommandBarCookies);
     }
 
     #endregion

@@ -21,4 +21,11 @@ namespace ExcelConnector
         Pl_WK,
         De_ZS
     }
+    /// <summary>
+    /// Styl obramowania; wartość to stała linii arkusza (XlContinuous = 1).
+    /// </summary>
+    public enum BorderStyle
+    {
+        Solid = 1
+    }
 }
