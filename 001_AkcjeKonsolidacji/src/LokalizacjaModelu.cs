@@ -2,10 +2,7 @@ using System.Xml;
 
 using System.Windows.Forms;
 
-using Lib.Komparatory;
 using Lib.Serializer;
-using Lib.Atrybuty;
-using Lib.Zbiory;
 using Lib;
 
 

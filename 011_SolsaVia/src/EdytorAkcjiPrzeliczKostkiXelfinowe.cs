@@ -67,7 +67,7 @@ namespace SolsaVia
             _akcja = akcja;
             switch (_akcja.Typ)
             {
-                case AkcjaPrzeliczKostkiXelfinowe.TypAkcjiPrzeliczaniaKostekXelfinowych.Serwer:
+                case AkcjaPrzeliczKostkiXelfinowe.TypAkcjiPrzeliczaniaKostekXelfinowych.PrzeliczanieKostekSkoroszytu:
                     tbAdres.Text = _akcja.Lokalizacja;
                     // This relies on the workbook tab being selected, which it is by default
                     // (SelectedIndex 0). If the tab switch were moved above this call, the refresh
@@ -84,7 +84,7 @@ namespace SolsaVia
                     }
                     tcPrzeliczKostkiXelfinowe.SelectedTab = tpSkoroszyt;
                     break;
-                case AkcjaPrzeliczKostkiXelfinowe.TypAkcjiPrzeliczaniaKostekXelfinowych.SerwerXelfinaArchitekt:
+                case AkcjaPrzeliczKostkiXelfinowe.TypAkcjiPrzeliczaniaKostekXelfinowych.PrzeliczanieKostekSwiatowZmiennych:
                     for (int i = 0; i < clbKostkiZSerwera.Items.Count; i++)
                     {
                         if (_akcja.Contains(((LokalizacjaModelu)clbKostkiZSerwera.Items[i])))
@@ -156,7 +156,7 @@ namespace SolsaVia
                 var value = node.SelectSingleNode("value");
                 if (value == null || value.Attributes == null ||
                     value.Attributes["typZrodla"].Value !=
-                    typeof (MireMex.Model.Zrodla.ZrodloModel).FullName)
+                    "MireMex.Model.Zrodla.ZrodloModel")
                 {
                     //mamy do czynienia ze źródłem innego typu niż model, takie nas nie interesują
                     continue;
@@ -269,8 +269,8 @@ namespace SolsaVia
                 _akcja.WybraneModele.Clear();
                 if (tcPrzeliczKostkiXelfinowe.SelectedTab == tpSkoroszyt)
                 {
-                    // The workbook tab is stored as Serwer, with the path kept in Lokalizacja.
-                    _akcja.Typ = AkcjaPrzeliczKostkiXelfinowe.TypAkcjiPrzeliczaniaKostekXelfinowych.Serwer;
+                    // The workbook tab is stored as PrzeliczanieKostekSkoroszytu, with the path kept in Lokalizacja.
+                    _akcja.Typ = AkcjaPrzeliczKostkiXelfinowe.TypAkcjiPrzeliczaniaKostekXelfinowych.PrzeliczanieKostekSkoroszytu;
                     _akcja.Lokalizacja = tbAdres.Text;
                     foreach (LokalizacjaModelu lokalizacjaModelu in clbKostkiSkoroszytu.CheckedItems)
                     {
@@ -279,7 +279,7 @@ namespace SolsaVia
                 }
                 else
                 {
-                    _akcja.Typ = AkcjaPrzeliczKostkiXelfinowe.TypAkcjiPrzeliczaniaKostekXelfinowych.SerwerXelfinaArchitekt;
+                    _akcja.Typ = AkcjaPrzeliczKostkiXelfinowe.TypAkcjiPrzeliczaniaKostekXelfinowych.PrzeliczanieKostekSwiatowZmiennych;
                     foreach (LokalizacjaModelu lokalizacjaModelu in clbKostkiZSerwera.CheckedItems)
                     {
                         _akcja.WybraneModele.Add(lokalizacjaModelu);

@@ -3,7 +3,7 @@ using AkcjeKonsolidacji.Akcje;
 using Formularze.Akcje;
 using Lib;
 using Lib.Serializer;
-using MenadzerSkoroszytu;
+using static SolsaVia.MenadzerSkoroszytu;
 using Serwery;
 using System;
 using System.Collections.Generic;

@@ -19,7 +19,7 @@ namespace SolsaVia
             strat.Show();
             // Null when the spreadsheet program is not registered on this machine; the error is
             // shown and the program ends without a message loop.
-            var excelType = Type.GetTypeFromProgID("Excel.Application");
+            var excelType = TypProgId("Excel.Application");
             if(excelType == null){
                 Lib.Komunikaty.ShowError("Do poprawnego działania programu wymagane jest zainstalowanie Microsoft Excel", null);
             } else {
@@ -29,6 +29,20 @@ namespace SolsaVia
                 Application.Run(new UruchomKreator(excel, strat));
             }
 
+        }
+
+        /// <summary>
+        /// Mono has no COM (GetTypeFromProgID throws there): the class carrying the ProgId is then
+        /// looked up among the program's assemblies; null when there is none.
+        /// </summary>
+        static Type TypProgId(string progId)
+        {
+            try { return Type.GetTypeFromProgID(progId); }
+            catch (NotImplementedException)
+            {
+                try { return Microsoft.VisualBasic.Interaction.CreateObject(progId).GetType(); }
+                catch { return null; }
+            }
         }
     }
 }

@@ -5,11 +5,9 @@ using System.Text;
 using Serwery;
 using Lib.Serializer;
 using Lib;
-using Ixdavel;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Xml;
-using AkcjeKonsolidacji.Exceptions;
 using System.IO;
 
 namespace AkcjeKonsolidacji.Akcje

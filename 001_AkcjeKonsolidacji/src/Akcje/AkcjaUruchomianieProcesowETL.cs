@@ -4,11 +4,9 @@ using System.Linq;
 using Serwery;
 using Lib.Serializer;
 using Lib;
-using Ixdavel;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Xml;
-using AkcjeKonsolidacji.Exceptions;
 
 namespace AkcjeKonsolidacji.Akcje
 {

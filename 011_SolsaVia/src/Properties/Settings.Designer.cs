@@ -1,4 +1,4 @@
-namespace Properties {
+namespace SolsaVia.Properties {
     
     
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
