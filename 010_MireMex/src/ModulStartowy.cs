@@ -15,9 +15,9 @@ using Microsoft.Win32;
 
 using Ixdavel;
 using ExcelConnector;
-using Mdx;
 using ICSharpCode.SharpZipLib.Zip;
 using Lib;
+using LogObjects = Lib.LogObjects;
 using MireMex.Managers;
 
 using Conv = Lib.Conv;
@@ -287,14 +287,14 @@ namespace MireMex
                 switch (MenadzerKonfiguracji.Instance.Consts.Jezyk)
                 {
                     case MenadzerJezykow.Lang.de:
-                        _connector = new ExcelConnector.ExcelConnector(ExcelConnector.RCNames.GermanNames, application);
+                        _connector = new ExcelConnector.ExcelConnector(ExcelConnector.RCNames.De_ZS, application);
                         break;
                     case MenadzerJezykow.Lang.en:
-                        _connector = new ExcelConnector.ExcelConnector(ExcelConnector.RCNames.EnglishNames, application);
+                        _connector = new ExcelConnector.ExcelConnector(ExcelConnector.RCNames.En_RC, application);
                         break;
                     case MenadzerJezykow.Lang.pl:
                     default:
-                        _connector = new ExcelConnector.ExcelConnector(ExcelConnector.RCNames.PolishNames, application);
+                        _connector = new ExcelConnector.ExcelConnector(ExcelConnector.RCNames.Pl_WK, application);
                         break;
                 }
 
@@ -669,7 +669,7 @@ namespace MireMex
                                 WriteStartupLog("Wartości hashy są nietypowe dla pierwszego uruchomienia - sprawdzenie czy wersja trial nie upłynęła");
                                 //nietypowe uruchomienie, sprawdź czy hashy da sie zdekodowac
                                 string hash1 = Licencja.MenadzerLicencji.Decode(_hash1.ToString());
-                                string hash2 = Licencja.MenadzerLicencji.Decode(_hash1.ToString());
+                                string hash2 = Licencja.MenadzerLicencji.Decode(_hash2.ToString());
 
                                 if (DateTime.TryParse(hash1, out _date1) && DateTime.TryParse(hash2, out _date2))
                                 {
@@ -1391,7 +1391,7 @@ namespace MireMex
                     // A licence edition not listed here also leaves retVal null.
                     switch (Licencja.MenadzerLicencji.Instance.Licencja.RodzajLicencji)
                     {
-                        case Licencja.Rodzaj.IxdavelArchitekt:
+                        case Licencja.Rodzaj.XAB:
                             if (File.Exists(Sciezki.InstallPath + "Ribbon" + lang + "_XAB.xml"))
                                 retVal = System.IO.File.ReadAllText(Sciezki.InstallPath + "Ribbon" + lang + "_XAB.xml");
                             else
@@ -1411,7 +1411,7 @@ namespace MireMex
                                 }
                             }
                             break;
-                        case Licencja.Rodzaj.IxdavelArchitektEnterprise:
+                        case Licencja.Rodzaj.XAE:
                             if (File.Exists(Sciezki.InstallPath + "Ribbon" + lang + "_XAE.xml"))
                                 retVal = System.IO.File.ReadAllText(Sciezki.InstallPath + "Ribbon" + lang + "_XAE.xml");
                             else
@@ -1431,7 +1431,7 @@ namespace MireMex
                                 }
                             }
                             break;
-                        case Licencja.Rodzaj.IxdavelArchitektPlus:
+                        case Licencja.Rodzaj.XAP:
                             if (File.Exists(Sciezki.InstallPath + "Ribbon" + lang + "_XAP.xml"))
                                 retVal = System.IO.File.ReadAllText(Sciezki.InstallPath + "Ribbon" + lang + "_XAP.xml");
                             else
@@ -1451,7 +1451,7 @@ namespace MireMex
                                 }
                             }
                             break;
-                        case Licencja.Rodzaj.IxdavelAnalizator:
+                        case Licencja.Rodzaj.XASB:
                             if (File.Exists(Sciezki.InstallPath + "Ribbon" + lang + "_XASB.xml"))
                                 retVal = System.IO.File.ReadAllText(Sciezki.InstallPath + "Ribbon" + lang + "_XASB.xml");
                             else
@@ -1546,7 +1546,7 @@ namespace MireMex
                 else
                 {
                     Ixdavel.Przeliczanie.Instance.Bufor.WyczyscBufor();
-                    if (global::Licencja.MenadzerLicencji.Instance.Licencja.RodzajLicencji == global::Licencja.Rodzaj.IxdavelArchitektPlus)
+                    if (global::Licencja.MenadzerLicencji.Instance.Licencja.RodzajLicencji == global::Licencja.Rodzaj.XAP)
                     {
                         // The filter bars are removed before the cache is cleared and created
                         // after it, so they are rebuilt from fresh schemas.

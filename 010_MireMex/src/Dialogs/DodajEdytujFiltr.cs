@@ -40,7 +40,7 @@ namespace MireMex.Dialogs
             get
             {
                 // Any item other than the localized flat label maps to nested.
-                SposobWizualizacji sposob = cbWizualizacja.SelectedItem.ToString() == Lang.GetMsg("Plaska") ? SposobWizualizacji.Plaska : SposobWizualizacji.Zagniezdzona;
+                SposobWizualizacji sposob = cbWizualizacja.SelectedItem.ToString() == Lang.GetMsg("Plaska") ? SposobWizualizacji.Plaski : SposobWizualizacji.Hierarchiczny;
                 string wymiar = "";
                 string szczegolowosc = "";
                 // Missing selections become empty strings, not nulls.
@@ -141,12 +141,12 @@ namespace MireMex.Dialogs
                 cbWymiar.Items.Clear();
                 if (wybraneZrodlo != null)
                 {
-                    List<Wymiar> wymiary = BuforStruktury.BuforStruktury.PobierzWymiary(wybraneZrodlo);
+                    List<BuforStruktury.Obiekty.Wymiar> wymiary = BuforStruktury.BuforStruktury.PobierzWymiary(wybraneZrodlo);
                     if (wymiary != null)
                     {
                         List<Hierarchia> lista = new List<Hierarchia>();
                         // Hierarchies from all dimensions go into one flat list.
-                        foreach (Wymiar wymiar in wymiary)
+                        foreach (BuforStruktury.Obiekty.Wymiar wymiar in wymiary)
                         {
                             lista.AddRange(wymiar.Hierarchie);
                         }

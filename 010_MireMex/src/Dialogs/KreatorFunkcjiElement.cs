@@ -14,7 +14,6 @@ using MireMex.Properties;
 using Lib;
 using Common;
 using ExcelConnector;
-using Listbox;
 using System.Xml.Serialization;
 
 #endregion // Using
@@ -438,7 +437,7 @@ namespace MireMex.Dialogs
             // An empty name falls back to the default source. If no item matches, the first item
             // is selected.
             if (string.IsNullOrEmpty(nazwa))
-                nazwa = Ixdavel.BI.PodajZrodloDomyslne();
+                nazwa = global::Ixdavel.BI.PodajZrodloDomyslne();
 
             if (nazwa != null)
             {
@@ -604,13 +603,13 @@ namespace MireMex.Dialogs
                     string nazwaZrodla;
                     string unikalnaNazwaObiektu;
                     bool czyLiczbowy;
-                    if (Ixdavel.BI.ParsujElement(tekstFunkcji, out nazwaZrodla, out unikalnaNazwaObiektu, out czyLiczbowy, null))
+                    if (global::Ixdavel.BI.ParsujElement(tekstFunkcji, out nazwaZrodla, out unikalnaNazwaObiektu, out czyLiczbowy, null))
                     {
                         nazwaZrodla = nazwaZrodla == null ? "" : nazwaZrodla.Replace("\"", "");
                         unikalnaNazwaObiektu = unikalnaNazwaObiektu == null ? "" : unikalnaNazwaObiektu.Replace("\"", "");
                         if (nazwaZrodla.Equals(zrodlo.NazwaZrodla, StringComparison.InvariantCultureIgnoreCase))
                         {
-                            if (Ixdavel.BI.ObiektyZTegoSamegoWymiaru(unikalnaNazwaObiektu, hierarchia.NazwaUnikalna))
+                            if (global::Ixdavel.BI.ObiektyZTegoSamegoWymiaru(unikalnaNazwaObiektu, hierarchia.NazwaUnikalna))
                             {
                                 if (hierarchia.Poziomy.Count > 1)
                                 {
@@ -625,7 +624,7 @@ namespace MireMex.Dialogs
                 }
                 // pasujaceElementy is assigned only here. With no linked cells it keeps its
                 // current value, and null means no filtering.
-                pasujaceElementy = Ixdavel.BI.PobierzListePasujacychElementow(zrodlo, nazwaUnikalnaObiektu ?? nazwaUnikalnaHierarchii,powiazaneObiektowo, nadrzednyObiektFiltra);
+                pasujaceElementy = global::Ixdavel.BI.PobierzListePasujacychElementow(zrodlo, nazwaUnikalnaObiektu ?? nazwaUnikalnaHierarchii,powiazaneObiektowo, nadrzednyObiektFiltra);
             }
             
             // tworzymy węzły łącznie z filtrem i bez separatorów
@@ -946,7 +945,7 @@ namespace MireMex.Dialogs
                     string unikalnaNazwaObiektu;
                     bool czyLiczbowy;
                     List<String> powiazaneAdresy = new List<String>();
-                    if (Ixdavel.BI.ParsujElement(ModulStartowy.Connector.GetFormula(dependent), out nazwaZrodla, out unikalnaNazwaObiektu, out czyLiczbowy, powiazaneAdresy))
+                    if (global::Ixdavel.BI.ParsujElement(ModulStartowy.Connector.GetFormula(dependent), out nazwaZrodla, out unikalnaNazwaObiektu, out czyLiczbowy, powiazaneAdresy))
                     {
                         unikalnaNazwaObiektu = unikalnaNazwaObiektu == null ? "" : unikalnaNazwaObiektu.Replace("\"", "");
 
@@ -965,13 +964,13 @@ namespace MireMex.Dialogs
                                 string nazwaZrodlaPowiazany;
                                 string unikalnaNazwaObiektuPowiazany;
                                 bool czyLiczbowyPowiazany;
-                                if (Ixdavel.BI.ParsujElement(tekstFunkcji, out nazwaZrodlaPowiazany, out unikalnaNazwaObiektuPowiazany, out czyLiczbowyPowiazany, null))
+                                if (global::Ixdavel.BI.ParsujElement(tekstFunkcji, out nazwaZrodlaPowiazany, out unikalnaNazwaObiektuPowiazany, out czyLiczbowyPowiazany, null))
                                 {
                                     if (unikalnaNazwaObiektuPowiazany != null && unikalnaNazwaObiektuPowiazany.StartsWith("\"")) unikalnaNazwaObiektuPowiazany = unikalnaNazwaObiektuPowiazany.Substring(1);
                                     if (unikalnaNazwaObiektuPowiazany.EndsWith("\"")) unikalnaNazwaObiektuPowiazany = unikalnaNazwaObiektuPowiazany.Substring(0, unikalnaNazwaObiektuPowiazany.Length - 1);
 
                                     // jeżeli kandydat zawiera element ze struktury bieżącej, to bierzemy najdłuższy kandydat
-                                    if (Ixdavel.BI.ObiektyZTegoSamegoWymiaru(unikalnaNazwaObiektuPowiazany, unikalnaNazwaObiektu))
+                                    if (global::Ixdavel.BI.ObiektyZTegoSamegoWymiaru(unikalnaNazwaObiektuPowiazany, unikalnaNazwaObiektu))
                                     {
                                         if (nadrzednyObiektFiltra == null || nadrzednyObiektFiltra.Length < unikalnaNazwaObiektuPowiazany.Length)
                                             nadrzednyObiektFiltra = unikalnaNazwaObiektuPowiazany;
@@ -985,9 +984,9 @@ namespace MireMex.Dialogs
                         // A dependent is rewritten only when it has a parent filter or its
                         // cross-dimension links no longer hold. An empty or null candidate list
                         // leaves it unchanged.
-                        if (nadrzednyObiektFiltra != null || (powiazaneObiektowo.Count>0 && !Ixdavel.BI.SprawdzElementyPowiazane(zrodlo, unikalnaNazwaObiektu, powiazaneObiektowo)))
+                        if (nadrzednyObiektFiltra != null || (powiazaneObiektowo.Count>0 && !global::Ixdavel.BI.SprawdzElementyPowiazane(zrodlo, unikalnaNazwaObiektu, powiazaneObiektowo)))
                         {
-                            List<string> lista = Ixdavel.BI.PobierzListePasujacychElementow(zrodlo, unikalnaNazwaObiektu, powiazaneObiektowo, nadrzednyObiektFiltra);
+                            List<string> lista = global::Ixdavel.BI.PobierzListePasujacychElementow(zrodlo, unikalnaNazwaObiektu, powiazaneObiektowo, nadrzednyObiektFiltra);
                             if (lista != null)
                             {
                                 if (lista.Count > 0)

@@ -1,4 +1,5 @@
 using Lib;
+using LogObjects = Lib.LogObjects;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using ListBox;
-using ModulStartowy;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -144,7 +144,7 @@ namespace MireMex.Dialogs
                 {
                     // Passing the full length makes the splitter cut the last character off the
                     // final argument, which drops that closing ')'.
-                    alArgumenty = this.RozdzielArgumenty(sArgumenty, '"', Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY, sArgumenty.Length);
+                    alArgumenty = this.RozdzielArgumenty(sArgumenty, '"', global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY, sArgumenty.Length);
                     // Uwzględnienie zagłębień
                     for (int ii = 0; ii < alArgumenty.Count; ++ii)
                     {
@@ -160,7 +160,7 @@ namespace MireMex.Dialogs
                             // ends with j on the item that brings the level back to zero.
                             while (iPoziom > 0)
                             {
-                                if (sArg.Length > 0) sArg += Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY;
+                                if (sArg.Length > 0) sArg += global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY;
                                 sArg += alArgumenty[j];
                                 ++j;
                                 iPoziom += this.PobierzPoziom(alArgumenty[j].ToString());
@@ -168,7 +168,7 @@ namespace MireMex.Dialogs
 
                             // The closing item is not appended inside the loop, so it is added
                             // here.
-                            sArg += Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY.ToString() + alArgumenty[j];
+                            sArg += global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY.ToString() + alArgumenty[j];
 
                             alArgumenty[ii] = sArg;
                             // Items ii+1..j are now inside alArgumenty[ii]. Removing them leaves
@@ -504,7 +504,7 @@ namespace MireMex.Dialogs
                         alFunMiara[ind + 1] = "XFILTR(";
                         // F:L becomes "F"<sep>"L" once the next line adds the outer quotes, so a
                         // level filter passes filter and level as two arguments.
-                        sFiltr = piWiersz.Filtr.Trim().Replace(":", "\"" + Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + "\"");
+                        sFiltr = piWiersz.Filtr.Trim().Replace(":", "\"" + global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + "\"");
                         alFunMiara[ind + 1] = alFunMiara[ind + 1] + "\"" + sFiltr + "\"";
 
                         // Jeśli zdefiniowano przesunięcie to trzeba modyfikować argument
@@ -514,9 +514,9 @@ namespace MireMex.Dialogs
                             // two; a plain filter gets an empty second one, e.g.
                             // XFILTR("F"<sep><sep>-1).
                             if (piWiersz.Filtr.IndexOf(':') > 0)
-                                alFunMiara[ind + 1] = alFunMiara[ind + 1].ToString() + Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + piWiersz.Przesuniecie + ")";
+                                alFunMiara[ind + 1] = alFunMiara[ind + 1].ToString() + global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + piWiersz.Przesuniecie + ")";
                             else
-                                alFunMiara[ind + 1] = alFunMiara[ind + 1].ToString() + Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + piWiersz.Przesuniecie + ")";
+                                alFunMiara[ind + 1] = alFunMiara[ind + 1].ToString() + global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + piWiersz.Przesuniecie + ")";
                         }
                         else
                             alFunMiara[ind + 1] = alFunMiara[ind + 1] + ")";
@@ -551,7 +551,7 @@ namespace MireMex.Dialogs
                 foreach (string sArg in alFunMiara)
                 {
                     if(sArg != null)
-                        sFormula += sArg + Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY;
+                        sFormula += sArg + global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY;
                 }
 
                 // Usuwamy ostatni znak jeśli to separator argumentów funkcji

@@ -9,6 +9,7 @@ using MireMex.Model.Serwery;
 using MireMex.Model.Zrodla;
 using Serwery;
 using Lib;
+using LogObjects = Lib.LogObjects;
 using Aga.Controls.Tree;
 using Aga.Controls.Tree.NodeControls;
 using Licencja;
@@ -16,6 +17,9 @@ using MireMex.Managers;
 
 namespace MireMex.Dialogs
 {
+	using SerwerKostekLocalCube = MireMex.Model.Serwery.SerwerKostekLocalCube;
+	using SerwerKostekAnalysisServices = MireMex.Model.Serwery.SerwerKostekAnalysisServices;
+	using ISerwerDanych = MireMex.Model.Serwery.ISerwerDanych;
 	public class ProcesowanieKostkiSkoroszyt : Form
 	{
 		public static readonly IManagerJezykow Lang = MenadzerJezykow.ForDialog(typeof(ProcesowanieKostkiSkoroszyt));

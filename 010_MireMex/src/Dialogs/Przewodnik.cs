@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Xml;
 using ExcelConnector;
 using Lib;
+using LogObjects = Lib.LogObjects;
 using Lib.Serializer;
 using MireMex.Managers;
 
@@ -163,15 +164,15 @@ namespace MireMex.Dialogs
                 var excelVersion = "EXCEL2003";
                 switch (ModulStartowy.Connector.Type)
                 {
-                    case ExcelConnector.ExcelConnector.ConnectorType.IxdavelAddInExcel2003:
+                    case ExcelConnector.ExcelConnector.ConnectorType.Excel2003:
                         excelVersion = "EXCEL2003";
                         break;
-                    case ExcelConnector.ExcelConnector.ConnectorType.ExcelConnectorExcel2007:
+                    case ExcelConnector.ExcelConnector.ConnectorType.Excel2007:
                         excelVersion = "EXCEL2007";
                         break;
-                    case ExcelConnector.ExcelConnector.ConnectorType.ExcelDnaExcel2007:
-                    case ExcelConnector.ExcelConnector.ConnectorType.ExcelDnaExcel2010:
-                    case ExcelConnector.ExcelConnector.ConnectorType.ExcelDnaExcel2013:
+                    case ExcelConnector.ExcelConnector.ConnectorType.Excel2010:
+                    case ExcelConnector.ExcelConnector.ConnectorType.Excel2013:
+                    case ExcelConnector.ExcelConnector.ConnectorType.Excel2016:
                         excelVersion = "EXCEL2010";
                         break;
                 }

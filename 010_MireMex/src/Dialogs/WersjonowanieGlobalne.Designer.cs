@@ -8,7 +8,6 @@ using MireMex.Model;
 using MireMex.Kontrolki;
 using MireMex.Model.Serwery;
 using LumenWorks.Framework.IO.Csv;
-using Listbox.Model;
 using Aga.Controls.Tree;
 using Aga.Controls.Tree.NodeControls;
 

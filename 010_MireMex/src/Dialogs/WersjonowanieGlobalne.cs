@@ -13,6 +13,7 @@ using Serwery;
 
 namespace MireMex.Dialogs
 {
+    using SerwerDanychMsSQL = MireMex.Model.Serwery.SerwerDanychMsSQL;
     public partial class WersjonowanieGlobalne : Form
     {
         private readonly Model.Model _model;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Lib;
+using LogObjects = Lib.LogObjects;
 using MireMex.Model;
 using MireMex.Model.Serwery;
 using MireMex.Model.Struktura.Uprawnienia;

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Lib;
+using LogObjects = Lib.LogObjects;
 using Licencja;
 using MireMex.Managers;
 using MireMex.Model;
@@ -12,6 +13,7 @@ using MireMex.Model.Serwery;
 
 namespace MireMex.Dialogs
 {
+    using ListBox = System.Windows.Forms.ListBox;
     public class WyborModeluProsty : Form
     {
         private Model.Model _model;

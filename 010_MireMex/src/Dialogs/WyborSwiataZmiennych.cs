@@ -3,13 +3,10 @@ using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
 
-using CheckBoxComboBox;
 using Licencja;
 using Lib;
 using Lib.LogObjects;
-using Lib.Data.Excel;
 
-using MireMex.Filters;
 using MireMex.Kontrolki;
 using MireMex.Managers;
 using MireMex.Model;

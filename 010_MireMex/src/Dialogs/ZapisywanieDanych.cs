@@ -157,7 +157,7 @@ namespace MireMex.Dialogs
                 // Version is appended as an extra pseudo attribute named "wersja". It is numeric,
                 // not required and not restricted to a list, and it always sits after the real
                 // dimensions.
-                if (model.PosiadaWersjonowanieMiar) drzewoAtrybutowWymiarow.Add(new AtrybutWymiaruNode(model: model, leaf: new AtrybutWymiaru(model: model, nazwaWyswietlana: null, nazwaSQL: "wersja", typWartosci: TypWartosci.twLiczba, jestWymagany: false, ogranczWartosciDoZdefiniowanejListy: false)));
+                if (model.PosiadaWersjonowanieMiar) drzewoAtrybutowWymiarow.Add(new AtrybutWymiaruNode(model: model, atrybutWymiaru: new AtrybutWymiaru(model: model, wymiar: null, nazwa: "wersja", typWartosci: TypWartosci.twLiczba, ograniczWartosciDoZdefiniowanejListy: false, widocznyJakoWiecejPolWKostce: false)));
 
                 if (pbPostepOperacji != null)
                 {
@@ -525,7 +525,7 @@ namespace MireMex.Dialogs
                                 if (model.SerwerDanych.Polacz(model.NazwaSQLBazy))
                                 {
                                     var innaWersja = model.SerwerDanych.ExecuteScalar(zapytanie);
-                                    var innaWersjaLiczba = Lib.Conv.ToInt32(innaWersja, false, _minValue: 1);
+                                    var innaWersjaLiczba = Lib.Conv.ToInt32(innaWersja, false, defaultValue: 1);
 
                                     if (wartosciWymiarow.ContainsKey(_wezel.AtrybutWymiaru.NazwaSQL))
                                     {

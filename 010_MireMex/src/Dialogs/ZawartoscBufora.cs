@@ -62,7 +62,7 @@ namespace MireMex.Dialogs
 			int ilePrzeliczonych = 0;
 			int ileNieprzeliczonych = 0;
 			long czasPrzeliczania = 0;
-			foreach (Bufor.PozycjaBufora pozycja in Przeliczanie.Instance.Bufor.PozycjeBufora)
+			foreach (Ixdavel.Bufor.PozycjaBufora pozycja in Przeliczanie.Instance.Bufor.PozycjeBufora)
 			{
 				// Numbering starts at 1 because row 0 holds the headers.
 				sgZapytania.Cells[0, row].Text = row.ToString();

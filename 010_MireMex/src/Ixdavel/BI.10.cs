@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using System.Linq;
 using Microsoft.Win32;
 using MireMex;
-using MireMex.FixedTreeLines;
 using MireMex.Managers;
 using MireMex.Dialogs;
 using MireMex.BuforStruktury;
@@ -16,7 +15,6 @@ using MireMex.BuforStruktury.Obiekty;
 using System.Windows.Forms;
 using ExcelConnector;
 using MireMex.Model.Zrodla;
-using MireMex.Model.Zrodla.ZrodloOLAP;
 
 namespace Ixdavel {
 	public partial class BI {    

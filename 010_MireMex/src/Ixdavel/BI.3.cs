@@ -7,16 +7,13 @@ using System.Globalization;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using MireMex;
-using MireMex.Controls;
 using MireMex.Ixdavel.Bufor;
 using MireMex.Managers;
 using MireMex.Model;
 using MireMex.Model.Struktura;
 using MireMex.Model.Struktura.Uprawnienia.Menadzer;
-using MireMex.Helpers;
 using MireMex.Model.Zrodla;
 using MireMex.Model.Serwery;
-using MireMex.Model.Charakterystyki;
 
 namespace Ixdavel
 {
@@ -352,7 +349,7 @@ namespace Ixdavel
                     FROM.Insert(0, " from ");
                 }
 
-                INSERT.AppendFormat(@"INSERT INTO [_dane] ([{0}]", Model.KonwertujNaNazweSQL(miara.ToString()));
+                INSERT.AppendFormat(@"INSERT INTO [_dane] ([{0}]", MireMex.Model.Model.KonwertujNaNazweSQL(miara.ToString()));
 
                 // The column list and the SELECT list both iterate identyfikatoryLisci.Keys. Those
                 // orders must match so each id lands in its own column.
@@ -435,7 +432,7 @@ namespace Ixdavel
                     FROM.Insert(0, " from ");
                 }
 
-                INSERT.AppendFormat(@"INSERT INTO [_dane] ([{0}]", Model.KonwertujNaNazweSQL(miara.ToString()));
+                INSERT.AppendFormat(@"INSERT INTO [_dane] ([{0}]", MireMex.Model.Model.KonwertujNaNazweSQL(miara.ToString()));
 
                 foreach (string NazwaSQL in identyfikatoryLisci.Keys)
                     INSERT.Append(@",[_" + NazwaSQL + "_id]");

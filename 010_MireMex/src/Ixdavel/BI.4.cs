@@ -296,9 +296,9 @@ namespace Ixdavel
                             ModulStartowy.Connector.SetFormula(oWb, excelArea.AsExcelAddress, formulaText);
                         }
 
-                        if (FKDrill.Correct())
+                        if (Ixdavel.FKDrill.Correct())
                         {
-                            ParametryDrilowaniaFK fka = new ParametryDrilowaniaFK(FKDrill.Formula, FKDrill.Rok, FKDrill.Miesiac, FKDrill.ListaWarunkowWhere);
+                            ParametryDrilowaniaFK fka = new ParametryDrilowaniaFK(Ixdavel.FKDrill.Formula, Ixdavel.FKDrill.Rok, Ixdavel.FKDrill.Miesiac, Ixdavel.FKDrill.ListaWarunkowWhere);
                             if (fka.ShowDialog() == DialogResult.OK)
                             {
                                 int i = 1;
@@ -315,10 +315,10 @@ namespace Ixdavel
                                     // name would be too long, the source name is trimmed so the
                                     // total is 30 characters. For example, a 28-character suffix
                                     // leaves only 2 characters of the name.
-                                    if (FKDrill.Name.Length + nowyArkusz.Length < 31)
-                                        nowyArkusz = FKDrill.Name + nowyArkusz;
+                                    if (Ixdavel.FKDrill.Name.Length + nowyArkusz.Length < 31)
+                                        nowyArkusz = Ixdavel.FKDrill.Name + nowyArkusz;
                                     else
-                                        nowyArkusz = FKDrill.Name.Substring(0, 30 - nowyArkusz.Length) + nowyArkusz;
+                                        nowyArkusz = Ixdavel.FKDrill.Name.Substring(0, 30 - nowyArkusz.Length) + nowyArkusz;
 
                                     nieListyJest = false;
 
@@ -333,14 +333,14 @@ namespace Ixdavel
 
                                 object oNewWs = ModulStartowy.Connector.AddWorksheet(oWb);
                                 ModulStartowy.Connector.SetWorkSheetName(oNewWs, nowyArkusz);
-                                string sql = FKDrill.ZbudujZapytanieSQL(fka.Miesiace, fka.ZgodnieZFormulaFK);
+                                string sql = Ixdavel.FKDrill.ZbudujZapytanieSQL(fka.Miesiace, fka.ZgodnieZFormulaFK);
 
                                 ModulStartowy.Connector.SetValue(oWb, new ExcelAddress(ModulStartowy.Connector.RCNames, nowyArkusz, 1, 1), Lang.GetMsg("NaglowekNazwaZrodlaFK"));
-                                ModulStartowy.Connector.SetValue(oWb, new ExcelAddress(ModulStartowy.Connector.RCNames, nowyArkusz, 1, 2), FKDrill.Name);
+                                ModulStartowy.Connector.SetValue(oWb, new ExcelAddress(ModulStartowy.Connector.RCNames, nowyArkusz, 1, 2), Ixdavel.FKDrill.Name);
                                 ModulStartowy.Connector.SetValue(oWb, new ExcelAddress(ModulStartowy.Connector.RCNames, nowyArkusz, 2, 1), Lang.GetMsg("NaglowekFormulaKsiegowa"));
-                                ModulStartowy.Connector.SetValue(oWb, new ExcelAddress(ModulStartowy.Connector.RCNames, nowyArkusz, 2, 2), FKDrill.Formula);
+                                ModulStartowy.Connector.SetValue(oWb, new ExcelAddress(ModulStartowy.Connector.RCNames, nowyArkusz, 2, 2), Ixdavel.FKDrill.Formula);
                                 ModulStartowy.Connector.SetValue(oWb, new ExcelAddress(ModulStartowy.Connector.RCNames, nowyArkusz, 3, 1), Lang.GetMsg("NaglowekRok"));
-                                ModulStartowy.Connector.SetValue(oWb, new ExcelAddress(ModulStartowy.Connector.RCNames, nowyArkusz, 3, 2), FKDrill.Rok.ToString());
+                                ModulStartowy.Connector.SetValue(oWb, new ExcelAddress(ModulStartowy.Connector.RCNames, nowyArkusz, 3, 2), Ixdavel.FKDrill.Rok.ToString());
 
                                 string msc = "";
                                 foreach (int miesiac in fka.Miesiace)
@@ -353,7 +353,7 @@ namespace Ixdavel
 
                                 // The transaction table starts at row 7, leaving rows 1 to 5 for
                                 // the header block and row 6 empty.
-                                ModulStartowy.Connector.WstawTabelePlaska(oNewWs, new ExcelAddress(ModulStartowy.Connector.RCNames, nowyArkusz, 7, 1), FKDrill.Connection, sql);
+                                ModulStartowy.Connector.WstawTabelePlaska(oNewWs, new ExcelAddress(ModulStartowy.Connector.RCNames, nowyArkusz, 7, 1), Ixdavel.FKDrill.Connection, sql);
 
                                 #endregion
 

@@ -8,10 +8,9 @@ using ExcelConnector;
 using MireMex.Dialogs;
 using MireMex.Managers;
 using System.Collections.Generic;
-using MireMex.ModulStartowy;
+using static MireMex.ModulStartowy;
 using Microsoft.AnalysisServices.AdomdClient;
 using MireMex.Model.Zrodla;
-using MireMex.Model.DostepDoDanych;
 using Serwery;
 using MireMex.Ixdavel.Bufor;
 using MireMex.Model;
@@ -544,16 +543,16 @@ namespace Ixdavel
                     }
                 }
 
-                IZrodlo zrodlo = MenadzerKonfiguracji.Instance.PobierzZrodloSkoroszytu(sZrodlo);
-                if (!PoprawneZrodloMiary(zrodlo))
+                IZrodlo zrodloObj = MenadzerKonfiguracji.Instance.PobierzZrodloSkoroszytu(sZrodlo);
+                if (!PoprawneZrodloMiary(zrodloObj))
                 {
                     BIHooks.InvokePublikacjaAfterHook("MIARAX", sZrodlo, false, false);
                     return BladZwrocWynik(Lang.GetMsg("PodaneZrodloJestNiepoprawneDlaFunkcji", sZrodlo, "MIARAX"), null);
                 }
 
-                string sLokacja = zrodlo.ObiektDanych;
+                string sLokacja = zrodloObj.ObiektDanych;
                 string sMDX = MiaraXPrzygotujMDX(sLokacja, sMiara, slNazwyWymiarow);
-                wynik = WykonajZapytanie(PozycjaBufora.TypZapytania.OLAP, sMDX, zrodlo);
+                wynik = WykonajZapytanie(PozycjaBufora.TypZapytania.OLAP, sMDX, zrodloObj);
             }
 
             catch (Exception e)

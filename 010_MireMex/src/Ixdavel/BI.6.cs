@@ -1,17 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using MireMex.Model.Constants;
 using MireMex.Managers;
 using MireMex.Model.Zrodla;
 using MireMex;
 using MireMex.Ixdavel;
 using MireMex.Model;
-using Serwery.Connset;
 using System.Collections;
 using System.Text;
 using ICSharpCode.SharpZipLib.Zip;
 using Serwery;
+using Bufor = MireMex.Ixdavel.Bufor;
 
 #pragma warning disable 1591
 

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
-using ExcelConnector.ReferenceAdapters;
 using Lib;
 using MireMex.BuforStruktury;
 using MireMex.Managers;
@@ -14,10 +13,6 @@ using MireMex.Model.Zrodla;
 using MireMex.Ixdavel.Bufor;
 using Serwery;
 using ExcelConnector;
-using Lib.Security;
-using MireMex.Controls.Zrodla.Wdsc;
-using MireMex.Controls.Serwery.Forms;
-using MireMex.Ixdavel.Przliczanie.Mapowania;
 using System.Collections;
 
 

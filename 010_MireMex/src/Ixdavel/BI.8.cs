@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.Odbc;
 
-using Lib.Extensions;
 using MireMex;
 using Lib;
 using System.Data.SqlClient;
@@ -15,11 +14,12 @@ using MireMex.Ixdavel;
 using System.Windows.Forms;
 using System.IO;
 
-using Model = MireMex.Model;
-using Managers = MireMex.Managers;
-
 namespace Ixdavel
 {
+    using Model = MireMex.Model;
+    using Managers = MireMex.Managers;
+    using Bufor = MireMex.Ixdavel.Bufor;
+
     public partial class BI
     {
         #region Funkcje FK wykorzystywane w Excelu
@@ -160,14 +160,14 @@ namespace Ixdavel
                     if (importFK.ZrodloTransakcje.Serwer is Serwery.SerwerDanychMsSQL)
                     {
                         var serwer = (Serwery.SerwerDanychMsSQL)importFK.ZrodloTransakcje.Serwer;
-                        if(serwer.Autoryzacja.TypAutoryzacji == Serwery.TypAutoryzacjiSQL.PasswordNotStored || serwer.Autoryzacja.TypAutoryzacji == Serwery.TypAutoryzacjiSQL.PasswordStored)
+                        if(serwer.Autoryzacja.TypAutoryzacji == Serwery.TypAutoryzacjiSQL.taAutoryzacjaZPytaniem || serwer.Autoryzacja.TypAutoryzacji == Serwery.TypAutoryzacjiSQL.taAutoryzacjaSQL)
                         {
                             //ms sql
                             bool odrzucLogowanie = false;
                             // The login dialog appears only when the password is not stored and
                             // neither user nor password is held yet. Once entered, they stay on
                             // the server object for later calls.
-                            if(serwer.Autoryzacja.TypAutoryzacji == Serwery.TypAutoryzacjiSQL.PasswordNotStored && string.IsNullOrEmpty(serwer.Autoryzacja.AutoryzacjaHasloSQL) && string.IsNullOrEmpty(serwer.Autoryzacja.AutoryzacjaUzytkownikSQL))
+                            if(serwer.Autoryzacja.TypAutoryzacji == Serwery.TypAutoryzacjiSQL.taAutoryzacjaZPytaniem && string.IsNullOrEmpty(serwer.Autoryzacja.AutoryzacjaHasloSQL) && string.IsNullOrEmpty(serwer.Autoryzacja.AutoryzacjaUzytkownikSQL))
                             {
                                 //musimy wykonać próbę połączenia i wyświetlić login i hasło
                                 var wybraneHaslo = false;

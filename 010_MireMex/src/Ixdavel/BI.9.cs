@@ -6,22 +6,16 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using AkcjeKonsolidacji;
-using AkcjeKonsolidacji.AkcjeOperacji;
-using AkcjeKonsolidacji.Editor;
-using AkcjeKonsolidacji.Formularze;
 using ExcelConnector;
-using Listbox;
 using Microsoft.AnalysisServices.AdomdClient;
 using Serwery;
 using MireMex.BuforStruktury;
 using MireMex.BuforStruktury.Obiekty;
-using MireMex.ModulStartowy;
-using MireMex.Formy;
+using static MireMex.ModulStartowy;
 using MireMex.Managers;
 using MireMex.Model;
 using MireMex.Model.Zrodla;
 using MireMex.Properties;
-using WielowyborZKlasa;
 using Lib;
 using Lib.LogObjects;
 using Aga.Controls.Tree;
@@ -138,11 +132,6 @@ namespace Ixdavel
 			}
 			q += " FROM (SELECT COUNT(*) FROM [" + sObiekt + "])";
 			return q;
-		}
-
-		private static string FkLiteralSql(string s)
-		{
-			return s == null ? "" : s.Replace("'", "''");
 		}
 
 		private string FkPrzygotujElementyFormuly(string sFormula, out ArrayList alElementy, string sTypZrodla)

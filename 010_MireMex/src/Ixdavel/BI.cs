@@ -5,19 +5,14 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using MireMex.Managers;
-using MireMex.Managers.Model;
 using MireMex.Model.Struktura.Uprawnienia.Menadzer;
 using System.Threading;
-using MireMex.Ixdavel.CRUD;
 using System.Security.Cryptography;
 using Licencja;
 using Lib;
 using Serwery;
-using MireMex.Model.Wyliczenia;
 using System.Runtime.InteropServices;
-using ExcelConnector.Funkcje.TWARDE_SKONSOLIDOWANE;
 using MireMex;
-using MireMex.Controls.Managers;
 using System.Windows.Forms;
 
 

@@ -1,9 +1,9 @@
 using ExcelConnector;
 using Lib;
+using LogObjects = Lib.LogObjects;
 using MireMex.Managers;
 using MireMex.Model.Zrodla;
 using MireMex.Ixdavel.Bufor;
-using MireMex.Ixdavel.Bufor.Wszystkie;
 using Serwery;
 using System;
 using System.Collections.Generic;
@@ -278,7 +278,7 @@ namespace MireMex.Ixdavel
                     if (robRevert && zrodloTmp.SerwerKostek is Model.Serwery.SerwerKostekAnalysisServices)
                     {
                         var analysisServer = (Model.Serwery.SerwerKostekAnalysisServices)zrodloTmp.SerwerKostek;
-                        if (analysisServer.Autoryzacja.TypAutoryzacji==TypAutoryzacjiOLAP.DomenaBazowaW2000_W2003 || analysisServer.Autoryzacja.TypAutoryzacji==TypAutoryzacjiOLAP.UzytkownikiIGrupyBazoweW2000_W2003)
+                        if (analysisServer.Autoryzacja.TypAutoryzacji==TypAutoryzacjiOLAP.taInnyUzytkownik || analysisServer.Autoryzacja.TypAutoryzacji==TypAutoryzacjiOLAP.taAutoryzacjaZPytaniem)
                             analysisServer.Rozlacz();
                     }
                     wartosc = wartoscTmp;

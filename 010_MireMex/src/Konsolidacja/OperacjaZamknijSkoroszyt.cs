@@ -1,7 +1,7 @@
 using MireMex.Managers;
 using AkcjeKonsolidacji.Akcje;
 using AkcjeKonsolidacji;
-using ModulStartowy;
+using static MireMex.ModulStartowy;
 using Lib.Serializer;
 using System.Xml;
 

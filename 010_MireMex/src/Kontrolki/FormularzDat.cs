@@ -5,6 +5,7 @@ using System.Xml;
 using MireMex.Managers;
 using Lib.Serializer;
 using Lib;
+using LogObjects = Lib.LogObjects;
 
 namespace MireMex.Kontrolki
 {

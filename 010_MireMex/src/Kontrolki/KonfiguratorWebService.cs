@@ -49,9 +49,9 @@ namespace MireMex.Kontrolki
 			// then keeps the stored type but still clears login and password.
 			switch (MenadzerKonfiguracji.Instance.WebServiceConfig.TypAutoryzacji)
 			{
-				case TypAutoryzacjiSQL.AdoNetSQL: rbLoginHaslo.Checked = true; break;
-				case TypAutoryzacjiSQL.WindowsZYMyStretamOrazSrodowiskaProcesu: rbWindows.Checked = true; break;
-				case TypAutoryzacjiSQL.WindowsPytajOLoginIHaslo: rbPytaj.Checked = true; break;
+				case TypAutoryzacjiSQL.taAutoryzacjaSQL: rbLoginHaslo.Checked = true; break;
+				case TypAutoryzacjiSQL.taAutoryzacjaWidows: rbWindows.Checked = true; break;
+				case TypAutoryzacjiSQL.taAutoryzacjaZPytaniem: rbPytaj.Checked = true; break;
 			}
 			tbLogin.Text = MenadzerKonfiguracji.Instance.WebServiceConfig.Login;
 			tbHaslo.Text = MenadzerKonfiguracji.Instance.WebServiceConfig.Haslo;
@@ -68,9 +68,9 @@ namespace MireMex.Kontrolki
 			// the other modes always save both as empty.
 			MenadzerKonfiguracji.Instance.WebServiceConfig.Login = "";
 			MenadzerKonfiguracji.Instance.WebServiceConfig.Haslo = "";
-			if (rbWindows.Checked) MenadzerKonfiguracji.Instance.WebServiceConfig.TypAutoryzacji = TypAutoryzacjiSQL.WindowsZYMyStretamOrazSrodowiskaProcesu;
-			else if (rbPytaj.Checked) MenadzerKonfiguracji.Instance.WebServiceConfig.TypAutoryzacji = TypAutoryzacjiSQL.WindowsPytajOLoginIHaslo;
-			else if (rbLoginHaslo.Checked) { MenadzerKonfiguracji.Instance.WebServiceConfig.TypAutoryzacji = TypAutoryzacjiSQL.AdoNetSQL; MenadzerKonfiguracji.Instance.WebServiceConfig.Login = tbLogin.Text; MenadzerKonfiguracji.Instance.WebServiceConfig.Haslo = tbHaslo.Text; }
+			if (rbWindows.Checked) MenadzerKonfiguracji.Instance.WebServiceConfig.TypAutoryzacji = TypAutoryzacjiSQL.taAutoryzacjaWidows;
+			else if (rbPytaj.Checked) MenadzerKonfiguracji.Instance.WebServiceConfig.TypAutoryzacji = TypAutoryzacjiSQL.taAutoryzacjaZPytaniem;
+			else if (rbLoginHaslo.Checked) { MenadzerKonfiguracji.Instance.WebServiceConfig.TypAutoryzacji = TypAutoryzacjiSQL.taAutoryzacjaSQL; MenadzerKonfiguracji.Instance.WebServiceConfig.Login = tbLogin.Text; MenadzerKonfiguracji.Instance.WebServiceConfig.Haslo = tbHaslo.Text; }
         }
 
 		/// <summary>

@@ -12,6 +12,9 @@ using MireMex.Properties;
 
 namespace MireMex.Kontrolki
 {
+	using TypAutoryzacjiSQL = global::Serwery.TypAutoryzacjiSQL;
+	using SerwerDanychMsSQLAutoryzacja = global::Serwery.SerwerDanychMsSQLAutoryzacja;
+	using SQLInfoEnumerator = global::Serwery.SQLInfoEnumerator;
 	public partial class LokalizacjaSerweraDanych : UserControl
 	{
 		public delegate void ZmienionoDaneDelegate();
@@ -60,7 +63,7 @@ namespace MireMex.Kontrolki
                 // server.
                 if (cbTypZrodla.SelectedIndex == 0)
                     return new SerwerDanychMsSQL(tbNazwaSerweraSQL.Text, tbAdresSerweraSQL.Text,
-                    new SerwerDanychMsSQLAutoryzacja(rbUwierzytelnienieWindows.Checked ? TypAutoryzacjiSQL.UwierzytelnienieWindows : rbPytajONazweUzytkownikaIHasla.Checked ? TypAutoryzacjiSQL.PytajONazweUzytkownikaIHaslo : TypAutoryzacjiSQL.NazwaUzytkownikaIHaslo, tbLogin.Text.Trim() == "" ? null : tbLogin.Text, tbHaslo.Text.Trim() == "" ? null : tbHaslo.Text));
+                    new SerwerDanychMsSQLAutoryzacja(rbUwierzytelnienieWindows.Checked ? TypAutoryzacjiSQL.taAutoryzacjaWidows : rbPytajONazweUzytkownikaIHasla.Checked ? TypAutoryzacjiSQL.taAutoryzacjaZPytaniem : TypAutoryzacjiSQL.taAutoryzacjaSQL, tbLogin.Text.Trim() == "" ? null : tbLogin.Text, tbHaslo.Text.Trim() == "" ? null : tbHaslo.Text));
                 else
                 {
                     // The box holds a folder, so the file name is appended: "C:\Dane" gives
@@ -145,9 +148,9 @@ namespace MireMex.Kontrolki
                     tbLogin.Text = dataServer.Autoryzacja.AutoryzacjaUzytkownikSQL;
                     tbHaslo.Text = dataServer.Autoryzacja.AutoryzacjaHasloSQL;
 
-                    rbUwierzytelnienieWindows.Checked = (dataServer.Autoryzacja.TypAutoryzacji == TypAutoryzacjiSQL.UwierzytelnienieWindows);
-                    rbPytajONazweUzytkownikaIHasla.Checked = (dataServer.Autoryzacja.TypAutoryzacji == TypAutoryzacjiSQL.PytajONazweUzytkownikaIHaslo);
-                    rbUzyjNazwyUzytkownikaIHasla.Checked = (dataServer.Autoryzacja.TypAutoryzacji == TypAutoryzacjiSQL.NazwaUzytkownikaIHaslo);
+                    rbUwierzytelnienieWindows.Checked = (dataServer.Autoryzacja.TypAutoryzacji == TypAutoryzacjiSQL.taAutoryzacjaWidows);
+                    rbPytajONazweUzytkownikaIHasla.Checked = (dataServer.Autoryzacja.TypAutoryzacji == TypAutoryzacjiSQL.taAutoryzacjaZPytaniem);
+                    rbUzyjNazwyUzytkownikaIHasla.Checked = (dataServer.Autoryzacja.TypAutoryzacji == TypAutoryzacjiSQL.taAutoryzacjaSQL);
                     cbTypZrodla.SelectedIndex = 0;
                 }
                 if (_serwerDanych is SerwerDanychMsAccess)

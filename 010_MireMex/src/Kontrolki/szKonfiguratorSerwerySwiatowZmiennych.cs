@@ -14,6 +14,8 @@ using ISerwerDanych = MireMex.Model.Serwery.ISerwerDanych;
 
 namespace MireMex.Kontrolki
 {
+    using SerwerDanychMsSQL = MireMex.Model.Serwery.SerwerDanychMsSQL;
+    using SerwerDanychMsAccess = MireMex.Model.Serwery.SerwerDanychMsAccess;
     public partial class szKonfiguratorSerwerySwiatowZmiennych : UserControl, IKonfigurator
     {
         /// <summary>

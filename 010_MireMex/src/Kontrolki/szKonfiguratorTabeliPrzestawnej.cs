@@ -4,17 +4,15 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using Lib;
-using Lib.Controls.Trees;
 using MireMex.Managers;
 using MireMex.Dialogs;
 using MireMex.Model;
 using System.Data;
-using MireMex.Kalkulatory;
-using MireMex.Dialogs.Kontrolki;
 using MireMex.Model.DaneSkoroszytu;
 
 namespace MireMex.Kontrolki
 {
+    using ListBox = System.Windows.Forms.ListBox;
     public class szKonfiguratorTabeliPrzestawnej : UserControl
     {
         /// <summary>

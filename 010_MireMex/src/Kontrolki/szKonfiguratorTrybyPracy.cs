@@ -101,27 +101,27 @@ public class szKonfiguratorTrybyPracy : UserControl, IKonfigurator
         {
             case 0:
             {
-                MenadzerKonfiguracji.Instance.Consts.TrybPracyAutomatyczny = new TrybyPracyClass(TrybyPracyClass.RodzajBuforaEnum.Automatyczny, TrybyPracyClass.ObliczanieMSExcelEnum.Automatyczne, regionalnoscNumeryczna: true, regionalnoscDaty: true);
+                MenadzerKonfiguracji.Instance.Consts.TrybPracyAutomatyczny = new TrybyPracyClass(TrybyPracyClass.RodzajBuforaEnum.Automatyczny, TrybyPracyClass.ObliczanieMSExcelEnum.Automatyczne, true, true, false);
                 break;
             }
             case 1:
             {
-                MenadzerKonfiguracji.Instance.Consts.TrybPracyPolautomatyczny = new TrybyPracyClass(TrybyPracyClass.RodzajBuforaEnum.Reczny, TrybyPracyClass.ObliczanieMSExcelEnum.Automatyczne, regionalnoscNumeryczna: false, regionalnoscDaty: false);
+                MenadzerKonfiguracji.Instance.Consts.TrybPracyPolautomatyczny = new TrybyPracyClass(TrybyPracyClass.RodzajBuforaEnum.Reczny, TrybyPracyClass.ObliczanieMSExcelEnum.Automatyczne, true, true, false);
                 break;
             }
             case 2:
             {
-                MenadzerKonfiguracji.Instance.Consts.TrybPracyReczny = new TrybyPracyClass(TrybyPracyClass.RodzajBuforaEnum.Reczny, TrybyPracyClass.ObliczanieMSExcelEnum.Reczne, regionalnoscNumeryczna: true, regionalnoscDaty: false);
+                MenadzerKonfiguracji.Instance.Consts.TrybPracyReczny = new TrybyPracyClass(TrybyPracyClass.RodzajBuforaEnum.Reczny, TrybyPracyClass.ObliczanieMSExcelEnum.Reczne, false, false, false);
                 break;
             }
             case 3:
             {
-                MenadzerKonfiguracji.Instance.Consts.TrybPracyBezBufora = new TrybyPracyClass(TrybyPracyClass.RodzajBuforaEnum.Brak, TrybyPracyClass.ObliczanieMSExcelEnum.Reczne, regionalnoscNumeryczna: false, regionalnoscDaty: false);
+                MenadzerKonfiguracji.Instance.Consts.TrybPracyBezBufora = new TrybyPracyClass(TrybyPracyClass.RodzajBuforaEnum.Brak, TrybyPracyClass.ObliczanieMSExcelEnum.Reczne, false, false, false);
                 break;
             }
             case 4:
             {
-                MenadzerKonfiguracji.Instance.Consts.TrybPracyWlasny = new TrybyPracyClass(TrybyPracyClass.RodzajBuforaEnum.Automatyczny, TrybyPracyClass.ObliczanieMSExcelEnum.Reczne, regionalnoscNumeryczna: true, regionalnoscDaty: true);
+                MenadzerKonfiguracji.Instance.Consts.TrybPracyWlasny = new TrybyPracyClass(TrybyPracyClass.RodzajBuforaEnum.Automatyczny, TrybyPracyClass.ObliczanieMSExcelEnum.Reczne, true, true, false);
                 break;
             }
         }
@@ -298,7 +298,7 @@ public class szKonfiguratorTrybyPracy : UserControl, IKonfigurator
             aktywnyTrybPracy.UzyjWebService = cbWebService.Checked;
             // Applied with ustawieniaZapisane: true on every single control change, not once per
             // dialog.
-            MenadzerKonfiguracji.Instance.Consts.AktywnyTrybPracy.Zastosuj(ustawieniaZapisane: true);
+            MenadzerKonfiguracji.Instance.Consts.AktywnyTrybPracy.Zastosuj(true);
         }
     }
 

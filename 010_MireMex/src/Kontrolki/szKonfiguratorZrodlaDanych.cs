@@ -16,10 +16,13 @@ using Lib;
 using Serwery;
 
 using Licencja;
-using ICSharpCode.SharpZipLib.Zip;
 
 namespace MireMex.Kontrolki
 {
+    using SerwerDanychMsSQL = MireMex.Model.Serwery.SerwerDanychMsSQL;
+    using SerwerDanychMsAccess = MireMex.Model.Serwery.SerwerDanychMsAccess;
+    using SerwerKostekAnalysisServices = MireMex.Model.Serwery.SerwerKostekAnalysisServices;
+    using SerwerKostekLocalCube = MireMex.Model.Serwery.SerwerKostekLocalCube;
     /// <summary>
     /// Settings panel that lists the local data sources in a tree under one root node. It shows the
     /// button panel that matches the selected node's type. Every add, edit and delete is saved
@@ -585,7 +588,7 @@ namespace MireMex.Kontrolki
                         // With Windows authentication no credentials go into the connection
                         // string. Otherwise the user and password are written into it, and from
                         // there into the exported file.
-                        if (ksas.Autoryzacja.TypAutoryzacji == TypAutoryzacjiOLAP.Windows)
+                        if (ksas.Autoryzacja.TypAutoryzacji == TypAutoryzacjiOLAP.taAutoryzacjaWidows)
                             ConnectionString = string.Format("Provider=" + MenadzerProviderow.GetMSOLAPProvider() + ";Data Source={0};Initial Catalog={1}", ksas.Adres, Katalog);
                         else
                             ConnectionString = string.Format("Provider=" + MenadzerProviderow.GetMSOLAPProvider() + ";Data Source={0};User Id={1};Pwd={2};Initial Catalog={3}", ksas.Adres, 

@@ -13,7 +13,6 @@ using ExcelConnector;
 using System.Linq;
 using MireMex.Kontrolki;
 
-using ExcelConnector.Conversions;
 using MireMex.Managers;
 using MireMex.Model;
 using MireMex.Model.Struktura;

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Lib;
+using LogObjects = Lib.LogObjects;
 using MireMex.Model.Serwery;
 using MireMex.Managers;
 using Licencja;
@@ -71,10 +72,10 @@ namespace MireMex.Kontrolki
                 // Authorization types with no case here leave the label unchanged.
                 switch (serwer.Autoryzacja.TypAutoryzacji)
                 {
-                    case Serwery.TypAutoryzacjiSQL.SQLServerAuth:
+                    case Serwery.TypAutoryzacjiSQL.taAutoryzacjaSQL:
                         lSqlSposobAutoryzacjiWartosc.Text = MenadzerJezykow.Instance.GetMsg(this, "AutoryzacjaSQL");
                         break;
-                    case Serwery.TypAutoryzacjiSQL.WindowsAuth:
+                    case Serwery.TypAutoryzacjiSQL.taAutoryzacjaWidows:
                         lSqlSposobAutoryzacjiWartosc.Text = MenadzerJezykow.Instance.GetMsg(this, "AutoryzacjaWindows");
                         break;
                 }
@@ -100,13 +101,13 @@ namespace MireMex.Kontrolki
                     lOLAPTypSerweraWartosc.Text = MenadzerJezykow.Instance.GetMsg(this, "AnalysisServices");
                     switch (serwer.Autoryzacja.TypAutoryzacji)
                     {
-                        case Serwery.TypAutoryzacjiOLAP.Windows:
+                        case Serwery.TypAutoryzacjiOLAP.taAutoryzacjaWidows:
                             lOLAPSposobAutoryzacjiWartosc.Text = "Autoryzacja Windows";
                             break;
-                        case Serwery.TypAutoryzacjiOLAP.SingleUser:
+                        case Serwery.TypAutoryzacjiOLAP.taAutoryzacjaZPytaniem:
                             lOLAPSposobAutoryzacjiWartosc.Text = "Pytaj o login i hasło użytkownika";
                             break;
-                        case Serwery.TypAutoryzacjiOLAP.StaticUser:
+                        case Serwery.TypAutoryzacjiOLAP.taInnyUzytkownik:
                             lOLAPSposobAutoryzacjiWartosc.Text = "Inny użytkownik";
                             break;
                     }

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Lib.LogObjects;
-using Lib.FileObjects;
-using Lib.Misc;
 
 using MireMex;
 using MireMex.Managers;

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Lib;
+using LogObjects = Lib.LogObjects;
 using Lib.Serializer;
 using System.Xml;
-using Lib.LongOperation;
 #pragma warning disable 219
 
 namespace MireMex.Managers

@@ -1,28 +1,16 @@
 using MireMex.BuforStruktury.Obiekty;
-using MireMex.CheckBoxCombo;
-using MireMex.ControlsPrzegladarki;
 using MireMex.Dialogs;
-using MireMex.Dialogs.Dialogs.Zrodla;
-using MireMex.Edytor;
-using MireMex.Enums;
-using MireMex.Exceptions;
 using MireMex.Konsolidacja;
 using MireMex.Model.DaneSkoroszytu;
-using MireMex.Model.NapisDynamiczny;
 using MireMex.Model.Serwery;
 using MireMex.Model.Zrodla;
-using MireMex.PaskiWysuwane;
-using MireMex.Przewodnik;
-using MIREMEX;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.IO;
 using Microsoft.Win32;
 using ExcelConnector;
-using MireMex.Model.Konfiguracja;
 using Lib;
-using MireMex.RodzajeJezykow;
 
 namespace MireMex.Managers
 {
@@ -79,6 +67,7 @@ namespace MireMex.Managers
             connector.OnWorkbookActivate += new ExcelConnector.ExcelConnector.OnWorkbookActivateDelegate(connector_OnWorkbookActivate);
             connector.OnWorkbookBeforeDoubleClick += new ExcelConnector.ExcelConnector.OnWorkbookBeforeDoubleClickDelegate(connector_OnWorkbookBeforeDoubleClick);
             connector.OnWorkbookDeactivate += new ExcelConnector.ExcelConnector.OnWorkbookDeactivateDelegate(connector_OnWorkbookDeactivate);
+            connector.OnCommandBarComboBoxChange += MenadzerFiltrow.Instancja.Connector_OnCommandBarComboBoxChange;
 
 			// Keys use Excel OnKey notation: ^ is Ctrl, + is Shift, % is Alt. The second argument
 			// is the name passed to the connector.
@@ -120,6 +109,7 @@ namespace MireMex.Managers
             connector.OnWorkbookActivate -= new ExcelConnector.ExcelConnector.OnWorkbookActivateDelegate(connector_OnWorkbookActivate);
             connector.OnWorkbookDeactivate -= new ExcelConnector.ExcelConnector.OnWorkbookDeactivateDelegate(connector_OnWorkbookDeactivate);
             connector.OnWorkbookBeforeDoubleClick -= new ExcelConnector.ExcelConnector.OnWorkbookBeforeDoubleClickDelegate(connector_OnWorkbookBeforeDoubleClick);
+            connector.OnCommandBarComboBoxChange -= MenadzerFiltrow.Instancja.Connector_OnCommandBarComboBoxChange;
 
 			connector.SetKey("^{F9}", "");
 			connector.SetKey("^+{F9}", "");
@@ -177,7 +167,7 @@ namespace MireMex.Managers
         {
             // Returns before the handler is unhooked, so this early exit leaves the subscription
             // as it was.
-            if (Ixdavel.BI.NIE_PRZELICZAJ_NICZEGO) return;
+            if (global::Ixdavel.BI.NIE_PRZELICZAJ_NICZEGO) return;
 
             // Unhooks this handler while it runs, because the SetFormula, SetBackgroundColor and
             // SetFormatIcon calls below change cells and would otherwise raise OnSheetChange again
@@ -228,8 +218,8 @@ namespace MireMex.Managers
                             // becomes "=ZMIARA_ZAPIS(100Sx)". The original formula is then put
                             // back, so this order must be kept.
                             ModulStartowy.Connector.SetFormula(ActiveBook, ActiveCell.AsExcelAddress,
-                                ZMIARACurrentFormula.Replace("=ZMIARA(", "=ZMIARA_ZAPIS("+value.ToString()+Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY)
-                                                  .Replace("=ZKZAHL(", "=ZMIARA_ZAPIS("+value.ToString()+Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY));
+                                ZMIARACurrentFormula.Replace("=ZMIARA(", "=ZMIARA_ZAPIS("+value.ToString()+global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY)
+                                                  .Replace("=ZKZAHL(", "=ZMIARA_ZAPIS("+value.ToString()+global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY));
                             ModulStartowy.Connector.SetFormula(ActiveBook, ActiveCell.AsExcelAddress, ZMIARACurrentFormula);
                         }
                         else
@@ -487,7 +477,7 @@ namespace MireMex.Managers
             string par2;
             bool czy_warunek;
             List<string> warunki = new List<string>();
-            bool isElement = Ixdavel.BI.ParsujElement(ram.ToString(), out par1, out par2, out czy_warunek, warunki);
+            bool isElement = global::Ixdavel.BI.ParsujElement(ram.ToString(), out par1, out par2, out czy_warunek, warunki);
 
             if (!isElement) return;
             if (par1 == null)
@@ -503,7 +493,7 @@ namespace MireMex.Managers
             if (par1.EndsWith("\"")) par1 = par1.Substring(0, par1.Length - 1);
             if (par2.EndsWith("\"")) par2 = par2.Substring(0, par2.Length - 1);
 
-            var eW = Ixdavel.BI.ElementW(par1, par2, null, true, new System.Collections.ArrayList()) as ElementWartosc;
+            var eW = global::Ixdavel.BI.ElementW(par1, par2, null, true, new System.Collections.ArrayList()) as ElementWartosc;
 
             KreatorFunkcjiElement kreatorFunkcjiElement = new KreatorFunkcjiElement(par1, par2, czy_warunek, warunki);
             kreatorFunkcjiElement.Show();

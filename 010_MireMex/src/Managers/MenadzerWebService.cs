@@ -436,7 +436,7 @@ namespace MireMex.Managers
         private string PobierzWartoscRejestru(string subKey, string key)
         {
             if (subKey != "") subKey = "\\" + subKey;
-            RegistryKey myRegistryKey = RegistryHelper.OpenLMSoftware(@"Microsoft\Office\Excel\Addins\IxdavelMireMex", false);
+            RegistryKey myRegistryKey = RegistryHelper.OpenLMSoftware(@"Microsoft\Office\Excel\Addins\IxdavelMireMex" + subKey, false);
             if (myRegistryKey != null)
             {
                 object val = myRegistryKey.GetValue(key, null);

@@ -45,10 +45,10 @@ namespace MireMex.Managers
             // returns true.
             switch (MenadzerKonfiguracji.Instance.WebServiceConfig.TypAutoryzacji)
             {
-                case Serwery.TypAutoryzacjiSQL.BiezacyUzytkownik:
+                case Serwery.TypAutoryzacjiSQL.taAutoryzacjaWidows:
                     ws.Credentials = System.Net.CredentialCache.DefaultCredentials;
                     break;
-                case Serwery.TypAutoryzacjiSQL.PodajLoginIHaslo:
+                case Serwery.TypAutoryzacjiSQL.taAutoryzacjaZPytaniem:
                     // Shows a modal dialog, so this path blocks the calling thread until the user
                     // answers.
                     Serwery.InputLoginIHaslo form = new Serwery.InputLoginIHaslo("Wprowadź login i hasło do WebService");
@@ -57,7 +57,7 @@ namespace MireMex.Managers
                     else
                         return false;
                     break;
-                case Serwery.TypAutoryzacjiSQL.UzywajConfig:
+                case Serwery.TypAutoryzacjiSQL.taAutoryzacjaSQL:
                     string user, domain;
                     // The stored login is split into user and domain before building the
                     // credential.

@@ -92,7 +92,7 @@ namespace MireMex.Managers
         /// server, first in each workbook's sources and then in the configuration's source list;
         /// other server types are left connected.
         /// </summary>
-        public void Zastosuj(bool zamknijPolaczenia)
+        public void Zastosuj(bool zamknijPolaczenia = false)
         {
             if (zamknijPolaczenia)
             {

@@ -5,7 +5,6 @@ using Lib.Serializer;
 using System.Windows.Forms;
 using MireMex.Model.DaneSkoroszytu;
 using MireMex.Model.Serwery;
-using MireMex.Model.Skoroszyty;
 
 namespace MireMex.Model
 {

@@ -217,6 +217,15 @@ namespace MireMex.Model
                 return new List<MireMex.BuforStruktury.Obiekty.Obiekt>();
         }
 
+        /// <summary>
+        /// Ładuje do bufora struktury dzieci podanej wartości (rodzica) wymiaru filtra.
+        /// </summary>
+        public void ZaladujWartosciParent(string rodzic)
+        {
+            if (CheckIfLocalCubeExists(zrodlo))
+                BuforStruktury.BuforStruktury.ZaladujDzieci2(zrodlo, wymiar, rodzic);
+        }
+
         public bool ZawieraPoziom(string nazwa)
         {
             foreach (BuforStruktury.Obiekty.Poziom poziom in Poziomy)

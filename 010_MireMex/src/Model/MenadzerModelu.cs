@@ -61,7 +61,7 @@ namespace MireMex.Model
             }
             catch (Exception exc)
             {
-                MireMex.Lib.Log.Add(this.GetType(), Lib.LogObjects.Kategoria.Blad, "Wystąpił błąd podczas pobierania modelu", exc);
+                Lib.Log.Add(this.GetType(), Lib.LogObjects.Kategoria.Blad, "Wystąpił błąd podczas pobierania modelu", exc);
             }
             finally
             {
@@ -87,9 +87,9 @@ namespace MireMex.Model
             }
             catch (Exception exc)
             {
-                MireMex.Lib.Log.Add(this.GetType(), Lib.LogObjects.Kategoria.BladKrityczny, "Nie udało się zapisanie modelu", exc);
+                Lib.Log.Add(this.GetType(), Lib.LogObjects.Kategoria.BladKrityczny, "Nie udało się zapisanie modelu", exc);
                 // Unlike the other operations here, a save failure is also shown to the user.
-                MireMex.Lib.Komunikaty.ShowError(Lang("NieUdaloSieZapisanieModelu"), exc);
+                Lib.Komunikaty.ShowError(Lang("NieUdaloSieZapisanieModelu"), exc);
             }
             finally
             {
@@ -110,7 +110,7 @@ namespace MireMex.Model
             }
             catch (Exception exc)
             {
-                MireMex.Lib.Log.Add(this.GetType(), Lib.LogObjects.Kategoria.Blad, "Wystąpił błąd podczas usuwania modelu", exc);
+                Lib.Log.Add(this.GetType(), Lib.LogObjects.Kategoria.Blad, "Wystąpił błąd podczas usuwania modelu", exc);
             }
             finally
             {
@@ -150,7 +150,7 @@ namespace MireMex.Model
             }
             catch (Exception exc)
             {
-                MireMex.Lib.Log.Add(this.GetType(), Lib.LogObjects.Kategoria.Blad, "Wystąpił błąd podczas pobierania listy modeli", exc);
+                Lib.Log.Add(this.GetType(), Lib.LogObjects.Kategoria.Blad, "Wystąpił błąd podczas pobierania listy modeli", exc);
             }
             finally
             {
@@ -181,7 +181,7 @@ namespace MireMex.Model
             }
             catch (Exception exc)
             {
-                MireMex.Lib.Log.Add(this.GetType(), Lib.LogObjects.Kategoria.Blad, "Wystąpił błąd podczas sprawdzania czy nazwa modelu jest unikalna", exc);
+                Lib.Log.Add(this.GetType(), Lib.LogObjects.Kategoria.Blad, "Wystąpił błąd podczas sprawdzania czy nazwa modelu jest unikalna", exc);
             }
             finally
             {
@@ -272,7 +272,7 @@ namespace MireMex.Model
         /// </summary>
         private WspolnyAtrybutWymiaru UtworzWymiarWspolny(DataRowView drv, DataTable dt)
         {
-            WspolnyAtrybutWymiaru aw = new WspolnyAtrybutWymiaru(MireMex.Lib.Conv.ToInt32(drv["id"]),  //ID
+            WspolnyAtrybutWymiaru aw = new WspolnyAtrybutWymiaru(Lib.Conv.ToInt32(drv["id"]),  //ID
             Lib.Conv.ToString(drv["opisUzytkownika"]),                                                   //OpisUzytkownika
             Lib.Conv.ToString(drv["nazwa"]),                                                            //Nazwa
             MireMex.Model.Serwery.DBTools.TypWartosciFromString(Lib.Conv.ToString(drv["typWartosci"])),   //TypWartosci

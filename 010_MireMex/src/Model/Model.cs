@@ -23,6 +23,7 @@ using MireMex.Plugins.Model;
 
 namespace MireMex.Model
 {
+    using UtilMSSQL = MireMex.Plugins.Model.UtilMSSQL;
     [Serializable]
     public class Model
     {
@@ -1704,7 +1705,7 @@ namespace MireMex.Model
                 SerwerDanychMsSQL sdsql = (SerwerDanychMsSQL)this.serwerDanych;
                 switch (sdsql.Autoryzacja.TypAutoryzacji)
                 {
-                    case global::Serwery.TypAutoryzacjiSQL.Integrated:
+                    case global::Serwery.TypAutoryzacjiSQL.taAutoryzacjaWidows:
                         {
                             StringBuilder connectionStringBuilder = new StringBuilder(String.Format(@"Data Source={0};Integrated Security=SSPI;Initial Catalog={1}", sdsql.Adres, this.NazwaSQLBazy));
                             UtilMSSQL.OkreslWersjeSqlncliDlaAS(connectionStringBuilder);
@@ -1715,7 +1716,7 @@ namespace MireMex.Model
                                 </ImpersonationInfo>", connectionStringBuilder);
                             break;
                         }
-                    case global::Serwery.TypAutoryzacjiSQL.Trusted:
+                    case global::Serwery.TypAutoryzacjiSQL.taAutoryzacjaSQL:
                         {
                             StringBuilder connectionStringBuilder = new StringBuilder(String.Format(@"Data Source={0};Persist Security Info=True;User ID={1};Password={2};Initial Catalog={3}",
                                 sdsql.Adres,
@@ -1775,7 +1776,7 @@ namespace MireMex.Model
                 SerwerDanychMsSQL sdsql = (SerwerDanychMsSQL)this.serwerDanych;
                 switch (sdsql.Autoryzacja.TypAutoryzacji)
                 {
-                    case global::Serwery.TypAutoryzacjiSQL.Integrated:
+                    case global::Serwery.TypAutoryzacjiSQL.taAutoryzacjaWidows:
                         {
                             StringBuilder connectionStringBuilder = new StringBuilder();
                             connectionStringBuilder.AppendFormat(@"Data Source={0};Integrated Security=SSPI;Initial Catalog=MireMex", sdsql.Adres);
@@ -1787,7 +1788,7 @@ namespace MireMex.Model
                                 </ImpersonationInfo>", connectionStringBuilder);
                             break;
                         }
-                    case global::Serwery.TypAutoryzacjiSQL.Trusted:
+                    case global::Serwery.TypAutoryzacjiSQL.taAutoryzacjaSQL:
                         {
                             StringBuilder connectionStringBuilder = new StringBuilder();
                             connectionStringBuilder.AppendFormat(@"Data Source={0};Persist Security Info=True;User ID={1};Password={2};Initial Catalog=MireMex",

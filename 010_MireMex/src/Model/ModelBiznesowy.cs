@@ -6,9 +6,7 @@ using System.Xml;
 using ICSharpCode.SharpZipLib.Zip;
 using Lib;
 using Lib.Serializer;
-using Lib.Exceptions;
 using MireMex.Model.Serwery;
-using Lib.ObiektySLO;
 
 namespace MireMex.Model
 {

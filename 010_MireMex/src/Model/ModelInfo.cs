@@ -2,7 +2,6 @@ using System;
 using MireMex.Model.Serwery;
 using Lib.Serializer;
 using System.Xml;
-using Lib.Exceptions;
 
 namespace MireMex.Model
 {

@@ -110,6 +110,15 @@ namespace MireMex.Model {
             }
         }
         
+        /// <summary>
+        /// Value of a time dimension level (the callers build the time dimension); sort order 0 unless given.
+        /// </summary>
+        public WartoscAtrybutuWymiaru(Model model, string nazwaSQLAtrybutWymiaru, Struktura.TypWartosci typWartosci, int identyfikator, string wartosc)
+            : this(model, nazwaSQLAtrybutWymiaru, typWartosci, identyfikator, wartosc, 0) { }
+
+        public WartoscAtrybutuWymiaru(Model model, string nazwaSQLAtrybutWymiaru, Struktura.TypWartosci typWartosci, int identyfikator, string wartosc, int kolejnoscSortowania)
+            : this(model, nazwaSQLAtrybutWymiaru, typWartosci, identyfikator, wartosc, kolejnoscSortowania, true) { }
+
         public WartoscAtrybutuWymiaru(Model model, string nazwaSQLAtrybutWymiaru, Struktura.TypWartosci typWartosci, int identyfikator, string wartosc, int kolejnoscSortowania, bool wymiarCzasu) {
             _model = model;
             _nazwaSQLAtrybutWymiaru = nazwaSQLAtrybutWymiaru;

@@ -1,4 +1,3 @@
-using Lib.Exceptions;
 using System;
 
 using MireMex.Model.Struktura;

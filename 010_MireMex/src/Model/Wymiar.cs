@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using Lib;
 using Lib.Serializer;
 using MireMex.Model.Struktura;
-using MireMex.Model.Konfiguracja;
-using MireMex.Model.Struktura.TablicaDanych;
 using System.Data;
 
 namespace MireMex.Model

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using Lib;
+using LogObjects = Lib.LogObjects;
 using Lib.Serializer;
 using MireMex.Managers;
 

@@ -4,7 +4,6 @@ using System.IO;
 
 using System.Windows.Forms;
 
-using MireMex.AppCode;
 
 using Lib;
 

@@ -2,6 +2,7 @@ using MireMex.Plugins;
 
 namespace MireMex.Model.AsystentImportu
 {
+    using Filtr = MireMex.Plugins.Filtr;
     /// <summary>
     /// Adapter that hands every wizard call straight to the plug-in filter; it holds no record
     /// state of its own.

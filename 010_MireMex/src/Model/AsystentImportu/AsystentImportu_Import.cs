@@ -8,6 +8,7 @@ using MireMex.Managers;
 
 namespace MireMex.Model.AsystentImportu
 {
+    using Mapowanie = MireMex.Model.AsystentImportu.ProjektImportu.Mapowanie;
     abstract class AsystentImportu_Import : MultilangClass
     {
         public abstract bool Importuj(PostepAsystentaImportu pai, AsystentImportuPodsumowanieNowe aipn, string fileName);

@@ -9,6 +9,7 @@ using MireMex.Plugins;
 
 namespace MireMex.Model.AsystentImportu
 {
+    using Mapowanie = MireMex.Model.AsystentImportu.ProjektImportu.Mapowanie;
     class AsystentImportu_ImportFK : AsystentImportu_Import
     {
         private bool _transakcje;

@@ -898,7 +898,7 @@ namespace MireMex.Model.AsystentImportu
                         {
                             // The returned ID is cached even when it is int.MinValue, so a value
                             // that failed once is not queried again during this import.
-                            identyfikatorAtrybutu = Managers.MenadzerModelu.Instance.PobierzIdentyfikatorPozycjiAtrybutuWymiaru(model, model.NazwaSQL, inAtrybut.NazwaSQL, oWartoscAtrybutuWymiaru.ToString(), inAtrybut.TypWartosci,
+                            identyfikatorAtrybutu = MenadzerModelu.Instance.PobierzIdentyfikatorPozycjiAtrybutuWymiaru(model, model.NazwaSQL, inAtrybut.NazwaSQL, oWartoscAtrybutuWymiaru.ToString(), inAtrybut.TypWartosci,
                                                                 inAtrybut.AtrybutNadrzedny == null ? null : inAtrybut.AtrybutNadrzedny.NazwaSQL, nadrzedneIdentyfikatorAtrybutu, inAtrybut.Wymiar.Wspolny, 
                                                                 inAtrybut.OgraniczWartosciDoZdefiniowanejListy, model.PosiadaKontroleUprawnien);
 

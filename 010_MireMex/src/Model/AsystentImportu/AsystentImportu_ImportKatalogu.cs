@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using ProjektAsystentaImportu.StrukturaModelu;
+using static MireMex.Model.AsystentImportu.ProjektAsystentaImportu.StrukturaModelu;
 using MireMex.Model;
 using MireMex.Model.AsystentImportu.ProjektImportu;
 using System.Windows.Forms;
@@ -12,6 +12,7 @@ using MireMex.Managers;
 
 namespace MireMex.Model.AsystentImportu
 {
+    using Mapowanie = MireMex.Model.AsystentImportu.ProjektImportu.Mapowanie;
     class AsystentImportu_ImportKatalogu: AsystentImportu_Import
     {
 

@@ -14,6 +14,7 @@ using System.IO;
 
 namespace MireMex.Model.AsystentImportu
 {
+    using Mapowanie = MireMex.Model.AsystentImportu.ProjektImportu.Mapowanie;
     public class ProjektAsystentaImportu : Form
     {
 		/// <summary>

@@ -38,7 +38,9 @@ namespace MireMex.Model.DaneSkoroszytu
             ZoltePole,
             ZoltePoleCzarnaObwodka,
             ZoltePoleWykrzyknik,
-            ZoltyWykrzyknik
+            ZoltyWykrzyknik,
+            /// <summary>Bez ikony: SetFormatIcon usuwa formatowanie dla indeksu -1.</summary>
+            brak_znacznika = -1
         }
         #endregion
 
@@ -67,6 +69,12 @@ namespace MireMex.Model.DaneSkoroszytu
         #endregion
 
         #region Pola publiczne
+        /// <summary>Dane aktywnego skoroszytu (z MenadzerDanychSkoroszytu)</summary>
+        public static DaneSkoroszytu Instancja { get { return MenadzerDanychSkoroszytu.Instance.Odczytaj(ModulStartowy.Connector.GetActiveWorkBook()); } }
+
+        /// <summary>Ustawiana po zmianie wartości paska filtru</summary>
+        public bool BlokujZapis { get; set; }
+
         public Object Skoroszyt { get { return _skoroszyt; } set { _skoroszyt = value; } }
 
         /// <summary>Flaga informujaca, czy dokonano zmian w danych skoroszytu i czeka na zapis</summary>
@@ -309,7 +317,7 @@ namespace MireMex.Model.DaneSkoroszytu
 
             // Column and row layouts are stored separately. Saving one orientation clears and
             // replaces only that one.
-            Dictionary<int, ZapisanyElementTabeliPrzestawnej> zapisanaTabela = orientacja == OrientacjaPivotPanela.ppoKolumna ? zsz.listaPivotTableKolumna : zsz.listaPivotTableWiersz;
+            Dictionary<int, ZapisanyElementTabeliPrzestawnej> zapisanaTabela = orientacja == OrientacjaPivotPanela.Pozioma ? zsz.listaPivotTableKolumna : zsz.listaPivotTableWiersz;
             zapisanaTabela.Clear();
 
             int i = 0;
@@ -433,7 +441,7 @@ namespace MireMex.Model.DaneSkoroszytu
             if (zsz != null)
             {
                 pivotPanel.Controls.Clear();
-                Dictionary<int, ZapisanyElementTabeliPrzestawnej> zapisanaTabela = orientacja == OrientacjaPivotPanela.ppoKolumna ? zsz.ListaPivotTableKolumna : zsz.ListaPivotTableWiersz;
+                Dictionary<int, ZapisanyElementTabeliPrzestawnej> zapisanaTabela = orientacja == OrientacjaPivotPanela.Pozioma ? zsz.ListaPivotTableKolumna : zsz.ListaPivotTableWiersz;
 
                 // If any saved dimension is missing from the tree, the panel stays empty, because
                 // it was already cleared above.

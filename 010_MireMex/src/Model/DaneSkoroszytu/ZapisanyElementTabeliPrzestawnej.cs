@@ -1,6 +1,6 @@
 using System;
 
-using MireMex.Kontrolki.szPivotPanelElement;
+using static MireMex.Kontrolki.szPivotPanelElement;
 using Lib.Serializer;
 
 

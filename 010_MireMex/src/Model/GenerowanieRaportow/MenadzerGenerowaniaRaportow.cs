@@ -10,6 +10,7 @@ using MireMex.Model.Zrodla;
 
 namespace MireMex.Model.GenerowanieRaportow
 {
+    using DaneSkoroszytu = MireMex.Model.DaneSkoroszytu.DaneSkoroszytu;
     /// <summary>
     /// Base for turning the active OLAP pivot table into a formula report. Subclasses implement
     /// Zamien and call Init, OdczytajZrodloTabeliPrzestawnej, OdczytajModel and
@@ -491,7 +492,7 @@ namespace MireMex.Model.GenerowanieRaportow
                                 // Embedded quotes in the unique name are doubled so that the Excel
                                 // string literal stays valid. The optional trailing "0" parameter
                                 // is added when dodajParametrFalsz is set.
-                                string formulaElement = string.Format("=ELEMENT(\"{0}\"{1}\"{2}\"{3})", zrodlo, Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY, pivotItemUnqName.Replace("\"", "\"\""), dodajParametrFalsz ? Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + "0" : "");
+                                string formulaElement = string.Format("=ELEMENT(\"{0}\"{1}\"{2}\"{3})", zrodlo, global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY, pivotItemUnqName.Replace("\"", "\"\""), dodajParametrFalsz ? global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + "0" : "");
 
                                 if (wstawiajFunkcjeElement)
                                 {
@@ -585,7 +586,7 @@ namespace MireMex.Model.GenerowanieRaportow
                             string pivotItemUnqName = ModulStartowy.Connector.GetPivotItemUnqName(ModulStartowy.Connector.GetRange(pivotWorkbook, new ExcelAddress(ModulStartowy.Connector.RCNames, pivotWorksheetName, otpKolumny.Row + i, otpKolumny.Col + j)));
                             if (!pivotItemUnqName.StartsWith("[Measures]"))
                             {
-                                string formulaElement = string.Format("=ELEMENT(\"{0}\"{1}\"{2}\"{3})", zrodlo, Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY, pivotItemUnqName.Replace("\"", "\"\""), dodajParametrFalsz ? Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + "0" : "");
+                                string formulaElement = string.Format("=ELEMENT(\"{0}\"{1}\"{2}\"{3})", zrodlo, global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY, pivotItemUnqName.Replace("\"", "\"\""), dodajParametrFalsz ? global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + "0" : "");
 
                                 if (wstawiajFunkcjeElement)
                                 {

@@ -266,7 +266,7 @@ namespace MireMex.Model.GenerowanieRaportow
                                     new ExcelAddress(ModulStartowy.Connector.RCNames, "", otpFiltry.Row + r + dxRow, otpFiltry.Col + c + dxCol)));
                                 kolejnyNumerKomorki++;
                                 //to wskazuje na to, aby zacząć wpisywać nazwę z wymiaru a nie z atrybutu
-                                string[] dwaAtrybutywFormule = String.Format("=ELEMENT(\"{0}\"" + Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + "\"{1}\")", zrodlo,staraWartosc.Replace("\"", "\"\"")).Split('&');
+                                string[] dwaAtrybutywFormule = String.Format("=ELEMENT(\"{0}\"" + global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + "\"{1}\")", zrodlo,staraWartosc.Replace("\"", "\"\"")).Split('&');
                                 if (dwaAtrybutywFormule.Length > 1)
                                 {
                                     string formula = dwaAtrybutywFormule[0];
@@ -301,7 +301,7 @@ namespace MireMex.Model.GenerowanieRaportow
                                             // below.
                                             if (nowaWartoscKostki.ListaWartosci.Count == 1 && nowaWartoscKostki.ListaWartosci[0] == "All")
                                             {
-                                                buforFiltrow[r, c] = String.Format("=ELEMENT(\"{0}\"" + Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + "\"{1}\")", zrodlo,staraWartosc.Replace("\"", "\"\""));
+                                                buforFiltrow[r, c] = String.Format("=ELEMENT(\"{0}\"" + global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + "\"{1}\")", zrodlo,staraWartosc.Replace("\"", "\"\""));
                                                 czylicba = true;
                                             }
                                             else
@@ -310,7 +310,7 @@ namespace MireMex.Model.GenerowanieRaportow
                                                         zmapowanyMireMex.HashSwiataZmiennych + "_" + kolejnyNumerKomorki.ToString(), awymiaru.NazwaSQL,
                                                         new ExcelAddress(ModulStartowy.Connector.RCNames, "", otpFiltry.Row + r + dxRow, otpFiltry.Col + c + dxCol)));
                                                 kolejnyNumerKomorki++;
-                                                string[] dwaAtrybutywFormule = String.Format("=ELEMENT(\"{0}\"" + Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + "\"{1}\")", zrodlo, staraWartosc.Replace("\"", "\"\"")).Split('&');
+                                                string[] dwaAtrybutywFormule = String.Format("=ELEMENT(\"{0}\"" + global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + "\"{1}\")", zrodlo, staraWartosc.Replace("\"", "\"\"")).Split('&');
                                                 if (dwaAtrybutywFormule.Length > 1)
                                                 {
                                                     string formula = dwaAtrybutywFormule[0];
@@ -340,7 +340,7 @@ namespace MireMex.Model.GenerowanieRaportow
                                         {
                                             if (nowaWartoscKostki.ListaWartosci.Count == 1 && nowaWartoscKostki.ListaWartosci[0] == "All")
                                             {
-                                                buforFiltrow[r, c] = String.Format("=ELEMENT(\"{0}\"" + Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + "\"{1}\")",
+                                                buforFiltrow[r, c] = String.Format("=ELEMENT(\"{0}\"" + global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + "\"{1}\")",
                                                     zrodlo,staraWartosc.Replace("\"", "\"\""));
                                                 czylicba = true;
                                             }
@@ -365,7 +365,7 @@ namespace MireMex.Model.GenerowanieRaportow
                                                             new ExcelAddress(ModulStartowy.Connector.RCNames, "", otpFiltry.Row + r + dxRow, otpFiltry.Col + mc + dxCol)));
                                                         kolejnyNumerKomorki++;
                                                     }
-                                                    string[] dwaAtrybutywFormule = String.Format("=ELEMENT(\"{0}\"" + Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + "\"{1}\")", zrodlo, staraWartosc.Replace("\"", "\"\"")).Split('&');
+                                                    string[] dwaAtrybutywFormule = String.Format("=ELEMENT(\"{0}\"" + global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + "\"{1}\")", zrodlo, staraWartosc.Replace("\"", "\"\"")).Split('&');
                                                     // Each further column of the same filter keeps one
                                                     // more key part than the one before it. The first
                                                     // column joins pieces 0..1, the second joins pieces

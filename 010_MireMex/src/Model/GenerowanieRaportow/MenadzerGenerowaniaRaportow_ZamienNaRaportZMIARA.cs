@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ExcelConnector;
-using MireMex.Model.GenerowanieRaportow.RaportDoExcela;
 using MireMex.Managers;
 using MireMex.Model.Struktura;
 using System.Xml.XPath;
@@ -138,7 +137,7 @@ namespace MireMex.Model.GenerowanieRaportow
                                 // The ELEMENT formula text is split on '&' so that it can be cut
                                 // after a given number of member parts. For the single-level
                                 // "wersja" dimension only the first member part is kept.
-                                string[] f = String.Format(@"=ELEMENT(""{0}""" + Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + @"""{1}"")", zrodlo, nazwa).Split(new char[] { '&' });
+                                string[] f = String.Format(@"=ELEMENT(""{0}""" + global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + @"""{1}"")", zrodlo, nazwa).Split(new char[] { '&' });
                                 if (f.Length > 1)
                                 {
                                     string ff = f[0];
@@ -147,9 +146,9 @@ namespace MireMex.Model.GenerowanieRaportow
                                     // text is replaced, so the formula ends with the separator and
                                     // a 0 argument.
                                     if (ff.EndsWith(".")) 
-                                        ff = ff.Substring(0, ff.Length - 1) + @"""" + Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + @"0)";
+                                        ff = ff.Substring(0, ff.Length - 1) + @"""" + global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + @"0)";
                                     else if (ff.EndsWith(@""")")) 
-                                        ff = ff.Substring(0, ff.Length - 2) + @"""" + Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + @"0)";
+                                        ff = ff.Substring(0, ff.Length - 2) + @"""" + global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + @"0)";
                                     buforFiltrow[filtryRow, filtryCol] = ff;
 
                                     // The raw member value is the piece after the cut, stripped of
@@ -189,16 +188,16 @@ namespace MireMex.Model.GenerowanieRaportow
                                             // top walks down the dimension's attributes in step
                                             // with kk, starting at the top attribute.
                                             top = top == null ? wymiar.AtrybutWymiaru : top.AtrybutPodrzedny;
-                                            string[] f = String.Format(@"=ELEMENT(""{0}""" + Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + @"""{1}"")", zrodlo, nazwa).Split(new char[] { '&' });
+                                            string[] f = String.Format(@"=ELEMENT(""{0}""" + global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + @"""{1}"")", zrodlo, nazwa).Split(new char[] { '&' });
                                             if (f.Length > j)
                                             {
                                                 string ff = f[0];
                                                 for (int jj = 1; jj <= j; jj++) ff += "&" + f[jj];
 
                                                 if (ff.EndsWith("."))
-                                                    ff = ff.Substring(0, ff.Length - 1) + @"""" + Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + @"0)";
+                                                    ff = ff.Substring(0, ff.Length - 1) + @"""" + global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + @"0)";
                                                 else if (ff.EndsWith(@""")"))
-                                                    ff = ff.Substring(0, ff.Length - 2) + @"""" + Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + @"0)";
+                                                    ff = ff.Substring(0, ff.Length - 2) + @"""" + global::Ixdavel.BI.SEPARATOR_PARAMETROW_FORMULY + @"0)";
                                                 buforFiltrow[filtryRow, kk] = ff;
 
                                                 string wartoscAtrybutu = f[j];

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using MireMex.Lib;
+using Lib;
 
 namespace MireMex.Model.Publikacja
 {

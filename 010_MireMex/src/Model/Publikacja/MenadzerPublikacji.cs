@@ -4,7 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 using Lib;
 using MireMex.Managers;
-using ModulStartowy;
+using static MireMex.ModulStartowy;
 
 namespace MireMex.Model.Publikacja
 {
@@ -70,7 +70,7 @@ namespace MireMex.Model.Publikacja
                         }
                         // The recalculation runs even though calculation mode is manual, so kept
                         // formulas hold current values.
-                        Ixdavel.Skroty.Instance.CTRL_F9_Job();
+                        global::Ixdavel.Skroty.Instance.CTRL_F9_Job();
                     }
                     // The check runs after the recalculation and before each element is published.
                     // The thrown exception ends the whole loop.

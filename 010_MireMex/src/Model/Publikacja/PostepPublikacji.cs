@@ -4,14 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using Lib;
 using MireMex.Managers;
-using MireMex.Sources.Excel;
-using MireMex.Sources.Wrappers.Excel;
-using MireMex.Sources.GlobalTypes;
-using MireMex.Sources.Files;
-using MireMex.Forms.Excel;
-using MireMex.Model.Konfiguracja;
-using MireMex.Exceptions;
-using MireMex.Model.Publikacja.Obiekty;
 using System.Drawing;
 
 
@@ -95,7 +87,7 @@ namespace MireMex.Model.Publikacja
       }
       catch (Exception excepion)
       {
-        Log.Add(typeof(PostepPublikacji), LogObjects.Kategoria.Error, Lang.GetMsg("BladPodczasPublikacji"), excepion); // błąd podczas publikacji
+        Log.Add(typeof(PostepPublikacji), Lib.LogObjects.Kategoria.Error, Lang.GetMsg("BladPodczasPublikacji"), excepion); // błąd podczas publikacji
       }
     }
 
@@ -328,7 +320,7 @@ namespace MireMex.Model.Publikacja
               }
               catch { }
             }
-            else MireMex.Forms.Excel.ModulStartowy.Connector.OpenWorkBook(lokalizacja + nazwaPliku, true);
+            else MireMex.ModulStartowy.Connector.OpenWorkBook(lokalizacja + nazwaPliku, true);
           }
         }
       }

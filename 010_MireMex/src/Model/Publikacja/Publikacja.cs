@@ -11,6 +11,7 @@ using MireMex.Model.DaneSkoroszytu;
 
 namespace MireMex.Model.Publikacja
 {
+	using DaneSkoroszytu = MireMex.Model.DaneSkoroszytu.DaneSkoroszytu;
 	public partial class Publikacja : Form
 	{
 		public Publikacja()

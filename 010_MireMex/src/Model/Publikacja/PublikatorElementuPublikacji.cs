@@ -719,7 +719,7 @@ namespace MireMex.Model.Publikacja
 			// How many extracted function calls fit in one helper row: 255 cells when the
 			// connector works in the xls format, 16000 otherwise, staying within that format's
 			// column limit.
-			var ixdavelFunctionsCountOnce = ModulStartowy.Connector.Type == (ExcelConnector.ExcelConnector.ConnectorType.xls) ? 255 : 16000;
+			var ixdavelFunctionsCountOnce = ModulStartowy.Connector.Type == (ExcelConnector.ExcelConnector.ConnectorType.Excel2003) ? 255 : 16000;
 
 			#region Przygotowanie obszaru, w którym będą przeliczane funkcje
 

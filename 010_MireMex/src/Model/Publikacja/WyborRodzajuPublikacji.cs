@@ -62,7 +62,7 @@ namespace MireMex.Model.Publikacja
                 {
                     // Combo index 0 becomes enum value 1, so the list order must match the enum
                     // order shifted by one. Returns null when no cube is requested.
-                    return new KostkaOLAP((ISerwerKostek)cbSerwerOLAP.SelectedItem, (TypProcesowaniaKostki)(cbSposobProcesowania.SelectedIndex+1));
+                    return new KostkaOLAP(((ZrodloKostek)cbSerwerOLAP.SelectedItem).SerwerKostek, (TypProcesowaniaKostki)(cbSposobProcesowania.SelectedIndex+1));
                 }
                 return null;
             }
@@ -129,7 +129,7 @@ namespace MireMex.Model.Publikacja
                 }
                 if (cbCzyTworzycKostkeOLAP.Checked)
                 {
-                    ISerwerKostek serwer = (ISerwerKostek)cbSerwerOLAP.SelectedItem;
+                    ISerwerKostek serwer = ((ZrodloKostek)cbSerwerOLAP.SelectedItem).SerwerKostek;
                     // A failed connection keeps the dialog open so the user can pick another
                     // server.
                     if (!serwer.Polacz())
@@ -160,9 +160,9 @@ namespace MireMex.Model.Publikacja
         /// </summary>
         private Bitmap cbSerwerOLAP_GetItemIcon(int index)
         {
-            if ((cbSerwerOLAP.Items[index]is SerwerKostekAnalysisServices))
+            if ((((ZrodloKostek)cbSerwerOLAP.Items[index]).Serwer is SerwerKostekAnalysisServices))
                 return Properties.Resources.serwer_kostek_as;
-            else if (cbSerwerOLAP.Items[index] is SerwerKostekLocalCube)
+            else if (((ZrodloKostek)cbSerwerOLAP.Items[index]).Serwer is SerwerKostekLocalCube)
                 return Properties.Resources.serwer_kostek_lokalny;
             return null;
         }

@@ -13,7 +13,7 @@ namespace MireMex.Model.Publikacja
     public class WyborTrybuPublikacji : Form
     {
         #region Pola prywatne
-        private ListBox lbTrybyPubl;
+        private System.Windows.Forms.ListBox lbTrybyPubl;
 
         private System.ComponentModel.IContainer components = null;
         #endregion Pola prywatne

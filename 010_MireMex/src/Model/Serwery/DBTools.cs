@@ -57,12 +57,12 @@ namespace MireMex.Model.Serwery
             if (sd is global::Serwery.SerwerDanychMsAccess)
             {
                 global::Serwery.SerwerDanychMsAccess s1 = (global::Serwery.SerwerDanychMsAccess)sd;
-                return new Model.Serwery.SerwerDanychMsAccess(s1.NazwaSerwera, s1.Lokalizacja);
+                return new MireMex.Model.Serwery.SerwerDanychMsAccess(s1.NazwaSerwera, s1.Lokalizacja);
             }
             if (sd is global::Serwery.SerwerDanychMsSQL)
             {
                 global::Serwery.SerwerDanychMsSQL s1 = (global::Serwery.SerwerDanychMsSQL)sd;
-                return new Model.Serwery.SerwerDanychMsSQL(s1.NazwaSerwera, s1.Adres, s1.Autoryzacja);
+                return new MireMex.Model.Serwery.SerwerDanychMsSQL(s1.NazwaSerwera, s1.Adres, s1.Autoryzacja);
             }
             return null; 
         }

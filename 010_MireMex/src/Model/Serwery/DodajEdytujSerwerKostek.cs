@@ -26,7 +26,7 @@ namespace MireMex.Model.Serwery
                     return new SerwerKostekAnalysisServices
                     (tbNazwaSerwera.Text, tbAdresSerwera.Text,
                         new global::Serwery.SerwerKostekAnalysisServicesAutoryzacja(
-                            rbUwierzytelnienieWindows.Checked ? global::Serwery.TypAutoryzacjiOLAP.WLASNA : (rbPytajONazweUzytkownikaIHasla.Checked ? global::Serwery.TypAutoryzacjiOLAP.PROTOKOL : global::Serwery.TypAutoryzacjiOLAP.UZYTKOWNIK),
+                            rbUwierzytelnienieWindows.Checked ? global::Serwery.TypAutoryzacjiOLAP.taAutoryzacjaWidows : (rbPytajONazweUzytkownikaIHasla.Checked ? global::Serwery.TypAutoryzacjiOLAP.taAutoryzacjaZPytaniem : global::Serwery.TypAutoryzacjiOLAP.taInnyUzytkownik),
                             tbLogin.Text,
                             tbHaslo.Text
                         ));
@@ -117,9 +117,9 @@ namespace MireMex.Model.Serwery
                     tbHaslo.Text = skAS.Autoryzacja.AutoryzacjaHasloOLAP;
                     // All three are assigned so exactly one ends checked when TypAutoryzacji is
                     // one of the three values.
-                    rbUwierzytelnienieWindows.Checked = skAS.Autoryzacja.TypAutoryzacji == global::Serwery.TypAutoryzacjiOLAP.WLASNA;
-                    rbPytajONazweUzytkownikaIHasla.Checked = skAS.Autoryzacja.TypAutoryzacji == global::Serwery.TypAutoryzacjiOLAP.PROTOKOL;
-                    rbUzyjNazwyUzytkownikaIHasla.Checked = skAS.Autoryzacja.TypAutoryzacji == global::Serwery.TypAutoryzacjiOLAP.UZYTKOWNIK;
+                    rbUwierzytelnienieWindows.Checked = skAS.Autoryzacja.TypAutoryzacji == global::Serwery.TypAutoryzacjiOLAP.taAutoryzacjaWidows;
+                    rbPytajONazweUzytkownikaIHasla.Checked = skAS.Autoryzacja.TypAutoryzacji == global::Serwery.TypAutoryzacjiOLAP.taAutoryzacjaZPytaniem;
+                    rbUzyjNazwyUzytkownikaIHasla.Checked = skAS.Autoryzacja.TypAutoryzacji == global::Serwery.TypAutoryzacjiOLAP.taInnyUzytkownik;
 
                     cbTypZrodla.SelectedIndex = 0;
                     cbTypZrodla.Enabled = false;
@@ -209,17 +209,17 @@ namespace MireMex.Model.Serwery
 
         private global::Serwery.TypAutoryzacjiOLAP ZaznaczonyTypAutoryzacji()
         {
-            global::Serwery.TypAutoryzacjiOLAP typAutoryzacji = global::Serwery.TypAutoryzacjiOLAP.WLASNA;
+            global::Serwery.TypAutoryzacjiOLAP typAutoryzacji = global::Serwery.TypAutoryzacjiOLAP.taAutoryzacjaWidows;
 
             if (rbPytajONazweUzytkownikaIHasla.Checked)
             {
-                typAutoryzacji = global::Serwery.TypAutoryzacjiOLAP.PROTOKOL;
+                typAutoryzacji = global::Serwery.TypAutoryzacjiOLAP.taAutoryzacjaZPytaniem;
             }
             else
             {
                 if (rbUzyjNazwyUzytkownikaIHasla.Checked)
                 {
-                    typAutoryzacji = global::Serwery.TypAutoryzacjiOLAP.UZYTKOWNIK;
+                    typAutoryzacji = global::Serwery.TypAutoryzacjiOLAP.taInnyUzytkownik;
                 }
             }
             return typAutoryzacji;

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using Serwery;
 using MireMex.Model.Zrodla;
-using MireMex.Miary;
-using MireMex.Managers.Logs;
 using MireMex.Model.Struktura;
 
 namespace MireMex.Model.Serwery

@@ -20,6 +20,10 @@ using Serwery;
 
 namespace MireMex.Model.Struktura
 {
+    using SerwerDanychMsAccess = MireMex.Model.Serwery.SerwerDanychMsAccess;
+    using SerwerDanychMsSQL = MireMex.Model.Serwery.SerwerDanychMsSQL;
+    using SerwerKostekAnalysisServices = MireMex.Model.Serwery.SerwerKostekAnalysisServices;
+    using SerwerKostekLocalCube = MireMex.Model.Serwery.SerwerKostekLocalCube;
     public partial class EdytujStruktureModelu : UserControl
     {
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using MireMex.Managers;
 using Lib;
-using MireMex.Model.Zarzadzanie.Model;
 using MireMex.Model.Serwery;
 using MireMex.Model.Zrodla;
 

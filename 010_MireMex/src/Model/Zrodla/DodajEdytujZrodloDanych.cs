@@ -10,6 +10,8 @@ using Licencja;
 
 namespace MireMex.Model.Zrodla
 {
+    using SerwerDanychMsAccess = MireMex.Model.Serwery.SerwerDanychMsAccess;
+    using SerwerDanychMsSQL = MireMex.Model.Serwery.SerwerDanychMsSQL;
 	public partial class DodajEdytujZrodloDanych : Form
   {
     /// <summary>
@@ -101,9 +103,9 @@ namespace MireMex.Model.Zrodla
           this.tbLogin.Text = _serwer.Autoryzacja.AutoryzacjaUzytkownikSQL;
           this.tbHaslo.Text = _serwer.Autoryzacja.AutoryzacjaHasloSQL;
 
-          this.rbUwierzytelnienieWindows.Checked = (_serwer.Autoryzacja.TypAutoryzacji == TypAutoryzacjiSQL.Windows);
-          this.rbPytajONazweUzytkownikaIHasla.Checked = (_serwer.Autoryzacja.TypAutoryzacji == TypAutoryzacjiSQL.PytajONazweUzytkownikaIHaslo);
-          this.rbUzyjNazwyUzytkownikaIHasla.Checked = (_serwer.Autoryzacja.TypAutoryzacji == TypAutoryzacjiSQL.UzyjNazwyUzytkownikaIHasla);
+          this.rbUwierzytelnienieWindows.Checked = (_serwer.Autoryzacja.TypAutoryzacji == TypAutoryzacjiSQL.taAutoryzacjaWidows);
+          this.rbPytajONazweUzytkownikaIHasla.Checked = (_serwer.Autoryzacja.TypAutoryzacji == TypAutoryzacjiSQL.taAutoryzacjaZPytaniem);
+          this.rbUzyjNazwyUzytkownikaIHasla.Checked = (_serwer.Autoryzacja.TypAutoryzacji == TypAutoryzacjiSQL.taAutoryzacjaSQL);
 
           this.cbTypZrodla.SelectedIndex = 0;
           // Order matters: databases first, then the stored database is selected, which clears the
@@ -350,7 +352,7 @@ namespace MireMex.Model.Zrodla
         {
           return new ZrodloDanych(this.tbNazwaSerweraSQL.Text,
             new SerwerDanychMsSQL(this.tbNazwaSerweraSQL.Text, this.tbAdresSerweraSQL.Text, new SerwerDanychMsSQLAutoryzacja(
-            this.rbUwierzytelnienieWindows.Checked ? TypAutoryzacjiSQL.Windows : this.rbPytajONazweUzytkownikaIHasla.Checked ? TypAutoryzacjiSQL.PytajONazweUzytkownikaIHaslo : TypAutoryzacjiSQL.UzyjNazwyUzytkownikaIHasla,
+            this.rbUwierzytelnienieWindows.Checked ? TypAutoryzacjiSQL.taAutoryzacjaWidows : this.rbPytajONazweUzytkownikaIHasla.Checked ? TypAutoryzacjiSQL.taAutoryzacjaZPytaniem : TypAutoryzacjiSQL.taAutoryzacjaSQL,
             this.rbPytajONazweUzytkownikaIHasla.Checked ? (this.cachedAuthorizarion_Server == this.tbAdresSerweraSQL.Text ? this.cachedAuthorizarion_Login : null) : this.tbLogin.Text,
             this.rbPytajONazweUzytkownikaIHasla.Checked ? (this.cachedAuthorizarion_Server == this.tbAdresSerweraSQL.Text ? this.cachedAuthorizarion_Haslo : null) : this.tbHaslo.Text)),
             this.cbNazwaBazyDanychSQL.SelectedItem == null ? "" : this.cbNazwaBazyDanychSQL.SelectedItem.ToString(),

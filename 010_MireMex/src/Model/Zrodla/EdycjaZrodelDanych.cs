@@ -143,7 +143,7 @@ namespace MireMex.Model.Zrodla
                     Lib.Komunikaty.ShowError(dt != null ? Lib.Conv.ToString(dt.Rows[0][0]) : Lib.MenadzerJezykow.Instance.GetMsg(this, "NieUdaloSieUtworzenieBazyDanych"), null);
             }
             else
-                MireMex.Lib.Komunikaty.ShowWarning(Lib.MenadzerJezykow.Instance.GetMsg(this, "ProszeWskazacProjektDoImportu"));
+                Lib.Komunikaty.ShowWarning(Lib.MenadzerJezykow.Instance.GetMsg(this, "ProszeWskazacProjektDoImportu"));
 
         }
 
@@ -175,7 +175,7 @@ namespace MireMex.Model.Zrodla
                 }
             }
             else
-                MireMex.Lib.Komunikaty.ShowWarning(Lib.MenadzerJezykow.Instance.GetMsg(this, "ProszeWskazacProjektDoEdycji"));
+                Lib.Komunikaty.ShowWarning(Lib.MenadzerJezykow.Instance.GetMsg(this, "ProszeWskazacProjektDoEdycji"));
         }
 
         private void bProjektFK_Usun_Click(object sender, EventArgs e)
@@ -190,7 +190,7 @@ namespace MireMex.Model.Zrodla
                     if (ifk.ProjektImportu != null)
                         if (Lib.Komunikaty.ShowQuestionYesNo(Lib.MenadzerJezykow.Instance.GetMsg(this, "CzyUsunacBazePowiazanaZProjektem")) == DialogResult.Yes)
                         {
-                            Model.Serwery.ISerwerDanych sd = ifk.ProjektImportu.SerwerDanych as Model.Serwery.ISerwerDanych;
+                            MireMex.Model.Serwery.ISerwerDanych sd = ifk.ProjektImportu.SerwerDanych as MireMex.Model.Serwery.ISerwerDanych;
                             string nazwaBazy = null;
 
                             if (ifk.ZrodloObroty != null)
@@ -218,7 +218,7 @@ namespace MireMex.Model.Zrodla
 
         }
 
-        private DataTable PrzygotujTabeleDoceloweImportuFK(Model.Serwery.ISerwerDanych serwerDanych, AsystentImportu.ProjektImportu.ImportFK ifk)
+        private DataTable PrzygotujTabeleDoceloweImportuFK(MireMex.Model.Serwery.ISerwerDanych serwerDanych, AsystentImportu.ProjektImportu.ImportFK ifk)
         {
             // Connects only if not already connected, but the finally block always disconnects,
             // including a connection that was open before this call.

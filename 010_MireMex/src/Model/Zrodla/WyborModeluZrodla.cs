@@ -10,6 +10,11 @@ using MireMex.Managers;
 using Licencja;
 
 namespace MireMex.Model.Zrodla {
+	using ISerwerDanych = MireMex.Model.Serwery.ISerwerDanych;
+	using SerwerDanychMsAccess = MireMex.Model.Serwery.SerwerDanychMsAccess;
+	using SerwerDanychMsSQL = MireMex.Model.Serwery.SerwerDanychMsSQL;
+	using SerwerKostekAnalysisServices = MireMex.Model.Serwery.SerwerKostekAnalysisServices;
+	using SerwerKostekLocalCube = MireMex.Model.Serwery.SerwerKostekLocalCube;
 	public class WyborModeluZrodla : Form {
 		public ZrodloModel ZrodloModel { 
 			get { 
@@ -35,7 +40,7 @@ namespace MireMex.Model.Zrodla {
 		private Button bAnuluj;
 		private Button bWybierz;
 		private Label lListaModeli;
-		private ListBox lbListaModeli;
+		private System.Windows.Forms.ListBox lbListaModeli;
 		private Label lbOpisModelu;
 		private ComboBox cbJezykZrodlaFK;
 		private CheckBox cbZrodloFK;
@@ -80,7 +85,7 @@ namespace MireMex.Model.Zrodla {
 					OdswiezListeModeli();
 				}
 			} catch (Exception e) {
-				Log.Add(GetType(), LogObjects.Kategoria.Error, Lib.MenadzerJezykow.Instance.GetMsg(this, "BladInicjowaniaOkna"), e);
+				Log.Add(GetType(), Lib.LogObjects.Kategoria.Error, Lib.MenadzerJezykow.Instance.GetMsg(this, "BladInicjowaniaOkna"), e);
 			}
 		}
 
@@ -224,7 +229,7 @@ namespace MireMex.Model.Zrodla {
 			bAnuluj = new Button();
 			bWybierz = new Button();
 			lListaModeli = new Label();
-			lbListaModeli = new ListBox();
+			lbListaModeli = new System.Windows.Forms.ListBox();
 			cbJezykZrodlaFK = new ComboBox();
 			cbZrodloFK = new CheckBox();
 			cbSerwer = new MireMex.Kontrolki.SmartComboBox();

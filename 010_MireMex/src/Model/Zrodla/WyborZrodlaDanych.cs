@@ -133,7 +133,7 @@ namespace MireMex.Model.Zrodla
                             SerwerKostekAnalysisServices serwerModelu = (SerwerKostekAnalysisServices)sermodelu;
                             // The prompt appears only for this authorization type, and only when
                             // the login or the password is missing.
-                            if (serwerModelu.Autoryzacja.TypAutoryzacji == global::Serwery.TypAutoryzacjiOLAP.UwierzytelnianieWindows) //autoryzacja serwerów Analysis Services odbywa sie przy pomocy hasła i loginu
+                            if (serwerModelu.Autoryzacja.TypAutoryzacji == global::Serwery.TypAutoryzacjiOLAP.taAutoryzacjaWidows) //autoryzacja serwerów Analysis Services odbywa sie przy pomocy hasła i loginu
                             {
                                 if (serwerModelu.Autoryzacja.AutoryzacjaHasloOLAP == null || serwerModelu.Autoryzacja.AutoryzacjaUzytkownikOLAP == null)
                                 {
@@ -184,7 +184,7 @@ namespace MireMex.Model.Zrodla
                         chbxWszystkieElementy.Checked,MenadzerKonfiguracji.Instance.Consts.WersjaSilnikaOLEDB);
 
                     //uzupełnienie kolekcji źródeł aktywnego skoroszytu o wybrane źródło
-                    Model.DaneSkoroszytu.DaneSkoroszytu dsk = MenadzerDanychSkoroszytu.Instance.Odczytaj(ModulStartowy.Connector.GetActiveWorkBook());
+                    MireMex.Model.DaneSkoroszytu.DaneSkoroszytu dsk = MenadzerDanychSkoroszytu.Instance.Odczytaj(ModulStartowy.Connector.GetActiveWorkBook());
                     // The same unique name is added to the workbook's source list only once, even
                     // when several reports use it.
                     if (!dsk.ListaZrodel.ContainsKey(zrodlo.NazwaUniq))
@@ -249,10 +249,10 @@ namespace MireMex.Model.Zrodla
             IZrodlo zrodlo = (IZrodlo)lbxListaZrodel.Items[e.Index]; // z czego wyrysować ikonę?
             Icon ikona = null;
             if (zrodlo is ZrodloModel) ikona = Icon.FromHandle(Properties.Resources.ikona_zrodla_model.GetHicon()); // Model
-            else if (zrodlo.Serwer is Model.Serwery.SerwerKostekAnalysisServices) ikona = Icon.FromHandle(Properties.Resources.ikona_zrodla_kostka_as.GetHicon()); // Serwer AS
-            else if (zrodlo.Serwer is Model.Serwery.SerwerKostekLocalCube) ikona = Icon.FromHandle(Properties.Resources.ikona_zrodla_kostka_lokalna.GetHicon()); // Kostka lokalna
-            else if (zrodlo.Serwer is Model.Serwery.SerwerDanychMsSQL) ikona = Icon.FromHandle(Properties.Resources.ikona_zrodla_baza_mssql.GetHicon()); // Serwer MS SQL
-            else if (zrodlo.Serwer is Model.Serwery.SerwerDanychMsAccess) ikona = Icon.FromHandle(Properties.Resources.ikona_zrodla_baza_access.GetHicon()); //Baza MS Access
+            else if (zrodlo.Serwer is MireMex.Model.Serwery.SerwerKostekAnalysisServices) ikona = Icon.FromHandle(Properties.Resources.ikona_zrodla_kostka_as.GetHicon()); // Serwer AS
+            else if (zrodlo.Serwer is MireMex.Model.Serwery.SerwerKostekLocalCube) ikona = Icon.FromHandle(Properties.Resources.ikona_zrodla_kostka_lokalna.GetHicon()); // Kostka lokalna
+            else if (zrodlo.Serwer is MireMex.Model.Serwery.SerwerDanychMsSQL) ikona = Icon.FromHandle(Properties.Resources.ikona_zrodla_baza_mssql.GetHicon()); // Serwer MS SQL
+            else if (zrodlo.Serwer is MireMex.Model.Serwery.SerwerDanychMsAccess) ikona = Icon.FromHandle(Properties.Resources.ikona_zrodla_baza_access.GetHicon()); //Baza MS Access
             
             // White text stays readable on the selection highlight.
             Brush brush = ((e.State & DrawItemState.Selected) == DrawItemState.Selected) ? Brushes.White : Brushes.Black;

@@ -190,13 +190,13 @@ namespace MireMex.Model.Zrodla
           listaZrodelNode.Nodes.Add(new KonfiguracjaNode(TypWezlaKonfiguracji.Zrodlo_Model, zrodlo.NazwaZrodla, Resources.ikona_zrodla_model, zrodlo)); 
         else
         {
-          if (zrodlo.Serwer is Model.Serwery.SerwerDanychMsSQL)
+          if (zrodlo.Serwer is MireMex.Model.Serwery.SerwerDanychMsSQL)
             listaZrodelNode.Nodes.Add(new KonfiguracjaNode(TypWezlaKonfiguracji.Zrodlo_MsSQL, zrodlo.NazwaZrodla, Resources.ikona_zrodla_baza_mssql, zrodlo));
-          if (zrodlo.Serwer is Model.Serwery.SerwerDanychMsAccess)
+          if (zrodlo.Serwer is MireMex.Model.Serwery.SerwerDanychMsAccess)
             listaZrodelNode.Nodes.Add(new KonfiguracjaNode(TypWezlaKonfiguracji.Zrodlo_Access, zrodlo.NazwaZrodla, Resources.ikona_zrodla_baza_access, zrodlo));
-          if (zrodlo.Serwer is Model.Serwery.SerwerKostekAnalysisServices)
+          if (zrodlo.Serwer is MireMex.Model.Serwery.SerwerKostekAnalysisServices)
             listaZrodelNode.Nodes.Add(new KonfiguracjaNode(TypWezlaKonfiguracji.Zrodlo_OLAP_AS, zrodlo.NazwaZrodla, Resources.ikona_zrodla_kostka_as, zrodlo));
-          if (zrodlo.Serwer is Model.Serwery.SerwerKostekLocalCube)
+          if (zrodlo.Serwer is MireMex.Model.Serwery.SerwerKostekLocalCube)
             listaZrodelNode.Nodes.Add(new KonfiguracjaNode(TypWezlaKonfiguracji.Zrodlo_OLAP_Local, zrodlo.NazwaZrodla, Resources.ikona_zrodla_kostka_lokalna, zrodlo));
         }
       }

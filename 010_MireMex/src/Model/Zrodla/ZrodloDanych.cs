@@ -185,8 +185,8 @@ namespace MireMex.Model.Zrodla
                 // Any server that is not MS SQL is reported as Access, including null and the cube
                 // types.
                 return (serwer is Serwery.SerwerDanychMsSQL) ?
-                    TypZrodla.BazaMsSQL :
-                    TypZrodla.BazaMsAccess;      
+                    TypZrodla.MsSQL :
+                    TypZrodla.MsAccess;      
             }
         }
 
@@ -206,8 +206,8 @@ namespace MireMex.Model.Zrodla
                     Serwery.SerwerDanychMsSQL s = (Serwery.SerwerDanychMsSQL)serwer;
                     // Both SQL authentication types put the user and password in plain text in the
                     // string. Anything else uses Windows integrated security.
-                    if (s.Autoryzacja.TypAutoryzacji == TypAutoryzacjiSQL.StandardowaAutoryzacjaSQL ||
-                        s.Autoryzacja.TypAutoryzacji == TypAutoryzacjiSQL.Autoryzacja)
+                    if (s.Autoryzacja.TypAutoryzacji == TypAutoryzacjiSQL.taAutoryzacjaSQL ||
+                        s.Autoryzacja.TypAutoryzacji == TypAutoryzacjiSQL.taAutoryzacjaZPytaniem)
                         return string.Format("Data Source={0};Initial Catalog={1};Persist Security Info=True;User ID={2};password={3}",
                             s.Adres, katalog,
                             s.Autoryzacja.AutoryzacjaUzytkownikSQL, s.Autoryzacja.AutoryzacjaHasloSQL);

@@ -162,7 +162,7 @@ namespace MireMex.Model.Zrodla {
         public TypZrodla TypZrodla { 
             get {
                 // Any server that is not Analysis Services is treated as a local cube.
-                return serwer is SerwerKostekAnalysisServices ? TypZrodla.KostkaAnalizyBusinessa : TypZrodla.KostkaAnalizyPulpitu;
+                return serwer is SerwerKostekAnalysisServices ? TypZrodla.AnalysisServices : TypZrodla.LocalCube;
             } 
         }
 

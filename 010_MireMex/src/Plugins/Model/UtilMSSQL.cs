@@ -7,6 +7,7 @@ using MireMex.Model.Serwery;
 
 namespace MireMex.Plugins.Model
 {
+    using SerwerDanychMsSQL = MireMex.Model.Serwery.SerwerDanychMsSQL;
     /// <summary>
     /// Narzędzia związane z mssql'em. Wyekstraktowane z SWZT'ki do użytku AS-owego i QAB-owego
     /// </summary>

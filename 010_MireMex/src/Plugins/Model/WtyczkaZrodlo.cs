@@ -167,7 +167,7 @@ namespace MireMex.Plugins.Model {
 				}
 
 				//Określenie wersji sqlncli do AS
-				MireMex.Managers.UtilMSSQL.OkreslWersjeSqlncliDlaAS(sb);
+				UtilMSSQL.OkreslWersjeSqlncliDlaAS(sb);
 
 				return sb.ToString();
 			}

@@ -3,14 +3,10 @@ using Lib.Serializer;
 using System.Xml;
 using MireMex.Model.Struktura;
 using MireMex.Model.Struktura.Uprawnienia.Menadzer;
-using MireMex.Model.PubliczneUsługi;
 
 using Lib;
 using Serwery;
-using LibSerwery;
-using ImportDanych;
 using ExcelConnector;
-using Lib.Event;
 using Microsoft.AnalysisServices.AdomdClient;
 
 using MireMex.Dialogs;
@@ -109,7 +105,7 @@ namespace MireMex.Model.AsystentImportu.ProjektImportu
                 {
                     case "MireMex.Model.ZrodloDanych":
                     case "MireMex.Model.Zrodla.ZrodloDanych":
-                        zObroty = ZrodloDanych.Deserialize(null, doc, nodeObroty);
+                        zObroty = Zrodla.ZrodloDanych.Deserialize(null, doc, nodeObroty);
                         break;
                     case "MireMex.Model.ZrodloKostek":
                     case "MireMex.Model.Zrodla.ZrodloKostek":
@@ -131,7 +127,7 @@ namespace MireMex.Model.AsystentImportu.ProjektImportu
                 {
                     case "MireMex.Model.ZrodloDanych":
                     case "MireMex.Model.Zrodla.ZrodloDanych":
-                        zTransakcje = ZrodloDanych.Deserialize(null, doc, nodeTransakcje);
+                        zTransakcje = Zrodla.ZrodloDanych.Deserialize(null, doc, nodeTransakcje);
                         break;
                     case "MireMex.Model.ZrodloKostek":
                     case "MireMex.Model.Zrodla.ZrodloKostek":

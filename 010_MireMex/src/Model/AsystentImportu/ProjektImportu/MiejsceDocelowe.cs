@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using Lib;
 using Lib.Serializer;
 using Serwery;
 using MireMex.Model.Struktura.Uprawnienia.Menadzer;
@@ -9,6 +10,7 @@ using MireMex.Model.Serwery;
 
 namespace MireMex.Model.AsystentImportu.ProjektImportu
 {
+    using ISerwerDanych = MireMex.Model.Serwery.ISerwerDanych;
     /// <summary>
     /// Miejsce docelowe, do którego wyprowadzane będą dane z pliku
     /// </summary>

@@ -1,7 +1,7 @@
 using Lib.Serializer;
 using System;
 using System.Xml;
-using ProjektAsystentaImportu.StrukturaModelu;
+using static MireMex.Model.AsystentImportu.ProjektAsystentaImportu.StrukturaModelu;
 
 namespace MireMex.Model.AsystentImportu.ProjektImportu
 {

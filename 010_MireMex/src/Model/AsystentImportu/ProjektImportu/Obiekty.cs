@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using Lib;
 using Lib.Serializer;
-using ProjektAsystentaImportu.StrukturaModelu;
+using static MireMex.Model.AsystentImportu.ProjektAsystentaImportu.StrukturaModelu;
 using MireMex.Model.Serwery;
 
 namespace MireMex.Model.AsystentImportu.ProjektImportu {
@@ -357,7 +357,7 @@ namespace MireMex.Model.AsystentImportu.ProjektImportu {
 				// created.
 				if (!Directory.Exists(_katalog + "\\" + katalogArchiwum + "\\")) Directory.CreateDirectory(_katalog + "\\" + katalogArchiwum + "\\");
 			} catch (Exception e) {
-				Log.Add(GetType(), LogObjects.Kategoria.Error, "Wystąpił błąd podczas tworzenia katalogu archiwum", e);
+				Log.Add(GetType(), Lib.LogObjects.Kategoria.Error, "Wystąpił błąd podczas tworzenia katalogu archiwum", e);
 				// Clearing the prefix after a failed create turns every later
 				// PrzeniesPlikDoArchiwum call into a no-op, so source files stay in place instead
 				// of being moved into a missing folder.
@@ -386,7 +386,7 @@ namespace MireMex.Model.AsystentImportu.ProjektImportu {
 					// then logged and skipped, without an attempt to move it.
 					nazwaPliku = Path.GetFileName(plik);
 				} catch (Exception e) {
-					Log.Add(GetType(), LogObjects.Kategoria.Error, String.Format("Wystąpił błąd podczas pobierania nazwy pliku, przenoszony plik: {0}", plik), e);
+					Log.Add(GetType(), Lib.LogObjects.Kategoria.Error, String.Format("Wystąpił błąd podczas pobierania nazwy pliku, przenoszony plik: {0}", plik), e);
 					return;
 				}
 
@@ -398,7 +398,7 @@ namespace MireMex.Model.AsystentImportu.ProjektImportu {
 					// exception is only logged and the file stays where it was.
 					File.Move(plik, _katalog + "\\" + katalogArchiwum + "\\" + _archiwumPrefix + "_" + nazwaPliku);
 				} catch (Exception e) {
-					Log.Add(GetType(), LogObjects.Kategoria.Error, String.Format("Wystąpił błąd podczas przenoszenia plików do archiwum, przenoszony plik: {0}, katalog docelowy: {1}", plik, _katalog + "\\" + katalogArchiwum + "\\" + _archiwumPrefix + "_" + nazwaPliku), e);
+					Log.Add(GetType(), Lib.LogObjects.Kategoria.Error, String.Format("Wystąpił błąd podczas przenoszenia plików do archiwum, przenoszony plik: {0}, katalog docelowy: {1}", plik, _katalog + "\\" + katalogArchiwum + "\\" + _archiwumPrefix + "_" + nazwaPliku), e);
 				}
 			}
 		}

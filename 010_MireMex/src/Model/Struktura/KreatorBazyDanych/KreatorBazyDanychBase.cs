@@ -1,11 +1,7 @@
 using System;
 using System.Globalization;
 using System.Web;
-using System.Web.Security;
-using System.Web.UI;
-using System.Web.UI.WebControls;
 using System.Data.SqlClient;
-using ExceptionManagement;
 
 namespace MireMex.Model.Struktura.KreatorBazyDanych
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 
 using Lib;
-using Wszystko;
 using ExcelConnector;
 
 using MireMex.Model.Struktura;
@@ -1369,8 +1368,8 @@ namespace MireMex.Model.Struktura.KreatorBazyDanych
             if (!_bazaDanychModelu)
                 return;
 
-            Wszystko.Wymiar wymiar = operacja.AtrybutWymiaru.Wymiar;
-            Wszystko.AtrybutWymiaru atrybut = operacja.AtrybutWymiaru;
+            MireMex.Model.Wymiar wymiar = operacja.AtrybutWymiaru.Wymiar;
+            MireMex.Model.AtrybutWymiaru atrybut = operacja.AtrybutWymiaru;
 
             if (null == bd["_ww_" + operacja.AtrybutWymiaru.NazwaSQL])
             {

@@ -18,7 +18,7 @@ namespace MireMex.Model.Struktura.Miary
         private Measure edytowanaMiara;     // miara którą edytujemy
 
         private Label lDostepneMiary;
-        private ListBox lbListaMiar;
+        private System.Windows.Forms.ListBox lbListaMiar;
 
         private Panel panel1;
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Aga.Controls.Tree;
 using MireMex.Kontrolki;
 using Lib;
-using MireMex.Kontrolki.Inne;
 using Aga.Controls.Tree.NodeControls;
 using MireMex.Model.Struktura.KreatorBazyDanych.Operacje;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MireMex.Model.Struktura.Hierarchie;
 using MireMex.Model.Serwery;
 
 namespace MireMex.Model.Struktura.Wymiary

@@ -265,7 +265,7 @@ namespace MireMex.Model.Struktura.Wymiary {
                 // Values of a shared dimension come from the server. If neither an existing
                 // connection nor a new one succeeds, the list stays empty and only the placeholder
                 // is shown.
-                if (Wymiar.Model.SerwerDanych.Instance.Polaczony("MireMex") || Wymiar.Model.SerwerDanych.Instance.Polacz("MireMex")) {
+                if (Wymiar.Model.SerwerDanych.Polaczony("MireMex") || Wymiar.Model.SerwerDanych.Polacz("MireMex")) {
                     // For a lower level, the parent value node supplies the identifier that
                     // filters the values. This assumes wn sits directly under an
                     // ObiektWymiaruNode.

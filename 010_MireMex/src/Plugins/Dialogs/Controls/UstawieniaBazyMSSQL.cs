@@ -123,7 +123,7 @@ namespace MireMex.Plugins.Dialogs.Controls
             string Uzytkownik = "";
             string Haslo = "";
             Serwery.TypAutoryzacjiSQL autoryzacja = cbAutentykacjaWindows.Checked ?
-                Serwery.TypAutoryzacjiSQL.Windows : Serwery.TypAutoryzacjiSQL.SQLServer;
+                Serwery.TypAutoryzacjiSQL.taAutoryzacjaWidows : Serwery.TypAutoryzacjiSQL.taAutoryzacjaSQL;
             Adres = cbAdres.Text;
             Uzytkownik = tbUzytkownik.Text;
             Haslo = tbHaslo.Text;
@@ -161,7 +161,7 @@ namespace MireMex.Plugins.Dialogs.Controls
             // With no database entered, the test connects to master.
             string Baza = "master";
             Serwery.TypAutoryzacjiSQL autoryzacja = cbAutentykacjaWindows.Checked ?
-                Serwery.TypAutoryzacjiSQL.Windows : Serwery.TypAutoryzacjiSQL.SQLServer;
+                Serwery.TypAutoryzacjiSQL.taAutoryzacjaWidows : Serwery.TypAutoryzacjiSQL.taAutoryzacjaSQL;
 
             Adres = cbAdres.Text;
             Uzytkownik = tbUzytkownik.Text;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Aga.Controls.Tree;
-using MireMex.Model.DaneiNarzedzia;
 using MireMex.Model.Struktura.Wymiary;
 
 namespace MireMex.Model.Struktura.KreatorBazyDanych.Operacje
