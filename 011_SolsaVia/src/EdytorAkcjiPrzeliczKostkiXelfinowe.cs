@@ -156,7 +156,7 @@ namespace SolsaVia
                 var value = node.SelectSingleNode("value");
                 if (value == null || value.Attributes == null ||
                     value.Attributes["typZrodla"].Value !=
-                    "MireMex.Model.Zrodla.ZrodloModel")
+                    typeof (MireMex.Model.Zrodla.ZrodloModel).FullName)
                 {
                     //mamy do czynienia ze źródłem innego typu niż model, takie nas nie interesują
                     continue;

@@ -35,7 +35,7 @@ namespace SolsaVia.Formularze
         private readonly Button btDodaj = new Button { Text = "Dodaj", Location = new Point(270, 11) };
         private readonly Button btEdytuj = new Button { Text = "Edytuj", Location = new Point(350, 11) };
         private readonly Button btUsun = new Button { Text = "Usuń", Location = new Point(430, 11) };
-        private readonly ListBox lbAkcje = new ListBox { DrawMode = DrawMode.OwnerDrawVariable, IntegralHeight = false, Location = new Point(12, 42), Size = new Size(576, 320) };
+        private readonly System.Windows.Forms.ListBox lbAkcje = new System.Windows.Forms.ListBox { DrawMode = DrawMode.OwnerDrawVariable, IntegralHeight = false, Location = new Point(12, 42), Size = new Size(576, 320) };
 
         private readonly Panel pnlHarmonogram = new Panel { Location = new Point(0, 0), Size = new Size(600, 370), Visible = false };
         private readonly TextBox tbNazwa = new TextBox { Location = new Point(110, 12), Width = 478 };
