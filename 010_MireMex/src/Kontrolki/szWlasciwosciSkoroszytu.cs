@@ -818,7 +818,7 @@ namespace MireMex.Kontrolki
 				foreach (Object c in tvDaneArkusza.Nodes)
 				{
 					tn = (TreeNode)c;
-					if (tn.Text.StartsWith("#text: ")) sb.Append(System.Net.WebUtility.HtmlEncode(tn.Text.Substring(6)));
+					if (tn.Text.StartsWith("#text: ")) sb.Append(System.Web.HttpUtility.HtmlEncode(tn.Text.Substring(6)));
 					else
 					{
 						sb.Append("<" + tn.Text + ">");
@@ -834,7 +834,7 @@ namespace MireMex.Kontrolki
 					tn = (TreeNode)c;
 					// Strips the 7-character "#text: " prefix. The text is HTML-encoded so
 					// characters like < in values stay text.
-					if (tn.Text.StartsWith("#text: ")) sb.Append(System.Net.WebUtility.HtmlEncode(tn.Text.Substring(7)));
+					if (tn.Text.StartsWith("#text: ")) sb.Append(System.Web.HttpUtility.HtmlEncode(tn.Text.Substring(7)));
 					else
 					{
 						// The opening tag uses the whole label including attributes, and the
