@@ -178,7 +178,8 @@ namespace MireMex
                     FastZip tZip = new FastZip();
                     // demo.xel is opened as a zip archive and extracted into the user data folder,
                     // with no file filter.
-                    tZip.ExtractZip(Sciezki.InstallPath + "demo.xel", Sciezki.UserData + "Ixdavel", "");
+                    if (File.Exists(Sciezki.InstallPath + "demo.xel"))
+                        tZip.ExtractZip(Sciezki.InstallPath + "demo.xel", Sciezki.UserData + "Ixdavel", "");
                     ustalDomyslnyJezyk = true;
                     Cursor.Current = Cursors.Default;
                 }
