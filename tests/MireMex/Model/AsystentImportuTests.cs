@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using MireMex.Model.AsystentImportu;
+using MireMex.Model.AsystentImportu.ProjektImportu;
+using MireMex.Model.Struktura;
+using Xunit;
+
+namespace Tests.MireMex.Model
+{
+	public class AsystentImportuTests
+	{
+		[Fact]
+		public void ImportKataloguMapujeKolumnySegmentNazwyIStalaIUzupelniaMiesiacZerem()
+		{
+			string katalog = Path.Combine(Path.GetTempPath(), "MireMexImport" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(katalog);
+			File.WriteAllText(Path.Combine(katalog, "Obroty_2023_x.csv"), "Konto;Kwota;Mc\r\n201-01;12,5;3\r\n;;\r\n402;-7;11\r\n");
+			File.WriteAllText(Path.Combine(katalog, "opis.txt"), "pominięty");
+			var projekt = new ProjektImportu(new ZrodloDanych(katalog, false, true, false, true, "_", ZnakDziesietny.przecinek, null),
+				new MiejsceDoceloweTabela("FK", "obroty", new List<string> { "rok" }));
+			projekt.MapowaneKolumny.Add(new Mapowanie(new ObiektPlikuKolumna("Konto", 0), new ObiektBazyDanychKolumnaTabeli("konto", TypWartosci.twTekst)));
+			projekt.MapowaneKolumny.Add(new Mapowanie(new ObiektPlikuKolumna("Kwota", 1), new ObiektBazyDanychKolumnaTabeli("kwota", TypWartosci.twMoneta)));
+			projekt.MapowaneKolumny.Add(new Mapowanie(new ObiektPlikuKolumna("Mc", 2), new ObiektBazyDanychKolumnaTabeli("mc", TypWartosci.twTekst, KonwersjaDanychWejsciowych.WypelnijWiadacymiZeramiMiesiacFK)));
+			projekt.MapowaneKolumny.Add(new Mapowanie(new ObiektPlikuSegment(2, -1, -1), new ObiektBazyDanychKolumnaTabeli("rok", TypWartosci.twLiczba)));
+			projekt.MapowaneKolumny.Add(new Mapowanie(new ObiektPlikuStalaWartosc("PLN"), new ObiektBazyDanychKolumnaTabeli("waluta", TypWartosci.twTekst)));
+			var serwer = new SerwerTestowy();
+			var menadzer = Activator.CreateInstance(typeof(AsystentImportuWyborPlikow).Assembly.GetType("MireMex.Model.AsystentImportu.MenadzerAsystentaImportu"));
+
+			// Wybór plików zatwierdza wszystkie pliki zaznaczone domyślnie, inne okna modalne są zamykane.
+			var timer = new Timer { Interval = 200 };
+			timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) if (f is AsystentImportuWyborPlikow) f.DialogResult = DialogResult.OK; else f.Close(); };
+			timer.Start();
+			bool wynik;
+			try { wynik = (bool)menadzer.GetType().GetMethod("ImportujKatalog", new[] { typeof(global::MireMex.Model.Serwery.ISerwerDanych), typeof(ProjektImportu), typeof(string), typeof(bool) })
+				.Invoke(menadzer, new object[] { serwer, projekt, "obroty", false }); }
+			finally { timer.Stop(); timer.Dispose(); }
+			var podsumowanie = Application.OpenForms.OfType<AsystentImportuPodsumowanieNowe>().Single();
+			podsumowanie.Close();
+			Directory.Delete(katalog, true);
+
+			Assert.True(wynik);
+			// Czyszczenie wg kolumny "rok" raz dla powtarzającej się wartości, potem wiersze pliku (pusty pominięty):
+			// segment 2 nazwy pliku, kwota jako liczba z kropką, miesiąc uzupełniony zerem, stała waluta.
+			Assert.Equal(new[] { "set dateformat ymd", "delete from FK..[obroty] where [rok] = 2023",
+				"insert into FK..obroty([konto],[kwota],[mc],[rok],[waluta]) select '201-01',12.50,'03',2023,'PLN'",
+				"insert into FK..obroty([konto],[kwota],[mc],[rok],[waluta]) select '402',-7.00,'11',2023,'PLN'" }, serwer.Polecenia);
+			Assert.Equal(new[] { 2, 2, 0 }, new[] { podsumowanie.IloscPoprawnych, podsumowanie.IloscZaimportowanych, podsumowanie.IloscBlednych });
+		}
+	}
+}
