@@ -180,8 +180,8 @@ namespace Ixdavel
 							if (sFormula[iKierunekWiekszosc] == '>')
 								return Lang.GetMsg("BledneWystapienieZnakuWFormuleKsiegowej", '>', i + 2);
 							else
-							if (sFormula[iKierunekWiekszosc] == '<')
-								return Lang.GetMsg("BledneWystapienieZnakuWFormuleKsiegowej", '<', i + 2);
+							if (sFormula[iKierunekWiekszosc] == '<' || sFormula[iKierunekWiekszosc] == '+' || sFormula[iKierunekWiekszosc] == '-')
+								return Lang.GetMsg("BledneWystapienieZnakuWFormuleKsiegowej", sFormula[iKierunekWiekszosc], i + 2);
 					}
 					if (sFormula.Length == iKierunekWiekszosc)
 					{
@@ -222,7 +222,7 @@ namespace Ixdavel
 					
 				}
 			}
-			return "";
+			return bBlad ? Lang.GetMsg("NiedokonczonaFormula") : "";
 		}
 
 		private bool FkPobierzKontoZFormuly(string sFormula, out int iKoniec, out string sKonto, out bool bMaskowanie, out bool bZakres, string sTypZrodla)
@@ -534,7 +534,7 @@ namespace Ixdavel
 
 			foreach (char c in formula)
 			{
-				if (c == SEPARATOR_PARAMETROW_FORMULY)
+				if (c == SEPARATOR_PARAMETROW_FORMULY && !wZnakach)
 				{
 					if (!wZnakach)
 						pozycja++;
