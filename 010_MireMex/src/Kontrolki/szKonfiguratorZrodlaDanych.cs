@@ -158,6 +158,7 @@ namespace MireMex.Kontrolki
             ZestawPrzyciskow_SerwerOLAP.Visible = false;
             ZestawPrzyciskow_SerwerSQL.Visible = false;
             ZestawPrzyciskow_Model.Visible = false;
+            bEksportujDoWeb.Enabled = false;
         }
 
         /// <summary>

@@ -167,8 +167,10 @@ namespace Aga.Controls.Tree
 		{
 			if (node.AdvNode != null && node.AdvNode.TreeView == _drzewo)
 			{
-				_zaznaczone.Remove(node.AdvNode);
+				bool wybrany = _zaznaczone.Remove(node.AdvNode) || _drzewo.SelectedNode == node.AdvNode;
 				node.AdvNode.Remove();
+				// Removing a selected node changes the selection, so SelectionChanged is raised.
+				if (wybrany && SelectionChanged != null) SelectionChanged(this, EventArgs.Empty);
 			}
 		}
 

@@ -1,0 +1,56 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Aga.Controls.Tree;
+using Lib;
+using MireMex.Kontrolki;
+using MireMex.Managers;
+using MireMex.Model.Serwery;
+using MireMex.Model.Zrodla;
+using Xunit;
+
+namespace Tests.MireMex
+{
+	public class ZrodlaDanychTests
+	{
+		private static T Kontrolka<T>(Control okno, string nazwa) where T : Control => (T)okno.Controls.Find(nazwa, true).Single();
+
+		[Fact]
+		public void PrzyciskiZrodlaDzialajaTylkoDlaZaznaczonegoZrodla()
+		{
+			string plik = Sciezki.UserData + "Ixdavel\\Configuration.xml";
+			string kopia = File.Exists(plik) ? File.ReadAllText(plik) : null;
+			MenadzerKonfiguracji.Instance.DodajLokalneZrodlo(new ZrodloKostek("KostkaTestowa", new SerwerKostekAnalysisServices("KostkaTestowa", "127.0.0.1",
+				new global::Serwery.SerwerKostekAnalysisServicesAutoryzacja(global::Serwery.TypAutoryzacjiOLAP.taAutoryzacjaWidows, null, null)), "Hurtownia", "Sprzedaz"));
+			var okno = new Form();
+			try
+			{
+				var zrodla = new szKonfiguratorZrodlaDanych();
+				okno.Controls.Add(zrodla);
+				zrodla.Init();
+				okno.Show();
+				var eksport = Kontrolka<Button>(okno, "bEksportujDoWeb");
+				var drzewo = Kontrolka<TreeViewAdv>(okno, "tvKonfiguracja");
+				Assert.False(eksport.Enabled);
+
+				drzewo.SelectedNode = ((TreeModel)drzewo.Model).Nodes[0].Nodes.Single(n => n.Text == "KostkaTestowa").AdvNode;
+				Assert.True(eksport.Enabled);
+
+				var timer = new Timer { Interval = 300 };
+				timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.DialogResult = DialogResult.Yes; };
+				timer.Start();
+				Kontrolka<Button>(okno, "bKonfiguracja_KostkaOLAP_Usun").PerformClick();
+				timer.Dispose();
+				Assert.Null(MenadzerKonfiguracji.Instance.PobierzLokalneZrodlo("KostkaTestowa"));
+				Assert.False(eksport.Enabled);
+				Assert.False(Kontrolka<Panel>(okno, "ZestawPrzyciskow_SerwerOLAP").Visible);
+			}
+			finally
+			{
+				okno.Dispose();
+				if (kopia == null) File.Delete(plik); else File.WriteAllText(plik, kopia);
+				MenadzerKonfiguracji.Refresh();
+			}
+		}
+	}
+}
