@@ -15,8 +15,8 @@ namespace Lib.Serializer
 
 	/// <summary>
 	/// Dokument XML z zapisem i odczytem wartości węzłów podrzędnych po nazwie.
-	/// Lista: jeden węzeł "item" na element (wartość prosta w jego węźle "item"),
-	/// słownik: węzeł "item" z węzłami "key" i "value" na wpis, enum po nazwie.
+	/// Lista: jeden węzeł "elem" na element (wartość prosta w jego węźle "item"),
+	/// słownik: węzeł "elem" z węzłami "key" i "value" na wpis, enum po nazwie.
 	/// </summary>
 	public class XmlSerializer : XmlDocument
 	{
@@ -55,7 +55,7 @@ namespace Lib.Serializer
 			{
 				foreach (DictionaryEntry wpis in (IDictionary)value)
 				{
-					XmlNode item = CreateNode(node, "item");
+					XmlNode item = CreateNode(node, "elem");
 					CreateNode(item, "key", wpis.Key);
 					CreateNode(item, "value", wpis.Value);
 				}
@@ -63,7 +63,7 @@ namespace Lib.Serializer
 			else if (value is IEnumerable && !(value is string))
 			{
 				foreach (object element in (IEnumerable)value)
-					ZapiszWartosc(CreateNode(node, "item"), element, true);
+					ZapiszWartosc(CreateNode(node, "elem"), element, true);
 			}
 			else if (elementListy)
 				CreateNode(node, "item", value is Enum ? (object)Convert.ToInt64(value) : value);
