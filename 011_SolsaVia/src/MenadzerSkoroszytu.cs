@@ -230,7 +230,7 @@ namespace SolsaVia
 
         /// <summary>
         /// Expects Base64 of a 4-byte little-endian uncompressed length followed by a GZip stream;
-        /// an empty string leaves the serializer unchanged.
+        /// an empty string leaves the serializer empty.
         /// </summary>
         private void Decompress()
         {
@@ -258,10 +258,11 @@ namespace SolsaVia
 
         /// <summary>
         /// Any exception is swallowed, and the shared serializer is returned anyway, holding
-        /// whatever it held before the failure.
+        /// only what this workbook's read gave before the failure.
         /// </summary>
         public XmlSerializer OdczytajDaneSkoroszytu(string strFileName)
         {
+            _daneSkoroszytuXML.RemoveAll();
             var wnd = new PasekPostepu("Odczytywanie danych skoroszytu", 1);
             // Five steps match the four PerformStep calls in try plus the one in finally.
             wnd.NoOfSteps = 5;
