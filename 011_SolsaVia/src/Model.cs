@@ -179,9 +179,7 @@ namespace SolsaVia
         }
         public DateTime CzasWykonania
         {
-            // Written with the invariant culture but parsed with the current one, so cultures with
-            // other date formats may read it differently or fail.
-            get { return DateTime.Parse(_czasWykonania.Value); }
+            get { return DateTime.Parse(_czasWykonania.Value, CultureInfo.InvariantCulture); }
             set { _czasWykonania.Value = value.ToString(CultureInfo.InvariantCulture); }
         }
         public XElement Trigger
