@@ -82,6 +82,7 @@ namespace SolsaVia.Formularze
             btUsunTrigger.Click += btUsunTrigger_Click;
             btWstecz.Click += (s, e) => UstalStrone(false);
             btDalej.Click += btDalej_Click;
+            btAnuluj.Click += (s, e) => Close();
             Shown += (s, e) => { if (_starting != null) _starting.Close(); };
 
             lbSerwer.Text = SolsaViaWS.Ping() ? "Połączono z serwerem konsolidacji" : "Brak połączenia z serwerem konsolidacji";
