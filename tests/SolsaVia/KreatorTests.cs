@@ -3,15 +3,20 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Linq;
 using AkcjeKonsolidacji;
 using AkcjeKonsolidacji.Akcje;
 using Lib.Serializer;
+using MireMex.Managers;
+using MireMex.Model.DaneSkoroszytu;
 using SolsaVia;
 using SolsaVia.Formularze;
 using Xunit;
+using M = global::MireMex.Model;
+using R = global::Lib.Reflection;
 
 namespace Tests.SolsaVia
 {
@@ -36,6 +41,36 @@ namespace Tests.SolsaVia
 			var odczytane = doc.DocumentElement.SelectNodes("akcja").Cast<XmlNode>().Select(n => Akcja.Deserialize(doc, n));
 			Assert.Equal(akcje.Select(a => a.ToString()), odczytane.Select(a => a.ToString()));
 			Assert.Equal(1, new IxdavelZadanie(XElement.Parse(doc.DocumentElement["Zadanie"].OuterXml)).LiczbaTriggerow);
+		}
+
+		[Fact]
+		public void EdytoryPokazujaModeleIZrodlaZapisanePrzezDodatekTylkoZWybranegoSkoroszytu()
+		{
+			var kultura = Thread.CurrentThread.CurrentCulture;
+			var excel = new global::Excel.Application();
+			typeof(global::MireMex.ModulStartowy).GetField("_connector", BindingFlags.NonPublic | BindingFlags.Static)
+				.SetValue(null, new global::ExcelConnector.ExcelConnector(global::ExcelConnector.RCNames.Pl_WK, excel));
+			Thread.CurrentThread.CurrentCulture = kultura;
+			var serwer = new M.Serwery.SerwerDanychMsAccess("a", @"C:\dane\MireMex.mdb");
+			object wb = R.InvokeMethod(excel.Workbooks, "Add");
+			MenadzerDanychSkoroszytu.Instance.Odswiez(wb);
+			DaneSkoroszytu dane = MenadzerDanychSkoroszytu.Instance.Odczytaj(wb);
+			dane.DodajZmapowanyMireMex("h7", new ZmapowanyMireMex(serwer, null, 7, "Sprzedaz", "", "h7"));
+			dane.ListaZrodel.Add("koszty", new M.Zrodla.ZrodloModel(8, "Koszty", true, serwer, null, "", "", "", ""));
+			dane.Zapisz(wb);
+			string zDanymi = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xls"), bezDanych = zDanymi + "x.xls";
+			R.InvokeMethod(wb, "SaveAs", zDanymi);
+			R.InvokeMethod(R.InvokeMethod(excel.Workbooks, "Add"), "SaveAs", bezDanych);
+			R.InvokeMethod(excel, "Quit");
+			MenadzerSkoroszytu.Menadzer.RejestrujObiektExcela(excel);
+			Func<Form, string, string[]> lista = (f, pole) => ((CheckedListBox)f.GetType().GetField(pole, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Items.Cast<object>().Select(o => o.ToString()).ToArray();
+
+			Assert.Equal(new[] { "Sprzedaz na a" }, lista(new EdytorAkcjiPobierzDaneDoSkoroszytu(new AkcjaPobierzDaneDoSkoroszytu(zDanymi, new List<LokalizacjaModelu>())), "clbModeleSkoroszytu"));
+			Assert.Equal(new[] { "Koszty na a" }, lista(new EdytorAkcjiPrzeliczKostkiXelfinowe(new AkcjaPrzeliczKostkiXelfinowe(zDanymi, new List<LokalizacjaModelu>())), "clbKostkiSkoroszytu"));
+			// Skoroszyt bez danych dodatku nie pokazuje modeli poprzednio czytanego.
+			Assert.Empty(lista(new EdytorAkcjiPobierzDaneDoSkoroszytu(new AkcjaPobierzDaneDoSkoroszytu(bezDanych, new List<LokalizacjaModelu>())), "clbModeleSkoroszytu"));
+			File.Delete(zDanymi);
+			File.Delete(bezDanych);
 		}
 
 		[Fact]
