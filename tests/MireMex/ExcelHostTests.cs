@@ -49,7 +49,7 @@ namespace Tests.MireMex
 			try
 			{
 				var grupy = WidoczneGrupy(dodatek);
-				Assert.Contains("GroupKonsolidacja", grupy);
+				Assert.Contains("GroupModele", grupy);
 				Assert.DoesNotContain("MenuZarejestrujGroup", grupy);
 			}
 			finally { MenadzerLicencji.Instance.Licencja = poprzednia; }
