@@ -853,6 +853,8 @@ namespace ExcelConnector
             // only for the Excel2003 connector, since later versions use a different interface.
             if (licencja == null) throw new ArgumentNullException("licencja");
             _licencja = licencja;
+            if (licencja.ProgramZarejestrowany)
+                CreatePivotMenuItems(PivotMenuItem.MiaraX | PivotMenuItem.MiaraD | PivotMenuItem.Miara | PivotMenuItem.Element | (licencja.FeatureZamienTabeleNaPlan ? PivotMenuItem.WezDoPlanu : 0) | PivotMenuItem.ZmienZrodlo);
             if (_connectorType == ConnectorType.Excel2003)
             {
                 CreateToolBarExcel2003(licencja.ProgramZarejestrowany);

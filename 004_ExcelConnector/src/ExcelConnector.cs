@@ -619,7 +619,7 @@ namespace ExcelConnector
       AdviseEvents(typeof(IAppEvents), _application, _adviseCellMenuCookies);
 
       CreateCellMenuItems();
-      CreatePivotMenuItems(PivotMenuItem.MiaraX | PivotMenuItem.MiaraD | PivotMenuItem.Miara | PivotMenuItem.Element | PivotMenuItem.WezDoPlanu | PivotMenuItem.ZmienZrodlo);
+      
 
     }
 

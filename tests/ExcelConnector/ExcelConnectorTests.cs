@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using ExcelConnector;
 using Xunit;
@@ -136,6 +138,24 @@ namespace Tests.ExcelConnector
 			var przycisk = R.InvokeMethod(pasek, "FindControl", System.Type.Missing, System.Type.Missing, "FKDrill");
 			R.InvokeMethod(przycisk, "Execute");
 			Assert.Equal(1, klikniete);
+		}
+
+		[Fact]
+		public void MenuTabeliPrzestawnejTylkoDlaZarejestrowanegoAWezDoPlanuZFunkcja()
+		{
+			// Init dostaje licencję tak jak od dodatku przy starcie; wynik to tagi menu kontekstowego tabeli przestawnej.
+			Func<global::Licencja.Licencja, string[]> pozycje = licencja =>
+			{
+				var k = Utworz(out var excel);
+				k.Init(licencja, false);
+				var kontrolki = R.GetProperty(R.GetItem(excel.CommandBars, "PivotTable Context Menu"), "Controls");
+				return Enumerable.Range(1, (int)R.GetProperty(kontrolki, "Count")).Select(i => (string)R.GetProperty(R.GetItem(kontrolki, i), "Tag")).ToArray();
+			};
+			Assert.Empty(pozycje(new global::Licencja.Licencja()));
+			var bezPlanu = pozycje(new global::Licencja.Licencja(true, global::Licencja.Rodzaj.XAP, "Pal", "Firma", "", DateTime.MinValue));
+			Assert.Contains("ZmienZrodlo", bezPlanu);
+			Assert.DoesNotContain("WezDoPlanu", bezPlanu);
+			Assert.Contains("WezDoPlanu", pozycje(new global::Licencja.Licencja(true, global::Licencja.Rodzaj.XAE, "Enterprise", "Firma", "", DateTime.MinValue)));
 		}
 
 		[Fact]
