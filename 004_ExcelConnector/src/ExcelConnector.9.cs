@@ -11,9 +11,10 @@ namespace ExcelConnector
         #region Menu i paski Excela 2003
 
         /// <summary>
-        /// Zamienia obraz na obiekt obrazka przyjmowany przez Picture i Mask przycisku paska.
+        /// Zamienia obraz na obiekt obrazka przyjmowany przez Picture i Mask przycisku paska
+        /// (i przez wstążkę dodatku).
         /// </summary>
-        private class IkonaMenu : AxHost
+        public class IkonaMenu : AxHost
         {
             private IkonaMenu() : base("") { }
 

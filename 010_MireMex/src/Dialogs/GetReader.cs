@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using Lib;
@@ -6,7 +5,7 @@ using Lib;
 namespace MireMex.Dialogs
 {
     /// <summary>
-    /// Shown when the manual cannot be opened: points to where a PDF reader can be obtained.
+    /// Shown when the manual cannot be opened: a PDF reader is needed to read it.
     /// </summary>
     public class GetReader : Form
     {
@@ -18,11 +17,9 @@ namespace MireMex.Dialogs
             StartPosition = FormStartPosition.CenterScreen;
             MinimizeBox = MaximizeBox = false;
             ClientSize = new Size(360, 120);
-            Label lOpis = new Label { Name = "lOpis", Text = "Nie udało się otworzyć podręcznika. Do jego przeczytania potrzebny jest czytnik plików PDF:", Location = new Point(12, 12), Size = new Size(336, 36) };
-            LinkLabel lkCzytnik = new LinkLabel { Name = "lkCzytnik", Text = "https://get.adobe.com/reader/", Location = new Point(12, 52), Size = new Size(336, 20) };
-            lkCzytnik.LinkClicked += delegate { try { Process.Start(lkCzytnik.Text); } catch { } };
+            Label lOpis = new Label { Name = "lOpis", Text = "Nie udało się otworzyć podręcznika. Do jego przeczytania potrzebny jest czytnik plików PDF.", Location = new Point(12, 12), Size = new Size(336, 36) };
             Button bZamknij = new Button { Name = "bZamknij", Text = "Zamknij", DialogResult = DialogResult.Cancel, Location = new Point(273, 84) };
-            Controls.AddRange(new Control[] { lOpis, lkCzytnik, bZamknij });
+            Controls.AddRange(new Control[] { lOpis, bZamknij });
             CancelButton = bZamknij;
             MenadzerJezykow.Instance.ApplyForForm(this);
         }

@@ -536,8 +536,7 @@ namespace Ixdavel
 			{
 				if (c == SEPARATOR_PARAMETROW_FORMULY && !wZnakach)
 				{
-					if (!wZnakach)
-						pozycja++;
+					pozycja++;
 					if (pozycja > 3)
 					{
 						if (elementyPowiazane != null)
