@@ -132,11 +132,6 @@ namespace ExcelConnector
 
         private IConnectionPoint _connectionPointCommandBarButtonEvents;
         private IConnectionPoint _connectionPointCommandBarComboBoxEvents;
-        /// <summary>
-        /// Cookies of the Excel 2003 menu and toolbar and of the filter bars, keyed like the
-        /// dictionaries above by the connection point they were advised on.
-        /// </summary>
-        private readonly Dictionary<object, int> _adviseCommandBarCookies = new Dictionary<object, int>();
 
         private static readonly IManagerJezykow Lang = MenadzerJezykow.ForClass(MenadzerJezykow.Project.ExcelConnector, typeof(ExcelConnector));
 
@@ -273,6 +268,20 @@ namespace ExcelConnector
             catch (Exception ex)
             {
                 LogError("AdviseEvents()", ex);
+            }
+        }
+
+        /// <summary>
+        /// Jak wyżej dla kontrolek pasków: cookie trafia do listy cookies, punkt połączenia do connectionPoint.
+        /// </summary>
+        private void AdviseEvents(Type type, object source, List<int> cookies, ref IConnectionPoint connectionPoint)
+        {
+            Dictionary<object, int> cookie = new Dictionary<object, int>();
+            AdviseEvents(type, source, cookie);
+            foreach (KeyValuePair<object, int> c in cookie)
+            {
+                cookies.Add(c.Value);
+                connectionPoint = (IConnectionPoint)c.Key;
             }
         }
 

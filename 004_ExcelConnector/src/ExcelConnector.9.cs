@@ -44,7 +44,7 @@ namespace ExcelConnector
                 // Kolejność pozycji odpowiada numerom trybów pracy (ListIndex = tryb + 1).
                 foreach (string tryb in new[] { "TrybPracy_Automatyczny", "TrybPracy_Reczny", "TrybPracy_BezBufora", "TrybPracy_Wlasny", "TrybPracy_Polautomatyczny" })
                     Reflection.InvokeMethod(_trybPracyComboBox, "AddItem", Lang.GetMsg(tryb), System.Type.Missing);
-                AdviseEvents(typeof(ICommandBarComboBoxEvents), _trybPracyComboBox, _adviseCommandBarCookies);
+                AdviseEvents(typeof(ICommandBarComboBoxEvents), _trybPracyComboBox, _commandBarComboBoxEventsCookie, ref _connectionPointCommandBarComboBoxEvents);
                 Reflection.SetProperty(toolBar, "Visible", true);
             }
             catch (Exception ex)
@@ -84,7 +84,7 @@ namespace ExcelConnector
                 Reflection.SetProperty(item, "BeginGroup", beginGroup);
                 Reflection.SetProperty(item, "ShortcutText", shortcut);
                 Reflection.SetProperty(item, "Enabled", enabled);
-                AdviseEvents(typeof(ICommandBarButtonEvents), item, _adviseCommandBarCookies);
+                AdviseEvents(typeof(ICommandBarButtonEvents), item, _commandBarButtonEventsCookie, ref _connectionPointCommandBarButtonEvents);
                 if (icon != null)
                 {
                     Reflection.SetProperty(item, "Picture", IkonaMenu.Obraz(icon));
@@ -248,7 +248,7 @@ namespace ExcelConnector
                 object lista = Reflection.InvokeMethod(Reflection.GetProperty(pasek, "Controls"), "Add", MsoControlType.MsoControlDropdown, System.Type.Missing, System.Type.Missing, System.Type.Missing, tymczasowy);
                 Reflection.SetProperty(lista, "Tag", tag);
                 Reflection.SetProperty(lista, "Caption", caption);
-                AdviseEvents(typeof(ICommandBarComboBoxEvents), lista, _adviseCommandBarCookies);
+                AdviseEvents(typeof(ICommandBarComboBoxEvents), lista, _commandBarComboBoxEventsCookie, ref _connectionPointCommandBarComboBoxEvents);
                 return lista;
             }
             catch (Exception ex)

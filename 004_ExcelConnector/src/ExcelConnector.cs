@@ -638,7 +638,6 @@ namespace ExcelConnector
 
       UnadviseEvents(_adviseCellMenuCookies);
       UnadviseEvents(_advisePivotTableMenuCookies);
-      UnadviseEvents(_adviseCommandBarCookies);
     }
 
     #endregion
