@@ -619,7 +619,7 @@ namespace ExcelConnector
       AdviseEvents(typeof(IAppEvents), _application, _adviseCellMenuCookies);
 
       CreateCellMenuItems();
-      CreatePivotMenuItems(PivotMenuItem.MiaraX | PivotMenuItem.MiaraD | PivotMenuItem.Miara | PivotMenuItem.Element | PivotMenuItem.WezDoPlanu | PivotMenuItem.ZmienZrodlo);
+      
 
     }
 
@@ -638,7 +638,6 @@ namespace ExcelConnector
 
       UnadviseEvents(_adviseCellMenuCookies);
       UnadviseEvents(_advisePivotTableMenuCookies);
-      UnadviseEvents(_adviseCommandBarCookies);
     }
 
     #endregion
