@@ -691,6 +691,7 @@ namespace MireMex.Kontrolki
 				if (dane.ListaZrodel.ContainsKey(currentNode.Text.ToLower()))
 				{
 					dane.ListaZrodel.Remove(currentNode.Text.ToLower());
+					dane.DokonanoZmian = true;
 					Managers.MenadzerKonfiguracji.Instance.UsunZrodloSkoroszytuZCache(skoroszytKN.Obj, currentNode.Text.ToLower()); 
 				}
 				currentNode.Parent.AdvNode.IsSelected = true;

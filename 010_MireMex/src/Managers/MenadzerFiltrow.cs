@@ -759,8 +759,9 @@ namespace MireMex.Managers
 			RozbijTagKontrolki((string)cnr_t, out nazwaFiltra, out poziom);
 			Model.Filtr f = ZnajdzPoNazwie(nazwaFiltra);
 			if (f == null) return;
-			// The refill starts at the changed level, keeping the selection if it is still valid
-			// and cascading to the levels below.
+			// The choice is stored first, so the refill of the changed level keeps it and the
+			// levels below are filled from it; their new selections are stored after the refill.
+			UstawWartoscFiltru(f.Nazwa);
 			WypelnijKontrolkeFiltru(f, poziom);
 
 			BuforStruktury.Obiekty.Obiekt o;
@@ -775,6 +776,7 @@ namespace MireMex.Managers
 				UstawWartoscFiltru(f.Nazwa);
 				return;
 			}
+			UstawWartoscFiltru(f.Nazwa);
 
 			MireMex.Model.DaneSkoroszytu.DaneSkoroszytu.Instancja.BlokujZapis = true;
 		}

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Aga.Controls.Tree;
 using MireMex.Model.AsystentImportu;
 using MireMex.Model.AsystentImportu.ProjektImportu;
 using MireMex.Model.Struktura;
@@ -27,18 +28,7 @@ namespace Tests.MireMex.Model
 			projekt.MapowaneKolumny.Add(new Mapowanie(new ObiektPlikuSegment(2, -1, -1), new ObiektBazyDanychKolumnaTabeli("rok", TypWartosci.twLiczba)));
 			projekt.MapowaneKolumny.Add(new Mapowanie(new ObiektPlikuStalaWartosc("PLN"), new ObiektBazyDanychKolumnaTabeli("waluta", TypWartosci.twTekst)));
 			var serwer = new SerwerTestowy();
-			var menadzer = Activator.CreateInstance(typeof(AsystentImportuWyborPlikow).Assembly.GetType("MireMex.Model.AsystentImportu.MenadzerAsystentaImportu"));
-
-			// Wybór plików zatwierdza wszystkie pliki zaznaczone domyślnie, inne okna modalne są zamykane.
-			var timer = new Timer { Interval = 200 };
-			timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) if (f is AsystentImportuWyborPlikow) f.DialogResult = DialogResult.OK; else f.Close(); };
-			timer.Start();
-			bool wynik;
-			try { wynik = (bool)menadzer.GetType().GetMethod("ImportujKatalog", new[] { typeof(global::MireMex.Model.Serwery.ISerwerDanych), typeof(ProjektImportu), typeof(string), typeof(bool) })
-				.Invoke(menadzer, new object[] { serwer, projekt, "obroty", false }); }
-			finally { timer.Stop(); timer.Dispose(); }
-			var podsumowanie = Application.OpenForms.OfType<AsystentImportuPodsumowanieNowe>().Single();
-			podsumowanie.Close();
+			using var podsumowanie = ImportujKatalog(serwer, projekt, out bool wynik);
 			Directory.Delete(katalog, true);
 
 			Assert.True(wynik);
@@ -48,6 +38,48 @@ namespace Tests.MireMex.Model
 				"insert into FK..obroty([konto],[kwota],[mc],[rok],[waluta]) select '201-01',12.50,'03',2023,'PLN'",
 				"insert into FK..obroty([konto],[kwota],[mc],[rok],[waluta]) select '402',-7.00,'11',2023,'PLN'" }, serwer.Polecenia);
 			Assert.Equal(new[] { 2, 2, 0 }, new[] { podsumowanie.IloscPoprawnych, podsumowanie.IloscZaimportowanych, podsumowanie.IloscBlednych });
+		}
+
+		[Fact]
+		public void WierszKrotszyNizPierwszyJestBlednymWierszemAImportTrwaDalej()
+		{
+			string katalog = Path.Combine(Path.GetTempPath(), "MireMexImport" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(katalog);
+			File.WriteAllText(Path.Combine(katalog, "a.csv"), "Konto;Kwota;Mc\r\n201;12;03\r\n502;5\r\n402;-7;11\r\n");
+			File.WriteAllText(Path.Combine(katalog, "b.csv"), "Konto;Kwota;Mc\r\n301;4;05\r\n");
+			var projekt = new ProjektImportu(new ZrodloDanych(katalog, false, true, false, true, "_", ZnakDziesietny.przecinek, null),
+				new MiejsceDoceloweTabela("FK", "obroty", new List<string>()));
+			projekt.MapowaneKolumny.Add(new Mapowanie(new ObiektPlikuKolumna("Konto", 0), new ObiektBazyDanychKolumnaTabeli("konto", TypWartosci.twTekst)));
+			projekt.MapowaneKolumny.Add(new Mapowanie(new ObiektPlikuKolumna("Kwota", 1), new ObiektBazyDanychKolumnaTabeli("kwota", TypWartosci.twMoneta)));
+			projekt.MapowaneKolumny.Add(new Mapowanie(new ObiektPlikuKolumna("Mc", 2), new ObiektBazyDanychKolumnaTabeli("mc", TypWartosci.twTekst)));
+			var serwer = new SerwerTestowy();
+
+			// Pytanie o import mimo błędnych wierszy dostaje odpowiedź "Tak".
+			using var podsumowanie = ImportujKatalog(serwer, projekt, out bool wynik);
+			Directory.Delete(katalog, true);
+
+			Assert.True(wynik);
+			Assert.Equal(new[] { "insert into FK..obroty([konto],[kwota],[mc]) select '201',12.00,'03'", "insert into FK..obroty([konto],[kwota],[mc]) select '402',-7.00,'11'",
+				"insert into FK..obroty([konto],[kwota],[mc]) select '301',4.00,'05'" }, serwer.Polecenia);
+			var pliki = ((TreeModel)podsumowanie.Controls.OfType<TreeViewAdv>().Single().Model).Nodes;
+			Assert.Equal(new[] { "a.csv - import z błędami", "b.csv" }, pliki.Select(n => n.Text));
+			Assert.Equal(new[] { "Wierszy poprawnych: 2", "Wierszy zaimportowanych: 2", "Wierszy błędnych: 1" }, pliki[0].Nodes.Take(3).Select(n => n.Text));
+		}
+
+		/// <summary>
+		/// Import katalogu przez MenadzerAsystentaImportu: wybór plików zatwierdza pliki zaznaczone domyślnie, pytania dostają odpowiedź "Tak";
+		/// zwraca okno podsumowania.
+		/// </summary>
+		static AsystentImportuPodsumowanieNowe ImportujKatalog(SerwerTestowy serwer, ProjektImportu projekt, out bool wynik)
+		{
+			var menadzer = Activator.CreateInstance(typeof(AsystentImportuWyborPlikow).Assembly.GetType("MireMex.Model.AsystentImportu.MenadzerAsystentaImportu"));
+			var timer = new Timer { Interval = 200 };
+			timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.DialogResult = f is AsystentImportuWyborPlikow ? DialogResult.OK : DialogResult.Yes; };
+			timer.Start();
+			try { wynik = (bool)menadzer.GetType().GetMethod("ImportujKatalog", new[] { typeof(global::MireMex.Model.Serwery.ISerwerDanych), typeof(ProjektImportu), typeof(string), typeof(bool) })
+				.Invoke(menadzer, new object[] { serwer, projekt, "obroty", false }); }
+			finally { timer.Stop(); timer.Dispose(); }
+			return Application.OpenForms.OfType<AsystentImportuPodsumowanieNowe>().Single();
 		}
 	}
 }

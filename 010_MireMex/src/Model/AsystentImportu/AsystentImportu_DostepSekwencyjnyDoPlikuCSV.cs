@@ -59,9 +59,13 @@ namespace MireMex.Model.AsystentImportu
             return Open();
         }
 
+        /// <summary>
+        /// Pole, którego brakuje w wierszu krótszym niż pierwszy, jest puste (jak komórka poza danymi w odczycie XLS):
+        /// wiersz oceniają testy importu (brak wymaganej wartości czyni go błędnym), a import trwa dalej.
+        /// </summary>
         public override string this[int index]
         {
-            get { return index < 0 || index >= _csvFile.FieldCount || string.IsNullOrEmpty(_csvFile[index]) ? null : _csvFile[index]; }
+            get { try { return index < 0 || index >= _csvFile.FieldCount || string.IsNullOrEmpty(_csvFile[index]) ? null : _csvFile[index]; } catch { return null; } }
         }
     }
 }

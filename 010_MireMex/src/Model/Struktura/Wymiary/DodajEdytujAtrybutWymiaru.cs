@@ -18,17 +18,18 @@ namespace MireMex.Dialogs
         private readonly CheckBox cbZdefiniowanaListaWartosci = new CheckBox() { Name = "cbZdefiniowanaListaWartosci", Text = "Ogranicz wartości do zdefiniowanej listy" };
         private readonly CheckBox cbWiecejPol = new CheckBox() { Name = "cbWiecejPol", Text = "Widoczny w kostce jako więcej pól" };
         private readonly Button bDodaj = new Button() { Name = "bDodaj", Text = "Dodaj" };
+        private AtrybutWymiaru atrybutWymiaru;
 
         /// <summary>
-        /// Nowy atrybut zbudowany z wartości okna
+        /// Nowy atrybut zbudowany z wartości okna przy pierwszym odczycie; każdy odczyt zwraca ten sam obiekt
         /// </summary>
         public AtrybutWymiaru AtrybutWymiaru
         {
             get
             {
                 // Enum values start at 1 and list positions at 0, as in EdytujWymiar.
-                return new AtrybutWymiaru(model, wymiar, tbNazwa.Text, (TypWartosci)(cbTypWartosci.SelectedIndex + 1),
-                    cbZdefiniowanaListaWartosci.Checked, cbWiecejPol.Checked);
+                return atrybutWymiaru ?? (atrybutWymiaru = new AtrybutWymiaru(model, wymiar, tbNazwa.Text, (TypWartosci)(cbTypWartosci.SelectedIndex + 1),
+                    cbZdefiniowanaListaWartosci.Checked, cbWiecejPol.Checked));
             }
         }
 
