@@ -80,7 +80,7 @@ Namespace Excel
 
         ''' <summary>Add(Type, Id, Parameter, Before, Temporary); Type 1 button, 2 edit, 3 drop-down, 4 combo box, 10 popup.</summary>
         Public Function Add(ParamArray a() As Object) As CommandBarControl
-            Dim k = New CommandBarControl(Me, CInt(Arg(a, 0, 1)), CInt(Arg(a, 1, 1))) With {.Parameter = CStr(Arg(a, 2, ""))}
+            Dim k = New CommandBarControl(Me, CInt(Arg(a, 0, 1)), CInt(Arg(a, 1, 1)))
             Lista.Insert(If(Dany(a, 3), Math.Min(Math.Max(CInt(a(3)), 1), Lista.Count + 1) - 1, Lista.Count), k)
             Return k
         End Function
@@ -120,7 +120,6 @@ Namespace Excel
         Public ReadOnly Property Controls As CommandBarControls
         Public Property Tag As String = ""
         Public Property Caption As String = ""
-        Public Property Parameter As String = ""
         Public Property TooltipText As String = ""
         Public Property Visible As Boolean = True
         Public Property Enabled As Boolean = True
@@ -154,12 +153,6 @@ Namespace Excel
             _lista.Clear()
             _indeks = 0
         End Sub
-
-        Public ReadOnly Property ListCount As Integer
-            Get
-                Return _lista.Count
-            End Get
-        End Property
 
         Public ReadOnly Property List(indeks As Object) As String
             Get

@@ -529,7 +529,7 @@ Namespace Excel
                     Dim k = Arkusz.DajKomorke(d.R1 + r, d.C1 + c, True)
                     If typ = -4104 OrElse typ = -4122 Then
                         k.Format = zk.Format : k.KolorIndeks = zk.KolorIndeks : k.Kolor = zk.Kolor : k.Zablokowana = zk.Zablokowana
-                        k.RamkaKolor = zk.RamkaKolor : k.RamkaStyl = zk.RamkaStyl : k.RamkaGrubosc = zk.RamkaGrubosc
+                        k.RamkaKolor = zk.RamkaKolor : k.RamkaStyl = zk.RamkaStyl
                     End If
                     If typ <> -4122 Then
                         k.Wartosc = zk.Wartosc
@@ -539,6 +539,42 @@ Namespace Excel
             Next
             Arkusz.Skoroszyt.Saved = False
             If typ <> -4122 Then App.Zdarzenia.Wywolaj(1564, Arkusz, cel)
+        End Sub
+
+        ' ---- pivot tables ----
+
+        ''' <summary>The pivot table holding the first cell; Excel fails outside one.</summary>
+        Public ReadOnly Property PivotTable As PivotTable
+            Get
+                Dim t = Arkusz.Tabele.Lista.Cast(Of PivotTable)().FirstOrDefault(Function(x) x.Zawiera(Row, Column))
+                If t Is Nothing Then Throw Blad("Komórka nie należy do tabeli przestawnej")
+                Return t
+            End Get
+        End Property
+
+        Public ReadOnly Property LocationInTable As Integer
+            Get
+                Return PivotTable.Miejsce(Row, Column).Item1
+            End Get
+        End Property
+
+        ''' <summary>The item the first cell shows (for a data cell, its measure).</summary>
+        Public ReadOnly Property PivotItem As PivotItem
+            Get
+                Dim e = PivotTable.Miejsce(Row, Column).Item2
+                If e Is Nothing Then Throw Blad("Komórka nie zawiera elementu tabeli przestawnej")
+                Return e
+            End Get
+        End Property
+
+        Public ReadOnly Property PivotField As PivotField
+            Get
+                Return PivotItem.Pole
+            End Get
+        End Property
+
+        ''' <summary>Excel opens its Function Arguments dialog here; that dialog of the host is not rebuilt in this stand-in, so nothing happens.</summary>
+        Public Sub FunctionWizard()
         End Sub
 
         ' ---- search ----
@@ -718,15 +754,6 @@ Namespace Excel
             End Get
             Set(v As Object)
                 _zakres.Wpisz(Nothing, Sub(k, x) k.RamkaStyl = CInt(v), False)
-            End Set
-        End Property
-
-        Public Property Weight As Object
-            Get
-                Return _zakres.Wspolna(Function(k) If(k?.RamkaGrubosc, 2))
-            End Get
-            Set(v As Object)
-                _zakres.Wpisz(Nothing, Sub(k, x) k.RamkaGrubosc = CInt(v), False)
             End Set
         End Property
     End Class

@@ -111,7 +111,7 @@ Namespace Excel
             End Get
         End Property
 
-        ''' <summary>Chart sheets, data connections and pivot caches need sources this stand-in has not.</summary>
+        ''' <summary>Chart sheets and data connections need sources this stand-in has not.</summary>
         Public ReadOnly Property Charts As New Kolekcja()
         Public ReadOnly Property Connections As New Kolekcja()
         Public ReadOnly Property IconSets As New Kolekcja(Enumerable.Range(1, 20).Select(Function(i) CObj(New IconSet(i))))
@@ -398,8 +398,10 @@ Namespace Excel
     End Class
 
     ''' <summary>
-    ''' Caches for external data (OLAP, SQL). A cache joins the collection only with a pivot table,
-    ''' and no pivot table can be made here: its source is a server this stand-in cannot reach.
+    ''' Caches for external data (OLAP, SQL): Create and Add make a cache that keeps its connection
+    ''' and command; it joins the collection with the pivot table PivotTables.Add makes on it, or
+    ''' with a table read from the workbook file. Its source is a server this stand-in cannot reach,
+    ''' so no cache is ever queried or refreshed.
     ''' </summary>
     Public Class PivotCaches
         Inherits Kolekcja

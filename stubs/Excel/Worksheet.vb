@@ -15,7 +15,6 @@ Namespace Excel
         Public Zablokowana As Boolean = True
         Public RamkaKolor As Integer = -4142
         Public RamkaStyl As Integer = -4142
-        Public RamkaGrubosc As Integer = 2
 
         Friend Function Kopia() As Komorka
             Return DirectCast(MemberwiseClone(), Komorka)
@@ -68,12 +67,13 @@ Namespace Excel
         Friend AktywnaKomorka As Range
         Private _nazwa As String
         Private _haslo As String = ""
-        Private ReadOnly _tabele As New PivotTables()
+        Friend ReadOnly Tabele As PivotTables
 
         Friend Sub New(wb As Workbook, nazwa As String)
             Skoroszyt = wb
             _nazwa = nazwa
             PageSetup = New PageSetup(Me)
+            Tabele = New PivotTables(Me)
             Zaznaczenie = Zakres(1, 1, 1, 1)
             AktywnaKomorka = Zaznaczenie
         End Sub
@@ -158,9 +158,9 @@ Namespace Excel
             End Get
         End Property
 
-        ''' <summary>PivotTables() is the collection, PivotTables(i) one table; no table can exist here.</summary>
+        ''' <summary>PivotTables() is the collection, PivotTables(i) one table (by number or name).</summary>
         Public Function PivotTables(ParamArray a() As Object) As Object
-            Return If(Dany(a, 0), _tabele.Element(a), _tabele)
+            Return If(Dany(a, 0), Tabele.Element(a), Tabele)
         End Function
 
         Public Function ChartObjects(ParamArray a() As Object) As Object
@@ -308,6 +308,7 @@ Namespace Excel
                        <%= From d In {Wiersze, Kolumny} From para In d
                            Select <pasmo wiersz=<%= d Is Wiersze %> nr=<%= para.Key %> ukryte=<%= para.Value.Ukryte %>
                                       poziom=<%= para.Value.Poziom %> szer=<%= para.Value.Szerokosc %>/> %>
+                       <%= Tabele.Lista.Cast(Of PivotTable)().Select(Function(t) t.DoXml()) %>
                    </arkusz>
         End Function
 
@@ -321,6 +322,9 @@ Namespace Excel
                 p.Ukryte = CBool(e.@ukryte)
                 p.Poziom = CInt(e.@poziom)
                 p.Szerokosc = Double.Parse(e.@szer, CultureInfo.InvariantCulture)
+            Next
+            For Each e In x.<tabela>
+                Tabele.Lista.Add(New PivotTable(Me, e))
             Next
             PageSetup.PrintArea = x.@wydruk
             _haslo = x.@haslo
@@ -348,11 +352,28 @@ Namespace Excel
         End Property
     End Class
 
+    ''' <summary>
+    ''' Pivot tables of a sheet: those the workbook file holds, with their layout, and those Add
+    ''' makes. Add makes a table with no fields at the destination cell, on the cache given, which
+    ''' keeps the connection and command and joins the workbook's PivotCaches.
+    ''' </summary>
     Public Class PivotTables
         Inherits Kolekcja
+        Private ReadOnly _arkusz As Worksheet
 
-        Public Function Add(ParamArray a() As Object) As Object
-            Throw Blad("Nie można połączyć się ze źródłem danych zewnętrznych tabeli przestawnej")
+        Friend Sub New(arkusz As Worksheet)
+            _arkusz = arkusz
+        End Sub
+
+        ''' <summary>Add(PivotCache, TableDestination, TableName, ...).</summary>
+        Public Function Add(bufor As Object, cel As Object, ParamArray a() As Object) As PivotTable
+            Dim bufory = _arkusz.Skoroszyt.PivotCaches().Lista
+            If Not bufory.Contains(bufor) Then bufory.Add(bufor)
+            Dim t = New PivotTable(_arkusz, <tabela nazwa=<%= Arg(a, 0, "PivotTable" & (Lista.Count + 1)) %>
+                                                zakres=<%= DirectCast(cel, Range).Adres(False, False, False, False) %>/>, DirectCast(bufor, PivotCache))
+            Lista.Add(t)
+            _arkusz.Skoroszyt.Saved = False
+            Return t
         End Function
     End Class
 

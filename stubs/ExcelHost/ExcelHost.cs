@@ -21,6 +21,26 @@ namespace ExcelHost
 			var kontrolki = click < 0 ? new string[0] : args.Skip(click + 1).ToArray();
 
 			var excel = new Excel.Application();
+			var dodatek = Uruchom(excel);
+
+			foreach (string plik in skoroszyty)
+				Lib.Reflection.InvokeMethod(excel.Workbooks, "Open", System.IO.Path.GetFullPath(plik));
+
+			foreach (string id in kontrolki)
+				Kliknij(dodatek, id);
+
+			var rozszerzenie = (IDTExtensibility2)dodatek;
+			Array custom = new object[0];
+			rozszerzenie.OnBeginShutdown(ref custom);
+			rozszerzenie.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
+			return 0;
+		}
+
+		/// <summary>
+		/// Loads the add-in into Excel as Excel does and reads its ribbon.
+		/// </summary>
+		public static MireMex.ModulStartowy Uruchom(Excel.Application excel)
+		{
 			var dodatek = new MireMex.ModulStartowy();
 			var rozszerzenie = (IDTExtensibility2)dodatek;
 			Array custom = new object[0];
@@ -35,23 +55,20 @@ namespace ExcelHost
 			// Excel asks each group's getVisible callback whether to show it.
 			foreach (var grupa in System.Xml.Linq.XDocument.Parse(wstazka ?? "<customUI/>").Descendants().Where(e => e.Attribute("getVisible") != null))
 				Console.WriteLine("{0}: {1}", grupa.Attribute("id").Value, typeof(MireMex.ModulStartowy).GetMethod(grupa.Attribute("getVisible").Value).Invoke(dodatek, new object[] { new KontrolkaWstazki(grupa.Attribute("id").Value) }));
+			return dodatek;
+		}
 
-			foreach (string plik in skoroszyty)
-				Lib.Reflection.InvokeMethod(excel.Workbooks, "Open", System.IO.Path.GetFullPath(plik));
-
-			foreach (string id in kontrolki)
+		/// <summary>
+		/// Clicks a ribbon control and waits while the windows it opens are shown.
+		/// </summary>
+		public static void Kliknij(MireMex.ModulStartowy dodatek, string id)
+		{
+			dodatek.RibbonButtonClick(new KontrolkaWstazki(id));
+			while (Application.OpenForms.Cast<Form>().Any(f => f.Visible))
 			{
-				dodatek.RibbonButtonClick(new KontrolkaWstazki(id));
-				while (Application.OpenForms.Cast<Form>().Any(f => f.Visible))
-				{
-					Application.DoEvents();
-					Thread.Sleep(20);
-				}
+				Application.DoEvents();
+				Thread.Sleep(20);
 			}
-
-			rozszerzenie.OnBeginShutdown(ref custom);
-			rozszerzenie.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
-			return 0;
 		}
 	}
 
