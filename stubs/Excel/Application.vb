@@ -189,7 +189,9 @@ Namespace Excel
     ''' <summary>
     ''' One event interface of one source. Advise keeps the sink; an event calls the sink's method
     ''' that carries the event's DISPID on the interface with this point's IID, as Excel does through
-    ''' IDispatch. Ref arguments (Cancel) come back in the argument array.
+    ''' IDispatch. Ref arguments (Cancel) come back in the argument array. A cookie is unique among
+    ''' all points and any point takes it back: the add-in keeps the cookies of all its command-bar
+    ''' controls of one kind with one of their points.
     ''' </summary>
     Public Class PunktPolaczenia
         Implements IConnectionPoint
@@ -197,7 +199,8 @@ Namespace Excel
         Private ReadOnly _zrodlo As IConnectionPointContainer
         Private ReadOnly _iid As Guid
         Private ReadOnly _ujscia As New Dictionary(Of Integer, Object)
-        Private _kolejny As Integer
+        Private Shared ReadOnly _punkty As New Dictionary(Of Integer, PunktPolaczenia)
+        Private Shared _kolejny As Integer
 
         Friend Sub New(zrodlo As IConnectionPointContainer, iid As Guid)
             _zrodlo = zrodlo
@@ -226,13 +229,21 @@ Namespace Excel
         End Function
 
         Public Sub Advise(pUnkSink As Object, ByRef pdwCookie As Integer) Implements IConnectionPoint.Advise
-            _kolejny += 1
-            _ujscia(_kolejny) = pUnkSink
-            pdwCookie = _kolejny
+            SyncLock _punkty
+                _kolejny += 1
+                _ujscia(_kolejny) = pUnkSink
+                _punkty(_kolejny) = Me
+                pdwCookie = _kolejny
+            End SyncLock
         End Sub
 
         Public Sub Unadvise(dwCookie As Integer) Implements IConnectionPoint.Unadvise
-            If Not _ujscia.Remove(dwCookie) Then Throw New COMException("CONNECT_E_NOCONNECTION", &H80040200)
+            SyncLock _punkty
+                Dim punkt As PunktPolaczenia = Nothing
+                If Not _punkty.TryGetValue(dwCookie, punkt) Then Throw New COMException("CONNECT_E_NOCONNECTION", &H80040200)
+                punkt._ujscia.Remove(dwCookie)
+                _punkty.Remove(dwCookie)
+            End SyncLock
         End Sub
 
         Public Sub GetConnectionInterface(ByRef pIID As Guid) Implements IConnectionPoint.GetConnectionInterface
