@@ -294,7 +294,7 @@ namespace Registry
                             }
                         }
                     }
-                    if(officeVersionKey== "Excel")
+                    if(string.Equals(officeVersionKey, "Excel", StringComparison.OrdinalIgnoreCase))
                     {
 
                         RegistryKey excel = softwareKey.OpenSubKey(officeVersionKey);

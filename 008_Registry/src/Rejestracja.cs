@@ -134,6 +134,8 @@ namespace Registry
                 timer.Enabled = false;
                 pnlOczekiwanie.Visible = false;
                 pnlRejestracja.Visible = true;
+                // Mono leaves a hidden panel unanchored: it takes the waiting panel's bounds before the window grows.
+                pnlRejestracja.Bounds = pnlOczekiwanie.Bounds;
                 bAnuluj.Text = LangMsg("Zamknij");
                 Width = 631;
                 Height = 490;

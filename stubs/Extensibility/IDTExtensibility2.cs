@@ -6,14 +6,12 @@ namespace Extensibility
 {
 	public enum ext_ConnectMode
 	{
-		ext_cm_AfterStartup = 0,
 		ext_cm_Startup = 1
 	}
 
 	public enum ext_DisconnectMode
 	{
-		ext_dm_HostShutdown = 0,
-		ext_dm_UserClosed = 1
+		ext_dm_HostShutdown = 0
 	}
 
 	public interface IDTExtensibility2

@@ -9,11 +9,9 @@ namespace ListBox
 	/// <summary>The callers name the types in three ways; the names of one type share its value.</summary>
 	public enum ParseMessageType
 	{
-		None = -1,
 		Info = 0,
 		Warning = 1,
 		Error = 2,
-		Question = 3,
 		Infromation = Info,
 		Ostrzezenie = Warning,
 		Blad = Error
@@ -80,8 +78,7 @@ namespace ListBox
 			int x = e.Bounds.X + 2 * Margines + Ikona, y = e.Bounds.Y + Margines;
 			Rectangle r = new Rectangle(x, y, SzerokoscTekstu, e.Bounds.Bottom - y);
 			if (m == null) { TextRenderer.DrawText(e.Graphics, Convert.ToString(Items[e.Index]), Font, r, kolor, TextFormatFlags.WordBreak); return; }
-			Icon ikona = m.Type == ParseMessageType.Error ? SystemIcons.Error : m.Type == ParseMessageType.Warning ? SystemIcons.Warning
-				: m.Type == ParseMessageType.Question ? SystemIcons.Question : SystemIcons.Information;
+			Icon ikona = m.Type == ParseMessageType.Error ? SystemIcons.Error : m.Type == ParseMessageType.Warning ? SystemIcons.Warning : SystemIcons.Information;
 			e.Graphics.DrawIcon(ikona, new Rectangle(e.Bounds.X + Margines, y, Ikona, Ikona));
 			using (Font b = Pogrubiona)
 			{

@@ -1,6 +1,7 @@
 // Stand-in for the vendor's update and registration web service (SOAP over HTTP, bound to 127.0.0.1).
 // It answers PobierzDaneAplikacji from aplikacje.xml and, being a licence server, refuses every call
-// that registers or carries a licence key. HelloWorld and Ping answer as a reachability check.
+// that registers or carries a licence key. It answers HelloWorld too: SolsaVia calls it to show
+// the consolidation server connected.
 using System;
 using System.IO;
 using System.Net;
@@ -53,9 +54,6 @@ namespace SerwerAktualizacji
                     break;
                 case "HelloWorld":
                     wynik = "Hello World";
-                    break;
-                case "Ping":
-                    wynik = "true";
                     break;
                 case "LicencjaOpcja_PobierzCzescPliku":
                     wynik = null;

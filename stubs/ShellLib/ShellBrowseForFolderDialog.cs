@@ -13,8 +13,6 @@ namespace ShellLib
 		[StructLayout(LayoutKind.Sequential, Size = 272)]
 		public struct STRRET
 		{
-			public uint uType;
-			public IntPtr pOleStr;
 		}
 	}
 

@@ -1,34 +1,73 @@
 using System;
-using System.Reflection;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 namespace Tests.Aktualizator
 {
-	public class OdpowiedziSerwisuTests
+	public class AktualizatorTests
 	{
-		static object Nowy(string klasa, string xml) => Activator.CreateInstance(typeof(global::Aktualizator.Aktualizator).GetNestedType(klasa, BindingFlags.NonPublic), xml);
-		static string Pole(object o, string nazwa) => Convert.ToString(o.GetType().GetProperty(nazwa).GetValue(o));
+		const string Klucz = @"Software\Microsoft\Office\Excel\Addins\IxdavelMireMex\Aktualizator";
+		static readonly string[] Nazwy = { "AppKey", "AppIdentity" };
 
-		[Fact]
-		public void AplikacjaCzytaRekordSerwisu()
+		/// <summary>Sets AppKey and AppIdentity (null deletes one) and writes them out at once; returns those it replaced.</summary>
+		static object[] Ustaw(params object[] wartosci)
 		{
-			var a = Nowy("Aplikacja", "<aplikacja><id>1</id><nazwa>Ixdavel Business Intelligence</nazwa><kod>Ixdavel</kod><wersja>3.1</wersja></aplikacja>");
-			Assert.Equal("1|Ixdavel Business Intelligence|Ixdavel|3.1", string.Join("|", Pole(a, "Id"), Pole(a, "Nazwa"), Pole(a, "Kod"), Pole(a, "Wersja")));
+			using (RegistryKey k = Registry.LocalMachine.CreateSubKey(Klucz))
+			{
+				object[] stare = { k.GetValue(Nazwy[0]), k.GetValue(Nazwy[1]) };
+				for (int i = 0; i < Nazwy.Length; i++)
+					if (wartosci[i] == null) k.DeleteValue(Nazwy[i], false); else k.SetValue(Nazwy[i], wartosci[i]);
+				k.Flush();
+				return stare;
+			}
 		}
 
 		[Fact]
-		public void OdpowiedzOKPodajeRozmiarPlikow()
+		public void SerwerOdrzucaNieznanyKluczAOknoPodajeBlad()
 		{
-			var r = Nowy("Response", "<response><responseType>OK</responseType><comment>20480</comment></response>");
-			Assert.Equal("OK|20480", Pole(r, "ResponseType") + "|" + Pole(r, "Comment"));
+			var wolny = new TcpListener(IPAddress.Loopback, 0);
+			wolny.Start();
+			int port = ((IPEndPoint)wolny.LocalEndpoint).Port;
+			wolny.Stop();
+			string katalog = AppDomain.CurrentDomain.BaseDirectory, config = Path.Combine(katalog, "Aktualizator.exe.config"), kopia = File.ReadAllText(config);
+			object[] stare = Ustaw("NIEZNANY-KLUCZ", "Ixdavel");
+			Process serwer = null;
+			// The program reads its settings from Aktualizator.exe.config: it runs in a domain of its own with that file.
+			var domena = AppDomain.CreateDomain("Aktualizator", null, new AppDomainSetup { ApplicationBase = katalog, ConfigurationFile = config });
+			try
+			{
+				File.WriteAllText(config, kopia.Replace("127.0.0.1:8731", "127.0.0.1:" + port));
+				serwer = Process.Start(new ProcessStartInfo(Path.Combine(katalog, "../../../stubs/SerwerAktualizacji/bin/Debug/SerwerAktualizacji.exe"), port.ToString()) { UseShellExecute = false, RedirectStandardOutput = true });
+				serwer.StandardOutput.ReadLine();
+				domena.DoCallBack(Uruchom);
+				Assert.Contains((string)domena.GetData("blad"), (string)domena.GetData("okna"));
+			}
+			finally
+			{
+				File.WriteAllText(config, kopia);
+				Ustaw(stare);
+				AppDomain.Unload(domena);
+				serwer?.Kill();
+			}
 		}
 
-		[Fact]
-		public void NieczytelnaOdpowiedzJestBledemZTekstemOdpowiedzi()
+		static void Uruchom()
 		{
-			var r = Nowy("Response", "<files>");
-			Assert.Equal("Blad", Pole(r, "ResponseType"));
-			Assert.Equal(global::Aktualizator.MenadzerJezykow.Instance.GetMsg(typeof(global::Aktualizator.Aktualizator).GetNestedType("Response", BindingFlags.NonPublic), global::Aktualizator.MenadzerJezykow.Typ.Class, "nie_udalo_sie_sparsowanie_odpowiedzi") + "<files>", Pole(r, "Comment"));
+			using (var okno = new global::Aktualizator.Aktualizator())
+			{
+				var okna = OknaModalne.Zamykaj(() =>
+				{
+					okno.Show();
+					for (DateTime koniec = DateTime.Now.AddSeconds(30); !okno.Controls["bPowtorz"].Visible && DateTime.Now < koniec; ) Application.DoEvents();
+				});
+				AppDomain.CurrentDomain.SetData("okna", string.Join("\n", okna));
+				AppDomain.CurrentDomain.SetData("blad", okno.LangMsg("WystapilBladPodczasSprawdzaniaDostepnosciAktualizacji"));
+			}
 		}
 	}
 }

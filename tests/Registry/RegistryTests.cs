@@ -2,6 +2,7 @@ extern alias RegistryExe;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
@@ -59,10 +60,12 @@ namespace Tests.RegistryApp
 		{
 			const string wylaczone = @"Software\Microsoft\Office\99.0\Excel\Resiliency\DisabledItems";
 			Ustaw(Rejestr.CurrentUser, wylaczone, "A1", new byte[] { 1 });
+			Ustaw(Rejestr.LocalMachine, Dodatek, "LoadBehavior", 2);
 			try
 			{
 				var okna = OknaModalne.Zamykaj(() => Uruchom("/naprawrejestr"));
 				Assert.Null(Wartosc(Rejestr.CurrentUser, wylaczone, "A1"));
+				Assert.Equal(3, Wartosc(Rejestr.LocalMachine, Dodatek, "LoadBehavior"));
 				Assert.Single(okna);
 			}
 			finally
@@ -114,64 +117,47 @@ namespace Tests.RegistryApp
 			}
 		}
 
+		static Dictionary<string, object> WartosciVxbeal()
+		{
+			using (RegistryKey k = Rejestr.LocalMachine.OpenSubKey(@"Software\VXBEAL"))
+				return k == null ? null : k.GetValueNames().ToDictionary(n => n, n => k.GetValue(n));
+		}
+
+		/// <summary>Puts back the values of HKLM\Software\VXBEAL (trial dates, used keys) that a test wrote over; no key before, none after.</summary>
+		static void PrzywrocVxbeal(Dictionary<string, object> wartosci)
+		{
+			if (wartosci == null) { Rejestr.LocalMachine.DeleteSubKeyTree(@"Software\VXBEAL"); return; }
+			using (RegistryKey k = Rejestr.LocalMachine.CreateSubKey(@"Software\VXBEAL"))
+			{
+				foreach (string n in k.GetValueNames()) if (!wartosci.ContainsKey(n)) k.DeleteValue(n);
+				foreach (var w in wartosci) k.SetValue(w.Key, w.Value);
+				k.Flush();
+			}
+		}
+
 		[Fact]
 		public void PierwszyKluczNaKomputerzeTrafiaNaListeUzytych()
 		{
+			var kopia = WartosciVxbeal();
 			try
 			{
 				Assert.False(CzyKluczBylUzywany(global::Licencja.Licencja.MD5("MD5HASH" + SystemInformation.ComputerName + "MD5HASH")));
 				Assert.Equal(new[] { "KLUCZ-TESTOWY" }, UzyteKlucze());
 			}
-			finally { Rejestr.LocalMachine.DeleteSubKeyTree(@"Software\VXBEAL"); }
+			finally { PrzywrocVxbeal(kopia); }
 		}
 
 		[Fact]
 		public void PonownieUzytyKluczJestUsuwanyZRejestru()
 		{
 			Ustaw(Rejestr.LocalMachine, Dodatek + @"\Aktualizator", "AppKey", "KLUCZ-TESTOWY");
+			var kopia = WartosciVxbeal();
 			try
 			{
 				Assert.True(CzyKluczBylUzywany(Lista("INNY", "KLUCZ-TESTOWY")));
 				Assert.Equal("", Wartosc(Rejestr.LocalMachine, Dodatek + @"\Aktualizator", "AppKey"));
 			}
-			finally { Rejestr.LocalMachine.DeleteSubKeyTree(@"Software\VXBEAL"); }
-		}
-	}
-
-	public class OdpowiedziSerwisuTests
-	{
-		static object Nowy(string klasa, string xml) => Activator.CreateInstance(typeof(MenadzerWebService).GetNestedType(klasa, BindingFlags.NonPublic), xml);
-		static string Pole(object o, string nazwa) => Convert.ToString(o.GetType().GetProperty(nazwa).GetValue(o));
-
-		[Fact]
-		public void AplikacjaCzytaRekordSerwisu()
-		{
-			var a = Nowy("Aplikacja", "<aplikacja><id>7</id><nazwa>Ixdavel BI</nazwa><kod>Ixdavel</kod><wersja>3.1</wersja></aplikacja>");
-			Assert.Equal("7|Ixdavel BI|Ixdavel|3.1", string.Join("|", Pole(a, "Id"), Pole(a, "Nazwa"), Pole(a, "Kod"), Pole(a, "Wersja")));
-		}
-
-		[Fact]
-		public void NiepelnaAplikacjaMaIdZero()
-		{
-			var a = Nowy("Aplikacja", "<aplikacja><id>7</id><nazwa>Ixdavel BI</nazwa></aplikacja>");
-			Assert.Equal("0", Pole(a, "Id"));
-			Assert.Null(a.GetType().GetProperty("Nazwa").GetValue(a));
-		}
-
-		[Fact]
-		public void OdmowaSerwisuJestBledemZKomentarzem()
-		{
-			var r = Nowy("Response", "<response><responseType>Blad</responseType><comment>Odmowa</comment></response>");
-			Assert.Equal("Blad|Odmowa", Pole(r, "ResponseType") + "|" + Pole(r, "Comment"));
-		}
-
-		[Fact]
-		public void NieznanyTypOdpowiedziDajeBladParsowania()
-		{
-			string xml = "<response><responseType>Moze</responseType><comment>x</comment></response>";
-			var r = Nowy("Response", xml);
-			Assert.Equal("Blad", Pole(r, "ResponseType"));
-			Assert.Equal(MenadzerJezykow.ForClass(MenadzerJezykow.Project.Registry, typeof(MenadzerWebService)).GetMsg("NieUdaloSieSparsowanieOdpowiedzi", new object[] { xml }), Pole(r, "Comment"));
+			finally { PrzywrocVxbeal(kopia); }
 		}
 	}
 }

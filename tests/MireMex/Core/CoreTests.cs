@@ -285,7 +285,7 @@ namespace Tests.MireMex.Core
 			Assert.Empty(Przeliczanie.Instance.Bufor.PobierzNieprzeliczone());
 		}
 
-		static LokalizacjaModelu Model(int id) => new LokalizacjaModelu(new global::Serwery.SerwerDanychMsAccess("Access", "/tmp/model.mdb"), id, "Model " + id);
+		static LokalizacjaModelu Model(int id) => new LokalizacjaModelu(new global::Serwery.SerwerDanychMsAccess("Access", @"C:\dane\model.mdb"), id, "Model " + id);
 		static List<LokalizacjaModelu> Modele(int id) => new List<LokalizacjaModelu> { Model(id) };
 		static AkcjaPrzeliczanieIteracyjne Iteracja(string plik, string klucz, int model) => new AkcjaPrzeliczanieIteracyjne(AkcjaPrzeliczanieIteracyjne.TypZapisywaniaDanych.Arkusze, plik, klucz, Model(model), "region", new List<Dictionary<int, string>>(), new List<string>());
 
@@ -337,7 +337,7 @@ namespace Tests.MireMex.Core
 		public void Konsolidacja_KrokiNaOtwartymSkoroszycieSprawdzajaJegoMapowaniaNaModele()
 		{
 			string plik = ZapiszNowySkoroszyt(".xlsx", out object wb);
-			MenadzerDanychSkoroszytu.Instance.Odczytaj(wb).DodajZmapowanyMireMex("h1", new ZmapowanyMireMex(new global::MireMex.Model.Serwery.SerwerDanychMsAccess("Access", "/tmp/model.mdb"), null, 1, "Model 1", "", "h1"));
+			MenadzerDanychSkoroszytu.Instance.Odczytaj(wb).DodajZmapowanyMireMex("h1", new ZmapowanyMireMex(new global::MireMex.Model.Serwery.SerwerDanychMsAccess("Access", @"C:\dane\model.mdb"), null, 1, "Model 1", "", "h1"));
 			var k = Konsolidacja.Deserialize(Skrypt(new AkcjaPobierzDaneDoSkoroszytu(plik, Modele(1)), new AkcjaZapiszDaneZeSkoroszytu(plik, Modele(2)),
 				Iteracja(plik, "h1", 1), Iteracja(plik, "h1", 2), Iteracja(plik, "h2", 1),
 				new AkcjaPrzeliczSkoroszyt(new List<string> { plik }), new AkcjaPublikujSkoroszyt(new List<string> { plik }), new AkcjaZamknijSkoroszyt(plik)));
