@@ -83,7 +83,7 @@ namespace Tests.MireMex
 					Assert.Equal(oczekiwane, new[] { 1d, 2d, 3d }.Select(p => new global::Ixdavel.BI().XFILTR(nazwa, komorka("B1", p), przesuniecie, Missing.Value)));
 				}
 			}
-			finally { Bufor.Kostki.Remove("olap01~;~fin~;~obroty"); }
+			finally { MenadzerFiltrow.Instancja.UsunFiltr("Okres"); Bufor.Kostki.Remove("olap01~;~fin~;~obroty"); }
 		}
 
 		[Fact]
