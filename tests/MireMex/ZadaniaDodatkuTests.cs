@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Aga.Controls.Tree;
-using Extensibility;
 using ExcelHost;
 using MireMex.BuforStruktury.Obiekty;
 using MireMex.Managers;
@@ -26,14 +25,13 @@ namespace Tests.MireMex
 	{
 		readonly global::Licencja.Licencja poprzednia = MenadzerLicencji.Instance.Licencja;
 		readonly Excel.Application excel = new Excel.Application();
-		readonly ModulStartowy dodatek = new ModulStartowy();
+		ModulStartowy dodatek;
 
 		public ZadaniaDodatkuTests()
 		{
 			var kultura = Thread.CurrentThread.CurrentCulture;
 			MenadzerLicencji.Instance.Licencja = new global::Licencja.Licencja(true, global::Licencja.Rodzaj.XAE, "Enterprise", "Firma", "", DateTime.MinValue);
-			Array custom = new object[0];
-			OknaModalne.Zamykaj(() => ((IDTExtensibility2)dodatek).OnConnection(excel, ext_ConnectMode.ext_cm_Startup, dodatek, ref custom));
+			OknaModalne.Zamykaj(() => dodatek = Program.Uruchom(excel));
 			Thread.CurrentThread.CurrentCulture = kultura;
 		}
 
