@@ -61,7 +61,8 @@ namespace Tests.MireMex
 		{
 			object skoroszyt = R.InvokeMethod(excel.Workbooks, "Add");
 			var zrodlo = new ZrodloKostek("Kostka", new SerwerKostekAnalysisServices("olap", "olap01", new global::Serwery.SerwerKostekAnalysisServicesAutoryzacja(global::Serwery.TypAutoryzacjiOLAP.taInnyUzytkownik, "jan", "haslo")), "fin", "Obroty");
-			MenadzerDanychSkoroszytu.Instance.Odczytaj(skoroszyt).ListaZrodel[zrodlo.NazwaUniq] = zrodlo;
+			// Źródło z konfiguracji lokalnej: kreator dopisuje je do źródeł skoroszytu.
+			MenadzerKonfiguracji.Instance.DodajLokalneZrodlo(zrodlo);
 			R.InvokeMethod(R.GetProperty(excel.ActiveSheet, "Range", "C5"), "Select");
 
 			Assert.Empty(Kliknij("menuButtonKreatorRaportowWstawTabele", okno =>
@@ -70,6 +71,7 @@ namespace Tests.MireMex
 				lista.SelectedItem = lista.Items.Cast<IZrodlo>().Single(z => z.NazwaZrodla == "Kostka");
 				((Button)okno.Controls.Find("bWybierz", true).Single()).PerformClick();
 			}));
+			MenadzerKonfiguracji.Instance.UsunLokalneZrodlo(zrodlo);
 
 			var tabela = ModulStartowy.Connector.PobierzTabelePrzestawnaSkoroszytu(skoroszyt, "OLAP|Kostka");
 			Assert.Equal("OLEDB;" + zrodlo.ConnectionString, tabela.ConnectionString);
@@ -82,6 +84,14 @@ namespace Tests.MireMex
 			Kliknij("menuButtonFunkcjaFk");
 			Assert.Equal("=FK()", Komorka("E9"));
 			Assert.Empty(bledy);
+
+			// Po zapisie i ponownym otwarciu skoroszyt zna źródło wstawionej tabeli.
+			string plik = Path.Combine(Path.GetTempPath(), "Tabela" + Guid.NewGuid().ToString("N") + ".xls");
+			R.InvokeMethod(skoroszyt, "SaveAs", plik);
+			R.InvokeMethod(skoroszyt, "Close");
+			skoroszyt = R.InvokeMethod(excel.Workbooks, "Open", plik);
+			try { Assert.True(MenadzerDanychSkoroszytu.Instance.Odczytaj(skoroszyt).ListaZrodel.ContainsKey(zrodlo.NazwaUniq)); }
+			finally { R.InvokeMethod(skoroszyt, "Close"); File.Delete(plik); }
 		}
 
 		/// <summary>Otwiera skoroszyt z tabelą przestawną modelu "Model" (TabelaPrzestawna.xml), którego źródło zna skoroszyt.</summary>

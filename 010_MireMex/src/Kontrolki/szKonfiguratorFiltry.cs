@@ -46,6 +46,7 @@ namespace MireMex.Kontrolki
                 if (MenadzerFiltrow.Instancja.DodajFiltr(filtr))
                 {
                     MenadzerFiltrow.Instancja.UtworzPasekFiltru(filtr);
+                    MenadzerFiltrow.Instancja.OdswiezPasekFiltru(filtr);
                 }
                 Init();
             }

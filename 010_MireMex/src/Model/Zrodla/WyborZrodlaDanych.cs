@@ -189,6 +189,7 @@ namespace MireMex.Model.Zrodla
                     // when several reports use it.
                     if (!dsk.ListaZrodel.ContainsKey(zrodlo.NazwaUniq))
                         dsk.ListaZrodel.Add(zrodlo.NazwaUniq, zrodlo);
+                    dsk.DokonanoZmian = true;
                 }
 
                 Close();
