@@ -81,10 +81,11 @@ namespace AkcjeKonsolidacji
             return _serwerDanych.Porownaj(lm.SerwerDanych) && _identyfikatorModelu == lm.IdentyfikatorModelu;
         }
         /// <summary>
-        /// Throws if the server is null, which happens when its type was not recognised on load.
+        /// Gives only the name if the server is null, which happens when its type was not recognised on load.
         /// </summary>
         public override string ToString()
         {
+            if (_serwerDanych == null) return _nazwaModelu;
             return _nazwaModelu + " na " + _serwerDanych.NazwaSerwera;
         }
     }
