@@ -693,6 +693,11 @@ namespace Aktualizator
 
                 COMRegister(regasmPath);
                 WyczyscFolderTymczasowy(copyFolder);
+                if (!_dowloadSucceeded)
+                {
+                    bAnuluj.Enabled = true; //po niepowodzeniu okno da się zamknąć
+                    return;
+                }
 
                 //zapisuje parametry aplikacji do rejestru
                 ZapiszWartoscRejestru("Aktualizator", "AppVersion", aplikacja.Wersja);
@@ -963,8 +968,8 @@ namespace Aktualizator
                             if (LezyWKatalogu(InstallPath, InstallPath + p.LocalFolder + p.LocalName) && File.Exists(InstallPath + p.LocalFolder + p.LocalName))
                             {
                                 Process process = new Process();
-                                process.StartInfo.WorkingDirectory = p.LocalFolder;
-                                process.StartInfo.FileName = p.LocalFolder + p.LocalName;
+                                process.StartInfo.WorkingDirectory = InstallPath + p.LocalFolder;
+                                process.StartInfo.FileName = InstallPath + p.LocalFolder + p.LocalName;
                                 process.Start();
                                 process.WaitForExit();
                             }
