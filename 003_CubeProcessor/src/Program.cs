@@ -118,7 +118,7 @@ namespace CubeProcessor
                 server = new Serwery.SerwerKostekLocalCube("tmp", cubeConnection);
 
                 // If the connection attempt fails without throwing, no query runs and the exit
-                // code stays 0, so the caller sees success.
+                // code is set to 8, so the caller sees a failure.
                 if (server.Polaczony() || server.Polacz("", false)) // try connecting if not yet connected
                 {
                     if (server.ExecuteNonQuery(queryProcess))
@@ -140,6 +140,12 @@ namespace CubeProcessor
                             Komunikaty.ShowError(LangMsg("Komunikat7"));
                         Environment.ExitCode = 7; // process  query has errors
                     }
+                }
+                else
+                {
+                    if (showMsg)
+                        Komunikaty.ShowError(LangMsg("Komunikat8"));
+                    Environment.ExitCode = 8; // could not connect to the cube
                 }
 
             }

@@ -27,7 +27,7 @@ namespace Tests.CubeProcessor
 		[InlineData(null, 2, true)]
 		[InlineData("", 3, false)]
 		[InlineData("-", 5, true)]
-		[InlineData("/nie/ma/kostki/k.cub", 0, true)]
+		[InlineData("/nie/ma/kostki/k.cub", 8, true)]
 		public void KodWyjsciaWskazujeMiejsceBledu(string lokalizacja, int kod, bool katalogUsuniety)
 		{
 			string katalog = Path.Combine(Path.GetTempPath(), "cp_" + Guid.NewGuid().ToString("N"));
