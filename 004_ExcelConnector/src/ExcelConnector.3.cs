@@ -841,8 +841,8 @@ namespace ExcelConnector
 
         public void SetFormula(ExcelAddress address, string formula)
         {
-            // Always targets the active cell, whatever the address says.
-            SetFormula(null, address, formula);
+            // Targets the given address in the active workbook.
+            SetFormulaInActiveWorkbook(address, formula);
         }
 
         public void RemoveFormula(object range)
