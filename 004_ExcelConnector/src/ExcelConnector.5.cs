@@ -411,10 +411,13 @@ namespace ExcelConnector
                     ext = GetDefaultExtension();
                     oXlFileFormat = GetDefaultFileFormat();
                 }
-                // The copy is first written under the target name with the source extension. For
+                // The copy is first written under the target name with the source extension, or
+                // under a new name in the temp folder when another file already has that name. For
                 // example, target "out.xlsx" from "a.xlsm" gives "out.xlsm", which is then saved
                 // as out.xlsx in format 51 and deleted.
                 String tempfile = Path.ChangeExtension(filename, ext);
+                if (!tempfile.Equals(filename, StringComparison.InvariantCultureIgnoreCase) && File.Exists(tempfile))
+                    tempfile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ext);
                 // Any existing file at the temporary path is removed first, so SaveCopyAs always
                 // writes a new file there.
                 if (File.Exists(tempfile))
