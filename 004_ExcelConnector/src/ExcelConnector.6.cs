@@ -191,10 +191,10 @@ namespace ExcelConnector
                 int shapeProcessed = 0;
                 while (shapeCount > shapeProcessed)
                 {
-                    // Always takes item 1: a matching shape is deleted and the rest shift down, so
-                    // index 1 is read again; a kept shape only raises shapeProcessed. This holds
-                    // only while kept shapes do not sit at index 1 ahead of matching ones.
-                    object child = Reflection.InvokeMethod(shapes, "Item", 1);
+                    // Takes the first shape not yet kept: a matching shape is deleted and the rest
+                    // shift down, so the same index is read again; a kept shape raises
+                    // shapeProcessed and moves on to the next index.
+                    object child = Reflection.InvokeMethod(shapes, "Item", shapeProcessed + 1);
                     int type = Convert.ToInt32(Reflection.GetProperty(child, "Type"));
                     if (type == 8 || type == 12)
                     {
@@ -595,9 +595,10 @@ namespace ExcelConnector
             object data = Evaluate(formula);
             try
             {
-                // A range result gives its Value as text. A plain result has no Value property, so
-                // it drops to the catch and its own ToString is used.
-                return Reflection.GetProperty(data, "Value").ToString();
+                // A range result gives its Value as text, "" for an empty cell. A plain result is
+                // not a range, so its own ToString is used below.
+                if (data != null && !(data is IConvertible))
+                    return Convert.ToString(Reflection.GetProperty(data, "Value"));
             }
             catch(Exception ex)
             {
@@ -741,7 +742,7 @@ namespace ExcelConnector
                                 Convert.ToInt32(Reflection.GetProperty(dataLabelRange, "Column")),
                                 Convert.ToInt32(Reflection.GetProperty(rows, "Count")),
                                 Convert.ToInt32(Reflection.GetProperty(cols, "Count")),
-                                (object[,])Reflection.GetProperty(dataLabelRange, "Value"));
+                                ToValueArray(Reflection.GetProperty(dataLabelRange, "Value")));
                         }
                         catch (Exception ex)
                         {
@@ -791,6 +792,15 @@ namespace ExcelConnector
                 LogError("PobierzObszarTabeliPrzestawnej()", ex);
             }
             return null;
+        }
+
+        private static object[,] ToValueArray(object value)
+        {
+            object[,] array = value as object[,];
+            if (array != null) { return array; }
+            array = (object[,])Array.CreateInstance(typeof(object), new int[] { 1, 1 }, new int[] { 1, 1 });
+            array[1, 1] = value;
+            return array;
         }
 
         public int CzyKomorkaZawieraElementTabeliPrzestawnej(object worksheet, ExcelAddress address)
