@@ -32,6 +32,7 @@ namespace Lib
 			DateTime TmpDate;
 
 			if (o == null) return defaultValue;
+			if (o is DateTime) return (DateTime)o;
 
 			string format1 = format.StartsWith("y") ? "dd-MM-yyyy" : "yyyy-MM-dd";
 			string format2 = format;
