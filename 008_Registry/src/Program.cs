@@ -66,7 +66,8 @@ namespace Registry
             string sciezka = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), @"Ixdavel\startup_log.txt");
             if (sciezka != string.Empty)
             {
-                File.AppendAllText(sciezka, String.Format(text, pars));
+                Directory.CreateDirectory(Path.GetDirectoryName(sciezka));
+                File.AppendAllText(sciezka, (pars == null || pars.Length == 0) ? text : String.Format(text, pars));
                 File.AppendAllText(sciezka, Environment.NewLine);
             }
             else
