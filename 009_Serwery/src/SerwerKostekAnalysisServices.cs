@@ -115,6 +115,7 @@ namespace Serwery
             return true;
           if (!this.Impersonacja())
             return false;
+          this.Rozlacz();
           this._connection = new AdomdConnection(this.CreateConnectionString(nazwaHurtowni));
           this._connection.Open();
           // Reverting right after Open means the opened connection keeps the impersonated identity
@@ -127,6 +128,7 @@ namespace Serwery
         {
           this.MenadzerLogu_Add(this.GetType(), "Próba połączenia z serwerem OLAP nie powiodła się.", ex);
           this.Rozlacz();
+          this.ImpersonacjaZwrotna(true);
           this.Autoryzacja.AutoryzacjaUzytkownikOLAP = (string) null;
           this.Autoryzacja.AutoryzacjaHasloOLAP = (string) null;
           return false;
@@ -368,7 +370,7 @@ namespace Serwery
     }
 
     /// <summary>
-    /// Returns the last column of the first row, or, after a retry, the first column. If that value
+    /// Returns the last column of the first row, also after a retry. If that value
     /// is a CellSet, its first cell is returned. On error the exception message is returned instead
     /// of a value, so callers must check OpisOstatniegoBledu to tell the two apart.
     /// </summary>
@@ -409,7 +411,7 @@ namespace Serwery
           AdomdDataReader adomdDataReader = adomdCommand.ExecuteReader();
           if (adomdDataReader.Read())
           {
-            empty = adomdDataReader[0];
+            empty = adomdDataReader[adomdDataReader.FieldCount - 1];
           }
           adomdDataReader.Close();
           adomdDataReader.Dispose();
@@ -455,11 +457,22 @@ namespace Serwery
       if (!this.Impersonacja())
         return (string) null;
       XmlaClient xmlaClient = new XmlaClient();
-      xmlaClient.Connect(this._connection.ConnectionString);
-      string response = xmlaClient.Send(commandXMLA, (System.Collections.IDictionary) null);
-      xmlaClient.Disconnect();
-      this.ImpersonacjaZwrotna(true);
-      return response;
+      try
+      {
+        xmlaClient.Connect(this._connection.ConnectionString);
+        try
+        {
+          return xmlaClient.Send(commandXMLA, (System.Collections.IDictionary) null);
+        }
+        finally
+        {
+          xmlaClient.Disconnect();
+        }
+      }
+      finally
+      {
+        this.ImpersonacjaZwrotna(true);
+      }
     }
 
     public void Serialize(Lib.Serializer.XmlSerializer doc, XmlNode node)
