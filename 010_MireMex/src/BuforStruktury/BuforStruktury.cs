@@ -130,7 +130,7 @@ namespace MireMex.BuforStruktury
         {
             if (OstatnieBledneProbyPolaczenia.ContainsKey(iserwer) &&
                 DateTime.Now.Subtract(OstatnieBledneProbyPolaczenia[iserwer]).TotalSeconds < 60)
-                OstatnieBledneProbyPolaczenia[iserwer] = DateTime.Now;
+                return;
             else
             {
                 try
@@ -772,8 +772,11 @@ namespace MireMex.BuforStruktury
                 }
             }
 
+            if (node == null)
+                return -1;
+
             int poziom = 0;
-            // Counts edges up to the tree root; a null node gives 0.
+            // Counts edges up to the tree root.
             while (node != null && !node.IsRoot)
             {
                 node = node.Parent;
@@ -1534,7 +1537,7 @@ namespace MireMex.BuforStruktury
 
             // A local cube is fully loaded on first use. ZaladujWymiar returns at once once
             // Zaladowany is set, so no reload occurs.
-            if (!kostka.LadowanaZdalnie && h.Wymiar.Zaladowany)
+            if (!kostka.LadowanaZdalnie && !h.Wymiar.Zaladowany)
                 ZaladujWymiar(h.Wymiar, false);
 
 
