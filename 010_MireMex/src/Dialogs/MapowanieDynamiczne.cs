@@ -341,8 +341,11 @@ namespace MireMex.Dialogs
                     // abandons the whole save, and nothing is written.
                     foreach(SzczegolyMapowaniaDynamicznego szczegoly in daneSkoroszytu.ListaMapowanDynamicznych)
                         if (szczegoly.NazwaArkusza == cbIstniejacyArkusz.Text)
+                            if (Komunikaty.ShowQuestionYesNo(MenadzerJezykow.Instance.GetMsg(this, "ArkuszZawieraMapowaniaDynamiczne")) != DialogResult.Yes)
+                                return;
+                    foreach(SzczegolyMapowaniaDynamicznego szczegoly in daneSkoroszytu.ListaMapowanDynamicznych)
+                        if (szczegoly.NazwaArkusza == cbIstniejacyArkusz.Text)
                         {
-                            if (Komunikaty.ShowQuestionYesNo(MenadzerJezykow.Instance.GetMsg(this, "ArkuszZawieraMapowaniaDynamiczne")) == DialogResult.Yes)
                             {
                                 // Each DeleteColumn call removes the column at PoczatkowaKolumna,
                                 // and the columns to its right shift left. Repeating it Szerokosc
@@ -355,7 +358,6 @@ namespace MireMex.Dialogs
                                         ModulStartowy.Connector.DeleteColumn(xlWorksheet, new ExcelConnector.ExcelAddress(ModulStartowy.Connector.RCNames, szczegoly.NazwaArkusza, szczegoly.PoczatkowaKolumna, szczegoly.PoczatkowaKolumna));
                                 przeliczArkusz = true;
                             }
-                            else return;
                         }
                 }
 
