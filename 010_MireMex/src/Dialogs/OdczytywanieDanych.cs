@@ -702,6 +702,7 @@ namespace MireMex.Dialogs
 					}
 					finally
 					{
+						ModulStartowy.Connector.ScreenUpdating(true);
 						model.SerwerDanych.Rozlacz();
 					}
 				}
