@@ -46,11 +46,14 @@ namespace MireMex.Dialogs
 			{
 				Polacz(_zrodlo);
 				ZaladujZdalny(_zrodlo);
-				Rozlacz();
 			}
 			catch (Exception e)
 			{
 				Lib.Komunikaty.ShowError("Wystąpił błąd podczas odczytywania struktury kostki", e);
+			}
+			finally
+			{
+				Rozlacz();
 			}
 		}
 
