@@ -199,17 +199,17 @@ namespace MireMex.Dialogs
                 return;
 
             ModelInfo m = (ModelInfo)lbListaModeli.Items[e.Index];
-            Icon i;
+            Image i;
 
             if (m.Opublikowany)
-                i = m.KostkaOLAP ? Icon.FromHandle(Properties.Resources.model_kostka.GetHicon()) : Icon.FromHandle(Properties.Resources.model.GetHicon());
+                i = m.KostkaOLAP ? Properties.Resources.model_kostka : Properties.Resources.model;
             else
-                i = m.KostkaOLAP ? Icon.FromHandle(Properties.Resources.model_tymczasowy_kostka.GetHicon()) : Icon.FromHandle(Properties.Resources.model_tymczasowy.GetHicon());
+                i = m.KostkaOLAP ? Properties.Resources.model_tymczasowy_kostka : Properties.Resources.model_tymczasowy;
 
             Brush b = (e.State & DrawItemState.Selected) == DrawItemState.Selected ? Brushes.White : Brushes.Black;
 
             e.DrawBackground();
-            e.Graphics.DrawIcon(i, e.Bounds.Left + 2, e.Bounds.Top + 1);
+            e.Graphics.DrawImageUnscaled(i, e.Bounds.Left + 2, e.Bounds.Top + 1);
             // Text starts 18 px from the left to clear the icon drawn at 2 px.
             e.Graphics.DrawString(m.Nazwa, e.Font, b, e.Bounds.Left + 18, e.Bounds.Top + 3);
         }
