@@ -48,6 +48,7 @@ namespace MireMex.Dialogs
             foreach (string nazwaAtrybutu in model.AtrybutyWymiarowWWersjonowaniuMiar)
             {
                 AtrybutWymiaru temp = model.ZnajdzAtrybutWymiaruPoNazwieSQL(nazwaAtrybutu);
+                if (temp == null) continue;
                 // Climb to the top of the hierarchy, then walk down, so columns and filters appear
                 // parent first. Attributes already added from a shared hierarchy are skipped, but
                 // the walk continues below them.
@@ -345,9 +346,17 @@ namespace MireMex.Dialogs
             int nowaWersja = int.MinValue;
             if (this.rbTaSamaWersja.Checked)
             {
-                // Separators are stripped so "2.3" becomes 23, the tenths form used when storing.
+                // In tenths mode the text is read as a decimal and scaled, so "2.3" becomes 23 and
+                // "2" becomes 20, the tenths form used when storing.
                 // Int32.MinValue is treated as an entry that could not be parsed.
-                nowaWersja = Conv.ToInt32(this.tbNumerWersji.Text.Replace(".", "").Replace(",", ""));
+                if (this._model.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyNaturalne)
+                    nowaWersja = Conv.ToInt32(this.tbNumerWersji.Text.Replace(".", "").Replace(",", ""));
+                else
+                {
+                    double wartosc;
+                    if (double.TryParse(this.tbNumerWersji.Text.Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out wartosc))
+                        nowaWersja = (int)Math.Round(wartosc * 10);
+                }
                 if (nowaWersja == Int32.MinValue)
                 {
                     Komunikaty.ShowError(MenadzerJezykow.Instance.GetMsg(this, "KomunikatNrWersjiNiepoprawnaWartosc"), null);
