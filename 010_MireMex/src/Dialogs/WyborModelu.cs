@@ -285,15 +285,19 @@ namespace MireMex.Dialogs
                 ModelInfo mi = (ModelInfo)lbListaModeli.SelectedItem;
                 Model.Model m = MireMex.Model.MenadzerModelu.Instance.PobierzModel(((ISerwerDanych)cbSerwer.SelectedItem), mi.Identyfikator);
                 // The list entry is removed only when UsunModel reports success.
+                bool usunieto = false;
                 if (m != null)
                     if (MireMex.Model.MenadzerModelu.Instance.UsunModel(((ISerwerDanych)cbSerwer.SelectedItem), m))
+                    {
                         lbListaModeli.Items.RemoveAt(lbListaModeli.SelectedIndex);
+                        usunieto = true;
+                    }
 
                 // Deleting a model that has a cube replaces the first configured source pointing
                 // at it with a cube-only source. The cube source reuses the model's SQL name, so
                 // it stays reachable. The collection is written while its keys are enumerated, so
                 // the loop must stop right after the assignment.
-                if ((m != null) && (m.KostkaOLAP != null))
+                if (usunieto && (m != null) && (m.KostkaOLAP != null))
                     foreach (string key in MenadzerKonfiguracji.Instance.ListaZrodel2.Keys)
                         if (MenadzerKonfiguracji.Instance.ListaZrodel2[key] is ZrodloModel)
                         {
@@ -319,19 +323,19 @@ namespace MireMex.Dialogs
             if (e.Index == -1)
                 return;
             ModelInfo mi = ((ModelInfo)lbListaModeli.Items[e.Index]);
-            System.Drawing.Icon ikona;
+            System.Drawing.Image ikona;
             // Four icons, chosen by published state and by whether a cube is linked.
             if (mi.Opublikowany)
-                ikona = System.Drawing.Icon.FromHandle((mi.KostkaOLAP) ? Properties.Resources.model_kostka.GetHicon() : Properties.Resources.model.GetHicon());
+                ikona = (mi.KostkaOLAP) ? Properties.Resources.model_kostka : Properties.Resources.model;
             else if (mi.KostkaOLAP)
-                ikona = System.Drawing.Icon.FromHandle(Properties.Resources.model_tymczasowy_kostka.GetHicon());
+                ikona = Properties.Resources.model_tymczasowy_kostka;
             else
-                ikona = System.Drawing.Icon.FromHandle(Properties.Resources.model_tymczasowy.GetHicon());
+                ikona = Properties.Resources.model_tymczasowy;
             // White text on the selected item's highlight, black otherwise.
             System.Drawing.Brush brush = ((e.State & DrawItemState.Selected) == DrawItemState.Selected) ? System.Drawing.Brushes.White : System.Drawing.Brushes.Black;
 
             e.DrawBackground();
-            e.Graphics.DrawIcon(ikona, e.Bounds.Left + 2, e.Bounds.Top + 1);
+            e.Graphics.DrawImageUnscaled(ikona, e.Bounds.Left + 2, e.Bounds.Top + 1);
             e.Graphics.DrawString(mi.Nazwa, e.Font, brush, e.Bounds.Left + 18, e.Bounds.Top + 3);
         }
 
@@ -350,6 +354,8 @@ namespace MireMex.Dialogs
 
             ModelInfo mi = (ModelInfo)lbListaModeli.SelectedItem;
             Model.Model m = MireMex.Model.MenadzerModelu.Instance.PobierzModel(((ISerwerDanych)cbSerwer.SelectedItem), mi.Identyfikator);
+            if (m == null)
+                return;
             #endregion
 
             #region Obsługa uprawnień
@@ -425,9 +431,11 @@ namespace MireMex.Dialogs
                         //Wykonanie operacji z listy...
                         m.Publikuj();
                     }
-                    catch
+                    catch (Exception ex)
                     {
                         sukces = false;
+                        Komunikaty.ShowError(ex.Message, null);
+                        return;
                     }
                     if (sukces)
                     {
@@ -555,8 +563,12 @@ namespace MireMex.Dialogs
                                 {
                                     System.IO.File.Copy(dir + "\\" + tmpNazwaSQLModelu + ".mdb", dir + "\\" + m.NazwaSQLBazy + ".mdb");
                                 }
-                                catch
+                                catch (Exception ex)
                                 {
+                                    po.Close();
+                                    po.Dispose();
+                                    Komunikaty.ShowError(ex.Message, null);
+                                    return;
                                 }
                                 m.Opublikowany = true;
                                 MireMex.Model.MenadzerModelu.Instance.ZapiszModel(m.SerwerDanych, m);
