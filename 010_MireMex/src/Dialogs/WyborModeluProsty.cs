@@ -245,24 +245,23 @@ namespace MireMex.Dialogs
             if (e.Index == -1) return;
             ModelInfo modelInfo = (ModelInfo) lbListaModeli.Items[e.Index];
 
-            Icon icon;
+            Image icon;
             // Published models get the normal icons, unpublished ones the temporary icons, each
             // with a cube variant for OLAP models.
             if (modelInfo.Opublikowany)
-                icon =
-                    Icon.FromHandle(modelInfo.KostkaOLAP
-                        ? Properties.Resources.model_kostka.GetHicon()
-                        : Properties.Resources.model.GetHicon());
+                icon = modelInfo.KostkaOLAP
+                        ? Properties.Resources.model_kostka
+                        : Properties.Resources.model;
             else if (modelInfo.KostkaOLAP)
-                icon = Icon.FromHandle(Properties.Resources.model_tymczasowy_kostka.GetHicon());
+                icon = Properties.Resources.model_tymczasowy_kostka;
             else
-                icon = Icon.FromHandle(Properties.Resources.model_tymczasowy.GetHicon());
+                icon = Properties.Resources.model_tymczasowy;
 
             // White text stays readable on the selection background drawn by DrawBackground.
             Brush brush = (e.State & DrawItemState.Selected) == DrawItemState.Selected ? Brushes.White : Brushes.Black;
 
             e.DrawBackground();
-            e.Graphics.DrawIcon(icon, e.Bounds.Left + 2, e.Bounds.Top + 1);
+            e.Graphics.DrawImageUnscaled(icon, e.Bounds.Left + 2, e.Bounds.Top + 1);
             e.Graphics.DrawString(modelInfo.Nazwa, e.Font, brush, e.Bounds.Left + 18, e.Bounds.Top + 3);
         }
 
