@@ -185,12 +185,12 @@ namespace ExcelConnector
         bool _canceled = false;
         private void bCancel_Click(object sender, EventArgs e)
         {
-            // Set first so code polling Canceled sees the request. Only a thread in the Running
-            // state is aborted, and without an attached thread nothing else happens here.
+            // Set first so code polling Canceled sees the request. A thread that is still alive
+            // is aborted, and without an attached thread nothing else happens here.
             _canceled = true;
             if (_thread != null)
             {
-                if (_thread.ThreadState == System.Threading.ThreadState.Running)
+                if (_thread.IsAlive)
                     _thread.Abort();
                 Close();
                 base.Dispose();
