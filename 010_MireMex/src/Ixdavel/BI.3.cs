@@ -337,14 +337,16 @@ namespace Ixdavel
                             FROM.AppendFormat(@" ON [_UPR" + licznikAtrybutow + "].id <> [_UPR" + (licznikAtrybutow - 1) + "].id) ");
                         }
 
-                        // An attribute missing from the permission map adds no WHERE condition, so
-                        // its alias is left unrestricted.
+                        // An attribute missing from the permission map aborts the write with an
+                        // error.
                         if (UPRAWNIENIA.IdentyfikatoryAtrybutowWymiaru.ContainsKey(atrybut.Leaf.NazwaSQL))
                         {
                             WHERE.AppendFormat("and [_UPR" + licznikAtrybutow + "].[_uprawnienia_grupa_id] = {0} ", AU.Grupa.Id);
                             WHERE.AppendFormat("and [_UPR" + licznikAtrybutow + "].[_uprawnienia_atrybutWymiaru_id] = {0} ", UPRAWNIENIA.IdentyfikatoryAtrybutowWymiaru[atrybut.Leaf.NazwaSQL]);
                             WHERE.AppendFormat("and [_UPR" + licznikAtrybutow + "].[_wartosc_id] = {0} ", identyfikatoryLisci[atrybut.Leaf.NazwaSQL]);
                         }
+                        else
+                            return ZMIARA_ZwrocBlad(Lang.GetMsg("WSystemieUprawnienNieZnalezionoAtrybutuWymiaru", atrybut.Leaf.Nazwa));
                     }
                     FROM.Insert(0, " from ");
                 }
@@ -428,6 +430,8 @@ namespace Ixdavel
                             WHERE.AppendFormat("and [_UPR" + licznikAtrybutow + "].[_uprawnienia_atrybutWymiaru_id] = {0} ", UPRAWNIENIA.IdentyfikatoryAtrybutowWymiaru[atrybut.Leaf.NazwaSQL]);
                             WHERE.AppendFormat("and [_UPR" + licznikAtrybutow + "].[_wartosc_id] = {0} ", identyfikatoryLisci[atrybut.Leaf.NazwaSQL]);
                         }
+                        else
+                            return ZMIARA_ZwrocBlad(Lang.GetMsg("WSystemieUprawnienNieZnalezionoAtrybutuWymiaru", atrybut.Leaf.Nazwa));
                     }
                     FROM.Insert(0, " from ");
                 }
