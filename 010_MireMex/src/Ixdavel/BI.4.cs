@@ -44,11 +44,14 @@ namespace Ixdavel
                 // if non-null ones follow.
                 if (atrybutWymiaru == null)
                     break;
-                // The version attribute is skipped before indeksDanych is incremented, so its
-                // value is not consumed and every later attribute reads the value one position
-                // earlier in wartosci.
+                // The version attribute is skipped after indeksDanych is incremented, so its
+                // value is consumed and every later attribute reads the value at its own
+                // position in wartosci.
                 if (atrybutWymiaru.NazwaSQL == "wersja") 
+                {
+                    indeksDanych++;
                     continue;
+                }
                 
                 if (atrybutWymiaru.Wymiar.Wspolny)
                 {
@@ -61,7 +64,7 @@ namespace Ixdavel
                     // for the same attribute of one dimension throws on Add.
                     atrybuty[atrybutWymiaru.Wymiar].Add(atrybutWymiaru, new object[] { atrybutyWymiarow[indeksDanych].TypWartosci, ModulStartowy.Connector.PodajWartoscParametru(wartosci[indeksDanych]) });   
                 }
-                // The index advances for every non-skipped attribute, shared or not, to keep the
+                // The index advances for every attribute, shared or not, to keep the
                 // positions of atrybutyWymiarow and wartosci in step.
                 indeksDanych++;
             }
