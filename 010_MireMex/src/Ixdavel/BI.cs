@@ -122,7 +122,7 @@ namespace Ixdavel
 
         if (listaAtrybutowName[iterator] == Missing.Value)
         {
-          wartosc = listaAtrybutowValue[iterator];
+          wartosc = listaAtrybutowValue[iterator].GetType().Name == "__ComObject" ? ModulStartowy.Connector.PodajWartoscParametru(listaAtrybutowValue[iterator]) : listaAtrybutowValue[iterator];
         }
         else
         {
@@ -323,7 +323,9 @@ namespace Ixdavel
           MireMex.Ixdavel.Przeliczanie.Instance.Bufor.WyczyscBufor(MireMex.Ixdavel.Przeliczanie.Instance.Bufor.GetMD5(zrodloModel.ConnectionString + sb.ToString()));
           MireMex.Ixdavel.Przeliczanie.Instance.Bufor.WyczyscBufor(MireMex.Ixdavel.Przeliczanie.Instance.Bufor.GetMD5(zrodloModel.ConnectionString + sb_trigger.ToString()));
 
-          return Convert.ToDouble(wartosc);
+          try { return Convert.ToDouble(wartosc); }
+          catch (FormatException) { return wartosc; }
+          catch (InvalidCastException) { return wartosc; }
         }
         else
         {//komórka zawiera wartość zagregowaną - zapis niemożliwy
