@@ -119,10 +119,14 @@ namespace Ixdavel
         // Invoke methods
         public static bool InvokePublikacjaBeforeHook(string functionName, string sourceName)
         {
-            // With several before-hooks, a multicast invocation returns only the last handler's
-            // result, so earlier handlers cannot block publication by returning false; no handlers
-            // means publication is allowed.
-            return _onPublikacjaBeforeHook == null || _onPublikacjaBeforeHook(functionName, sourceName);
+            // With several before-hooks, every handler is invoked and any one returning false
+            // blocks publication; no handlers means publication is allowed.
+            var hook = _onPublikacjaBeforeHook;
+            if (hook == null) return true;
+            bool allowed = true;
+            foreach (OnPublikacjaBeforeHook h in hook.GetInvocationList())
+                allowed &= h(functionName, sourceName);
+            return allowed;
         }
 
         public static void InvokePublikacjaAfterHook(string functionName, string sourceName, bool success, bool connectionFailed = false)
