@@ -70,9 +70,31 @@ namespace MireMex.Ixdavel.BuforZapisu
                 if (_zapisaneWartosci[k].Zrodlo.Porownaj(zrodlo))
                     klucze.Add(k);
             }
+            HashSet<string> bazy = new HashSet<string>();
             foreach(var k in klucze)
             {
                 _zapisaneWartosci.Remove(k);
+                bazy.Add(k.Split('_')[0]);
+            }
+            // The remaining entries of each affected hash are renumbered so their suffixes run
+            // without gaps again, in their previous order.
+            foreach(var baza in bazy)
+            {
+                SortedList<int, string> pozostale = new SortedList<int, string>();
+                foreach(var k in _zapisaneWartosci.Keys)
+                {
+                    string[] czesci = k.Split('_');
+                    if (czesci[0] == baza)
+                        pozostale.Add(czesci.Length > 1 ? int.Parse(czesci[1]) : 0, k);
+                }
+                List<PozycjaBuforaZapisu> pozycje = new List<PozycjaBuforaZapisu>();
+                foreach(var k in pozostale.Values)
+                {
+                    pozycje.Add(_zapisaneWartosci[k]);
+                    _zapisaneWartosci.Remove(k);
+                }
+                for (int i = 0; i < pozycje.Count; i++)
+                    _zapisaneWartosci.Add(baza + (i > 0 ? "_" + i : ""), pozycje[i]);
             }
         }
 
