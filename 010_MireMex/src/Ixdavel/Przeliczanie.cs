@@ -578,8 +578,9 @@ namespace MireMex.Ixdavel
                         postepOperacji.Opis = string.Format(Lang("PrzeliczanieBufora"), postepOperacji.Value, postepOperacji.Maximum);
                         Application.DoEvents();
                     }
-                    catch
+                    catch (Exception exc)
                     {
+                        Log.Add(GetType(), LogObjects.Kategoria.UdostepnianiePrzeliczanieDanychOBszarach, exc.Message);
                         // ktoraPozycja has already moved past this batch. After an exception its
                         // items keep their uncalculated flag and progress is not advanced for
                         // them.
