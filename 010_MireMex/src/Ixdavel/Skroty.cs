@@ -391,9 +391,9 @@ namespace Ixdavel
                                             {
                                                 ExcelConnector.ExcelAddress EA = new ExcelConnector.ExcelAddress(UsedRange.RCNames, UsedRange.Worksheet, UsedRange.StartRow + row - 1, UsedRange.StartColumn + column - 1);
                                                 if (Formulas[row, column] != null && Formulas[row, column].ToString().StartsWith("="))
-                                                    ModulStartowy.Connector.SetNumberFormatWorksheet(WorkBook, EA, "");
+                                                    ModulStartowy.Connector.SetNumberFormatWorksheet(WorkSheet, EA, "");
                                                 else
-                                                    ModulStartowy.Connector.SetNumberFormatWorksheet(WorkBook, EA, "@");
+                                                    ModulStartowy.Connector.SetNumberFormatWorksheet(WorkSheet, EA, "@");
                                             }
                                         ModulStartowy.Connector.SetFormulasWorksheet(WorkSheet, EArea, aRow);
                                     }
@@ -464,9 +464,9 @@ namespace Ixdavel
                                             {
                                                 ExcelConnector.ExcelAddress EA = new ExcelConnector.ExcelAddress(UsedRange.RCNames, UsedRange.Worksheet, UsedRange.StartRow + row - 1, UsedRange.StartColumn + column - 1);
                                                 if (Formulas[row, column] != null && Formulas[row, column].ToString().StartsWith("="))
-                                                    ModulStartowy.Connector.SetNumberFormatWorksheet(WorkBook, EA, "");
+                                                    ModulStartowy.Connector.SetNumberFormatWorksheet(WorkSheet, EA, "");
                                                 else
-                                                    ModulStartowy.Connector.SetNumberFormatWorksheet(WorkBook, EA, "@");
+                                                    ModulStartowy.Connector.SetNumberFormatWorksheet(WorkSheet, EA, "@");
                                             }
                                         ModulStartowy.Connector.SetFormulasWorksheet(WorkSheet, EArea, aColumn);
                                     }
@@ -477,8 +477,9 @@ namespace Ixdavel
                 stanPostepu.Close();
                 stanPostepu.Dispose();
             }
-            catch
+            catch (Exception ex)
             {
+                Lib.Komunikaty.ShowWarning(ex.Message);
             }
             finally
             {
