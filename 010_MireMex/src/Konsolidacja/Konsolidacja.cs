@@ -247,10 +247,11 @@ namespace MireMex.Konsolidacja
             x.XmlResolver = null;
             x.LoadXml(xml);
 
-            // The document must have exactly one top-level node.
-            if (x.ChildNodes.Count != 1) throw new Exception(""); ;
+            // The document must have exactly one top-level node besides the XML declaration.
+            List<XmlNode> wezlyGlowne = x.ChildNodes.Cast<XmlNode>().Where(n => n.NodeType != XmlNodeType.XmlDeclaration).ToList();
+            if (wezlyGlowne.Count != 1) throw new Exception(""); ;
 
-            XmlNode node = x.ChildNodes[0];
+            XmlNode node = wezlyGlowne[0];
 
             // The root name is compared without regard to case or surrounding spaces; any other
             // root gives null.
