@@ -556,7 +556,7 @@ namespace MireMex.Kontrolki
                     if (collapsed)
                         this.expandedSize = Math.Max(this.Height, minimumExpandedSize);
                     if (Dock == DockStyle.None)
-                        Top = Top + (collapsed ? (Height - minimumSize) : (minimumSize - expandedSize));
+                        Top = Top + (collapsed ? (Height - minimumSize) : (Height - Math.Max(expandedSize, minimumExpandedSize)));
                     this.Height = collapsed ? minimumSize : Math.Max(expandedSize, minimumExpandedSize);
                     break;
 
@@ -570,7 +570,7 @@ namespace MireMex.Kontrolki
                     if (collapsed)
                         this.expandedSize = Math.Max(this.Width, minimumExpandedSize);
                     if (Dock == DockStyle.None)
-                        Left = Left + (collapsed ? (Width - minimumSize) : (minimumSize - expandedSize));
+                        Left = Left + (collapsed ? (Width - minimumSize) : (Width - Math.Max(expandedSize, minimumExpandedSize)));
                     this.Width = collapsed ? minimumSize : Math.Max(expandedSize, minimumExpandedSize);
                     break;
             }
