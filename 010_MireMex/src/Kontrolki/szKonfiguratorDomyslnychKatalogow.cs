@@ -90,6 +90,7 @@ namespace MireMex.Kontrolki
             #endregion
 			// If a setter throws, the error is only logged. Fields assigned before it keep their
 			// new values and later ones keep their old values.
+			else
 			try
 			{
 				MenadzerKonfiguracji.Instance.Consts.SciezkaZapisywanychOtwieranychPlikowExcelUzywana	= cbSciezkaZapisywanychOtwieranychPlikowExcelUzywana.Checked;
