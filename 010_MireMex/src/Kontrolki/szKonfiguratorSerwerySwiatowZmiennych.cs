@@ -136,9 +136,23 @@ namespace MireMex.Kontrolki
             if ((obj is SerwerDanychMsSQL) && !Licencja.MenadzerLicencji.Instance.Licencja.FeatureDodajPrzegladajSerweryDanychMsSQL) return;
             if (obj is SerwerDanychMsSQL) dlg.UstalDomyslnySerwer_MsSQL();
             if (obj is SerwerDanychMsAccess) dlg.UstalDomyslnySerwer_Access();
+            string staraNazwa = obj.NazwaSerwera.ToLower();
             if (dlg.ShowDialog() == DialogResult.OK)
             {
+                string nowaNazwa = dlg.SerwerDanych.NazwaSerwera.ToLower();
+                if (nowaNazwa != staraNazwa && MenadzerKonfiguracji.Instance.ListaSerwerowDanych.ContainsKey(nowaNazwa))
+                {
+                    Lib.Komunikaty.ShowError(Lib.MenadzerJezykow.Instance.GetMsg(this, "SerwerJuzIstnieje"), null);
+                    return;
+                }
                 ((ISerwerDanych)((KonfiguracjaNode)tvSerweryDanych.CurrentNode.Tag).Obj).Aktualizuj(dlg.SerwerDanych);
+                if (nowaNazwa != staraNazwa)
+                {
+                    MenadzerKonfiguracji.Instance.ListaSerwerowDanych.Remove(staraNazwa);
+                    MenadzerKonfiguracji.Instance.ListaSerwerowDanych.Add(nowaNazwa, obj);
+                    if (MenadzerKonfiguracji.Instance.Consts.DomyslnySerwerDanych == staraNazwa)
+                        MenadzerKonfiguracji.Instance.Consts.DomyslnySerwerDanych = nowaNazwa;
+                }
                 ((KonfiguracjaNode)tvSerweryDanych.CurrentNode.Tag).Text = dlg.SerwerDanych.NazwaSerwera;
 
                 MenadzerKonfiguracji.Instance.ZapiszZmiany();
