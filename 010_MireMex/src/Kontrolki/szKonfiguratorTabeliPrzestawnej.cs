@@ -277,8 +277,8 @@ namespace MireMex.Kontrolki
         }
 
         /// <summary>
-        /// Keyed as in Filtry. An entry is null unless the node got a mapping from a confirmed tree
-        /// drop into the filters or from a restored layout.
+        /// Keyed as in Filtry. An entry is null unless the node got a mapping from a confirmed drop
+        /// into the filters or from a restored layout.
         /// </summary>
         public Dictionary<string, WartoscFiltraMapowaniaDynamicznego> FiltryMapowaniaDynamicznego
         {
@@ -459,36 +459,7 @@ namespace MireMex.Kontrolki
                                 // previous Value and FiltrMapowaniaDynamicznego.
                                 ttn.Value = dialog.WartoscAtrybutuWymiaru;
 
-                                Wymiar wymiar = dialog.ElementAtrybutuWymiaru.Model.ZnajdzAtrybutWymiaruPoNazwieSQL(dialog.ElementAtrybutuWymiaru.NazwaSQLAtrybutWymiaru).Wymiar;
-                                
-                                string nazwaWymiaru = wymiar.Nazwa;
-                                string nazwaHierarchii = "";
-                                // Walks the dimension's attributes from the top one down through
-                                // AtrybutPodrzedny, joining their names with " - ".
-                                for (AtrybutWymiaru a = wymiar.AtrybutWymiaru; a != null; a = a.AtrybutPodrzedny)
-                                {
-                                    nazwaHierarchii += (nazwaHierarchii == "" ? "" : " - ") + a.Nazwa;
-                                }
-                                // Dimension D whose attribute chain is A, B, C gives the hierarchy
-                                // name "A - B - C" and the string "[D].[A - B - C].[D]".
-                                string nazwaHierarchiiDo = "[" + nazwaWymiaru + "].[" + nazwaHierarchii + "]." + "[" + nazwaWymiaru + "]";
-                                
-                                List<string> sciezka = new List<string>();
-                                // Collects the chosen value and its parents, bottom first. Picking
-                                // c1 under b1 under a1 gives c1, b1, a1.
-                                for (WartoscAtrybutuWymiaru w = dialog.ElementAtrybutuWymiaru; w != null; w = w.WartoscAtrybutuWymiaruNadrzedna)
-                                {
-                                    sciezka.Add(w.Wartosc);
-                                }
-
-                                ttn.FiltrMapowaniaDynamicznego = new WartoscFiltraMapowaniaDynamicznego(ttn.Text, dialog.WartoscAtrybutuWymiaru);
-                                ttn.FiltrMapowaniaDynamicznego.NazwaHierarchii = nazwaHierarchiiDo;
-                                // Added in reverse, so ListaWartosciHierarchii runs from the top:
-                                // a1, b1, c1.
-                                for (int i = sciezka.Count - 1; i >= 0; i--)
-                                {
-                                    ttn.FiltrMapowaniaDynamicznego.ListaWartosciHierarchii.Add(sciezka[i]);
-                                }
+                                UstawFiltrMapowaniaDynamicznego(ttn, dialog);
                             }
                         }
 
@@ -527,10 +498,11 @@ namespace MireMex.Kontrolki
                             WyborObiektuAtrybutuWymiaru dialog = new WyborObiektuAtrybutuWymiaru(model, atrybutWymiaru);
                             if (dialog.ShowDialog() == DialogResult.OK)
                             {
-                                // Coming from another list, only Value is set.
-                                // FiltrMapowaniaDynamicznego keeps whatever it held before,
-                                // possibly null.
+                                // Coming from another list, Value and FiltrMapowaniaDynamicznego
+                                // are set as for a drop from the tree.
                                 lbi.Item.Value = dialog.WartoscAtrybutuWymiaru;
+
+                                UstawFiltrMapowaniaDynamicznego(lbi.Item, dialog);
                             }
                         }
 
@@ -704,6 +676,44 @@ namespace MireMex.Kontrolki
                 lb.DoDragDrop(new ListBoxItem(lb, (TypedTreeNode)lb.SelectedItem), DragDropEffects.Move);
             }
         }
+
+        /// <summary>
+        /// Sets the node's FiltrMapowaniaDynamicznego from the value chosen in the dialog.
+        /// </summary>
+        private void UstawFiltrMapowaniaDynamicznego(TypedTreeNode wezel, WyborObiektuAtrybutuWymiaru dialog)
+        {
+            Wymiar wymiar = dialog.ElementAtrybutuWymiaru.Model.ZnajdzAtrybutWymiaruPoNazwieSQL(dialog.ElementAtrybutuWymiaru.NazwaSQLAtrybutWymiaru).Wymiar;
+            
+            string nazwaWymiaru = wymiar.Nazwa;
+            string nazwaHierarchii = "";
+            // Walks the dimension's attributes from the top one down through
+            // AtrybutPodrzedny, joining their names with " - ".
+            for (AtrybutWymiaru a = wymiar.AtrybutWymiaru; a != null; a = a.AtrybutPodrzedny)
+            {
+                nazwaHierarchii += (nazwaHierarchii == "" ? "" : " - ") + a.Nazwa;
+            }
+            // Dimension D whose attribute chain is A, B, C gives the hierarchy
+            // name "A - B - C" and the string "[D].[A - B - C].[D]".
+            string nazwaHierarchiiDo = "[" + nazwaWymiaru + "].[" + nazwaHierarchii + "]." + "[" + nazwaWymiaru + "]";
+            
+            List<string> sciezka = new List<string>();
+            // Collects the chosen value and its parents, bottom first. Picking
+            // c1 under b1 under a1 gives c1, b1, a1.
+            for (WartoscAtrybutuWymiaru w = dialog.ElementAtrybutuWymiaru; w != null; w = w.WartoscAtrybutuWymiaruNadrzedna)
+            {
+                sciezka.Add(w.Wartosc);
+            }
+
+            wezel.FiltrMapowaniaDynamicznego = new WartoscFiltraMapowaniaDynamicznego(wezel.Text, dialog.WartoscAtrybutuWymiaru);
+            wezel.FiltrMapowaniaDynamicznego.NazwaHierarchii = nazwaHierarchiiDo;
+            // Added in reverse, so ListaWartosciHierarchii runs from the top:
+            // a1, b1, c1.
+            for (int i = sciezka.Count - 1; i >= 0; i--)
+            {
+                wezel.FiltrMapowaniaDynamicznego.ListaWartosciHierarchii.Add(sciezka[i]);
+            }
+        }
+
         #endregion
 
         #region Wiersze / Kolumny
