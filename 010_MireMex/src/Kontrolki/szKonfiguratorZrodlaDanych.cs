@@ -582,7 +582,6 @@ namespace MireMex.Kontrolki
                         ObiektDanych1 = ObiektDanych;
                         ConnectionString = string.Format("Provider=" + MenadzerProviderow.GetMSOLAPProvider() + ";Data Source={0}", sklc.Lokalizacja);
                         Katalog = "OCWCube";
-                        ObiektDanych1 = "OCWCube";
                     }
                     else
                     {
