@@ -696,6 +696,8 @@ namespace MireMex.Kontrolki
                                 szPivotPanelElement model = ModelElement;
                                 if (model != null)
                                 {
+                                    if (this.Controls.IndexOf(model) < index)
+                                        index--;
                                     this.UsunKontrolke(this.model, model, false);
                                     // Inserted at the dragged element's current index in the
                                     // source panel, before that element is removed there. The
@@ -708,6 +710,8 @@ namespace MireMex.Kontrolki
                                 szPivotPanelElement miara = MiaraElement;
                                 if (miara != null)
                                 {
+                                    if (this.Controls.IndexOf(miara) < index)
+                                        index--;
                                     this.UsunKontrolke(this.model, miara, false);
                                     element.Panel.DodajKontrolke(this.model, element.Panel.Controls.IndexOf(element), miara, false);
                                 }
@@ -733,6 +737,12 @@ namespace MireMex.Kontrolki
 						this.DodajKontrolke(this.model, this.CalculateNewControlIndex(), element);
 					}
 				}
+			}
+			if (dragToolTip != null)
+			{
+				dragToolTip.Close();
+				dragToolTip.Dispose();
+				dragToolTip = null;
 			}
 			dragXY = -1;
 			this.Invalidate();
@@ -881,8 +891,9 @@ namespace MireMex.Kontrolki
 			// Keeps the offset inside the new range after a shrink or resize.
 			if (Math.Abs(scrollCurrent) > scrollMax)
 			{
-				scrollCurrent = -scrollMax;
+				scrollCurrent = 0;
 				RozmiescKontrolki();
+				ScrollPrev(scrollMax);
 			}
 		}
 
