@@ -1087,7 +1087,7 @@ namespace MireMex.Kontrolki
                 nodeParent.Nodes.Remove(node);
                 nodeParent.Nodes.Insert(index + 1, node);
             }
-            else if (index < tmModel.Nodes[0].Nodes.Count - 1)
+            else if (nodeParent == null && mbo != null && index < tmModel.Nodes[0].Nodes.Count - 1)
             {
                 // Dane
                 model.ModelBiznesowy.Obiekty.Remove(mbo);
