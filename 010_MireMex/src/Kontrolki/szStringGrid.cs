@@ -207,6 +207,7 @@ namespace MireMex.Kontrolki
             stringGrid.columns[i].startOffset += dif;
             stringGrid.columns[i].endOffset += dif;
           }
+          stringGrid.RefreshScrollBars();
           stringGrid.Invalidate();
         }
       }
@@ -302,6 +303,7 @@ namespace MireMex.Kontrolki
             stringGrid.rows[i].startOffset += dif;
             stringGrid.rows[i].endOffset += dif;
           }
+          stringGrid.RefreshScrollBars();
           stringGrid.Invalidate();
         }
       }
@@ -922,7 +924,7 @@ namespace MireMex.Kontrolki
       
       if (this.wordWrap)
       {
-        for (int x = 0; x < columns.Length-1; x++)
+        for (int x = 0; x < columns.Length; x++)
         {
           Graphics gr = this.CreateGraphics();
           SizeF sizef = gr.MeasureString(Cells[x, index].Text, this.Font, columns[x].Width);
@@ -1082,7 +1084,7 @@ namespace MireMex.Kontrolki
         }
         // A header click selects the clicked cell's whole merge range. Cells in both fixed rows
         // and fixed columns count as row header.
-        Range r = cells[coords.X, coords.Y].MergeRange;
+        Range r = cells[coords.X, coords.Y].Merged ? cells[coords.X, coords.Y].MergeRange : new Range(coords.X, coords.Y, coords.X, coords.Y);
         selection = new Range(r.SX, r.SY, r.EX, r.EY);
         selectionSection = coords.X < fixedCols ? SelectionSection.rowHeader : SelectionSection.columnHeader;
         if (OnSelectionChanged != null) OnSelectionChanged();
@@ -1294,7 +1296,7 @@ namespace MireMex.Kontrolki
                 if (proceed)
                 {
                   // The end snaps to the first row of the target's merge block.
-                  selection.EY = cells[coords.X, coords.Y].MergeRange.SY;
+                  selection.EY = cells[coords.X, coords.Y].Merged ? cells[coords.X, coords.Y].MergeRange.SY : coords.Y;
                   if (OnSelectionChanged != null) OnSelectionChanged();
 
                   if (selection.SY <= selection.EY)
@@ -1359,7 +1361,7 @@ namespace MireMex.Kontrolki
                 if (proceed)
                 {
                   // The end snaps to the first column of the target's merge block.
-                  selection.EX = cells[coords.X, coords.Y].MergeRange.SX;
+                  selection.EX = cells[coords.X, coords.Y].Merged ? cells[coords.X, coords.Y].MergeRange.SX : coords.X;
                   if (OnSelectionChanged != null) OnSelectionChanged();
 
                   if (selection.SX <= selection.EX)
@@ -1464,7 +1466,7 @@ namespace MireMex.Kontrolki
 
         resizeColumn = -1;
         resizeColumnCurrentX = -1;
-        resizeCell = null;
+        if (resizeRow == -1) resizeCell = null;
         Invalidate();
       }
 
