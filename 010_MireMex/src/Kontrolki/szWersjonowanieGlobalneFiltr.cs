@@ -28,9 +28,11 @@ namespace MireMex.Kontrolki
 			
 
 			// When a parent has no single chosen value, this filter is disabled with an empty list
-			// and its child is not refreshed.
+			// and its child is refreshed too.
 			if (wartosciAtrybutowNadrzednych == null)
 			{
+				if (FiltrAtrybutuPodrzednego != null)
+					FiltrAtrybutuPodrzednego.OdswiezListeWartosci();
 				this.Enabled = false;				
 				
 				return;
