@@ -225,7 +225,7 @@ namespace MireMex.Kontrolki
 		{
 			if (Komunikaty.ShowQuestionYesNo(MenadzerJezykow.Instance.GetMsg(this, "CzyUsunacMapowanie")) == DialogResult.Yes)
 			{
-				Object skoroszyt = ((KonfiguracjaNode)tvKonfiguracja.CurrentNode.Parent.Tag).Obj;
+				Object skoroszyt = ((KonfiguracjaNode)tvKonfiguracja.CurrentNode.Parent.Parent.Tag).Obj;
 				ZmapowanyMireMex zestaw = (ZmapowanyMireMex)(((KonfiguracjaNode)tvKonfiguracja.CurrentNode.Tag).Obj);
 				DaneSkoroszytu dane = Managers.MenadzerDanychSkoroszytu.Instance.Odczytaj(skoroszyt);
 
@@ -383,6 +383,7 @@ namespace MireMex.Kontrolki
 						{
 							// For a cube server shown under a model, three levels up is the
 							// workbook: model, then ListaModeli, then workbook.
+							if (((KonfiguracjaNode)currentNode.Parent).TypWezla != TypWezlaKonfiguracji.Skoroszyt_MireMex) break;
 							KonfiguracjaNode skoroszytKN = (KonfiguracjaNode)currentNode.Parent.Parent.Parent;
 							DaneSkoroszytu dane = Managers.MenadzerDanychSkoroszytu.Instance.Odczytaj(skoroszytKN.Obj);
 
