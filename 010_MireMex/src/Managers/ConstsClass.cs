@@ -788,6 +788,7 @@ namespace MireMex.Managers
             doc.CreateNode(node, "Zaawansowane_ignorujNiepoprawneObiektyWymiarow", Zaawansowane_ignorujNiepoprawneObiektyWymiarow);
             doc.CreateNode(node, "Zaawansowane_pokazujIkoneELEMENT", Zaawansowane_pokazujIkoneELEMENT);
             doc.CreateNode(node, "Zaawansowane_ignorujNieistniejaceKonta", Zaawansowane_ignorujNieistniejaceKonta);
+            doc.CreateNode(node, "Zaawansowane_domyslnieStosujGwiazdkeOLAP", Zaawansowane_domyslnieStosujGwiazdkeOLAP);
             doc.CreateNode(node, "Zaawansowane_domyslnieStosujGwiazdkeSQL", Zaawansowane_domyslnieStosujGwiazdkeSQL);
             doc.CreateNode(node, "Zaawansowane_domyslnieUsuwajKropkiOLAP", Zaawansowane_domyslnieUsuwajKropkiOLAP);
             doc.CreateNode(node, "Zaawansowane_domyslnieUsuwajKropkiSQL", Zaawansowane_domyslnieUsuwajKropkiSQL);
@@ -897,6 +898,7 @@ namespace MireMex.Managers
                 retObj.Zaawansowane_ignorujNiepoprawneObiektyWymiarow = doc.GetAsBool(node, "Zaawansowane_ignorujNiepoprawneObiektyWymiarow");
                 retObj.Zaawansowane_pokazujIkoneELEMENT = doc.GetAsBool(node, "Zaawansowane_pokazujIkoneELEMENT");
                 retObj.Zaawansowane_ignorujNieistniejaceKonta = doc.GetAsBool(node, "Zaawansowane_ignorujNieistniejaceKonta");
+                retObj.Zaawansowane_domyslnieStosujGwiazdkeOLAP = doc.GetAsBool(node, "Zaawansowane_domyslnieStosujGwiazdkeOLAP", true);
                 retObj.Zaawansowane_domyslnieStosujGwiazdkeSQL = doc.GetAsBool(node, "Zaawansowane_domyslnieStosujGwiazdkeSQL");
                 retObj.Zaawansowane_domyslnieUsuwajKropkiOLAP = doc.GetAsBool(node, "Zaawansowane_domyslnieUsuwajKropkiOLAP");
                 retObj.Zaawansowane_domyslnieUsuwajKropkiSQL = doc.GetAsBool(node, "Zaawansowane_domyslnieUsuwajKropkiSQL");
@@ -996,8 +998,8 @@ namespace MireMex.Managers
                 else
                     retObj.wersjaSilnikaMSOLAP = "";
 
-                if (doc.GetAsString(node, "WersjaSilnikaOLEDB") != "")
-                    retObj.wersjaSilnikaOLEDB = doc.GetAsString(node, "WersjaSilnikaOLEDB");
+                if (doc.GetAsString(node, "wersjaSilnikaOLEDB") != "")
+                    retObj.wersjaSilnikaOLEDB = doc.GetAsString(node, "wersjaSilnikaOLEDB");
                 else
                     retObj.wersjaSilnikaOLEDB = "";
 
