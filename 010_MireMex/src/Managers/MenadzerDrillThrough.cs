@@ -17,9 +17,9 @@ namespace MireMex.Managers
         public string Generuj(string wyrazenieFK)
         {
             // An account is digits or '?' wildcards with an optional trailing '*', or two digit
-            // runs joined by ':'. The pattern is not anchored, so a match anywhere inside the text
-            // is enough.
-            Regex rgxNumerKonta = new Regex(@"[0-9\?]+\*?|[0-9]+\:[0-9]+");
+            // runs joined by ':'. The pattern is anchored, so the whole text, apart from surrounding
+            // spaces, must match.
+            Regex rgxNumerKonta = new Regex(@"^\s*(?:[0-9\?]+\*?|[0-9]+\s*\:\s*[0-9]+)\s*$");
 
             Dictionary<string, List<SkladnikWyrazeniaFK>> sumaDodatnich = new Dictionary<string, List<SkladnikWyrazeniaFK>>();
             Dictionary<string, List<SkladnikWyrazeniaFK>> sumaUjemnych = new Dictionary<string, List<SkladnikWyrazeniaFK>>();
