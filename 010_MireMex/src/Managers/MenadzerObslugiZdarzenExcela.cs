@@ -173,6 +173,8 @@ namespace MireMex.Managers
             // SetFormatIcon calls below change cells and would otherwise raise OnSheetChange again
             // inside this call. It is re-added as the last step, so both steps must stay paired.
             ModulStartowy.Connector.OnSheetChange -= new ExcelConnector.ExcelConnector.OnSheetChangeDelegate(connector_OnSheetChange);
+            try
+            {
 
             Object ActiveBook = ModulStartowy.Connector.GetWorkbookByWorksheet(Sh);
             ExcelConnector.ExcelArea ActiveCell = ModulStartowy.Connector.GetExcelAreaByRange(Range, null);
@@ -254,7 +256,11 @@ namespace MireMex.Managers
                 }
             }
 
-            ModulStartowy.Connector.OnSheetChange += new ExcelConnector.ExcelConnector.OnSheetChangeDelegate(connector_OnSheetChange);
+            }
+            finally
+            {
+                ModulStartowy.Connector.OnSheetChange += new ExcelConnector.ExcelConnector.OnSheetChangeDelegate(connector_OnSheetChange);
+            }
 
         }
 
