@@ -235,7 +235,7 @@ namespace MireMex.Model.AsystentImportu
                 ModelInfo mi = (ModelInfo)nd.Parent.Tag;
                 Model m = MenadzerModelu.Instance.PobierzModel(mi.SerwerDanych, mi.Identyfikator);
 
-                if (m.SerwerDanych.Polaczony("MireMex") == true || m.SerwerDanych.Polacz("MireMex") == true)
+                if (m != null && (m.SerwerDanych.Polaczony("MireMex") == true || m.SerwerDanych.Polacz("MireMex") == true))
                 {
                     m.SerwerDanych.Instance.UsunProjektImportu(Lib.Conv.ToInt32(drProjekt["id"]));
 
