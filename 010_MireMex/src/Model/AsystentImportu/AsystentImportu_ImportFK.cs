@@ -5,6 +5,7 @@ using MireMex.Model.Serwery;
 using MireMex.Model.Struktura;
 using System.Windows.Forms;
 using MireMex.Plugins;
+using System.Globalization;
 
 
 namespace MireMex.Model.AsystentImportu
@@ -47,11 +48,13 @@ namespace MireMex.Model.AsystentImportu
                 {
                     asd = new AsystentImportu_DostepSekwencyjnyDoPlikuXLS(fileName, projektImportu.ZrodloDanych.SaNaglowkiKolumn, projektImportu.MapowaneKolumny.Count-1);
                 }
+            bool polaczono = false;
             if (asd.Open())
             {
                 int rowCounter = 0;
                 if (serwerDanych.Polaczony(miejsceDoceloweTabela.NazwaBazyDanych) || serwerDanych.Polacz(miejsceDoceloweTabela.NazwaBazyDanych))
                 {
+                    polaczono = true;
                     rowCounter = TestujZawartoscPliku(pai, fileName, asd);
                     if (!pai.Canceled)
                     {
@@ -77,7 +80,7 @@ namespace MireMex.Model.AsystentImportu
                 }
                 asd.Close();
             }
-            return badRows.Count==0;
+            return polaczono && badRows.Count==0;
         }
         private int TestujZawartoscPliku(PostepAsystentaImportu pai,  string fileName, AsystentImportu_DostepSekwencyjnyDoPliku file)
         {
@@ -116,7 +119,8 @@ namespace MireMex.Model.AsystentImportu
                                         badValue = String.Format(Lang("bladWartoscMoney"), numerWiersza+1, mapowanaKolumna.ObiektPliku.AsKolumna.IndeksKolumny + 1, value);
                                         goodRow = false;
                                     }
-                                    if (Math.Ceiling(100.00 * dummyDouble2) != Math.Floor(100.00 * dummyDouble2))
+                                    decimal dummyDec;
+                                    if (decimal.TryParse(value, out dummyDec) && dummyDec % 0.01m != 0)
                                     {
                                         badValue = String.Format(Lang("bladWartoscMoneyPrecision"), numerWiersza + 1, mapowanaKolumna.ObiektPliku.AsKolumna.IndeksKolumny + 1, value);
                                         goodRow = false;
@@ -207,7 +211,7 @@ namespace MireMex.Model.AsystentImportu
                                         value = "'" + value.Replace("'", "''") + "'";
                                         break;
                                     case TypWartosci.twData:
-                                        value = "'" + Lib.Conv.ToDateTime(value).ToShortDateString().Replace("'", "''") + "'";
+                                        value = "'" + Lib.Conv.ToDateTime(value).ToString(serwerDanych is SerwerDanychMsAccess ? "yyyy-MM-dd" : "yyyyMMdd", CultureInfo.InvariantCulture).Replace("'", "''") + "'";
                                         break;
                                 }
                             else
@@ -263,7 +267,7 @@ namespace MireMex.Model.AsystentImportu
                                         value = "'" + value.Replace("'", "''") + "'";
                                         break;
                                     case TypWartosci.twData:
-                                        value = "'" + Lib.Conv.ToDateTime(value).ToShortDateString().Replace("'", "''") + "'";
+                                        value = "'" + Lib.Conv.ToDateTime(value).ToString(serwerDanych is SerwerDanychMsAccess ? "yyyy-MM-dd" : "yyyyMMdd", CultureInfo.InvariantCulture).Replace("'", "''") + "'";
                                         break;
                                 }
                             else
