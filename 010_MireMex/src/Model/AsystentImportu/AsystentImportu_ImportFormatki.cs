@@ -428,7 +428,7 @@ namespace MireMex.Model.AsystentImportu
             if (!model.ModelBiznesowyNiewykorzystywany)
             {
                 ExcelConnector.ExcelAddress adresyKomorkiModeluBiznesowego = listaZdefiniowanychNazw["_IxdavelAI_" + Model.KonwertujNaNazweSQL(worksheetName) + "__model"];
-                if (!model.CzyIstniejeObiektModeluBiznesowego(pageData[nrWierszaStrony, adresyKomorkiModeluBiznesowego.Column].ToString(), null, true))
+                if (!model.CzyIstniejeObiektModeluBiznesowego(pageData[nrWierszaStrony, adresyKomorkiModeluBiznesowego.Column] == null ? "" : pageData[nrWierszaStrony, adresyKomorkiModeluBiznesowego.Column].ToString(), null, true))
                 {
                     opisBledu = Lang("BlednaWartoscModeluBiznesowego", new string[] 
                             { 
@@ -777,6 +777,7 @@ namespace MireMex.Model.AsystentImportu
                 if (model.PosiadaKontroleUprawnien && !UPRAWNIENIA.UprawnieniaMiar[miara.NazwaSQL].Zapis)
                 {
                     // pominiêcie miary, poniewa¿ nie ma uprawnieñ do zapisu
+                    columnIndex++;
                 }
                 else
                 {
