@@ -151,6 +151,7 @@ namespace MireMex.Model.AsystentImportu
                     file = new AsystentImportu_DostepSekwencyjnyDoPlikuCSV(fileName, projektImportu.ZrodloDanych.SaNaglowkiKolumn, maksymalnyIndeksKolumny);
                 else
                     file = new AsystentImportu_DostepSekwencyjnyDoPlikuXLS(fileName, projektImportu.ZrodloDanych.SaNaglowkiKolumn, maksymalnyIndeksKolumny);
+                bool polaczono = false;
                 if (file.Open())
                 {
 
@@ -158,7 +159,7 @@ namespace MireMex.Model.AsystentImportu
                     
                     // Stage 1 runs only when the model database connection is open or can be
                     // opened. Otherwise no rows are tested and nothing is aggregated.
-                    if ((model.SerwerDanych.Polaczony(model.NazwaSQLBazy) || model.SerwerDanych.Polacz(model.NazwaSQLBazy)))
+                    if (polaczono = (model.SerwerDanych.Polaczony(model.NazwaSQLBazy) || model.SerwerDanych.Polacz(model.NazwaSQLBazy)))
                         iloscWierszy = TestujZawartoscPliku(pai, file);
 
                     bool importuj = true;
@@ -194,9 +195,11 @@ namespace MireMex.Model.AsystentImportu
                     file.Close();             
 
                 }
-                // The result is false whenever any row was rejected, even if the user chose to
-                // import the good rows anyway.
-                return (badRows.Count==0);                
+                else
+                    return false;
+                // The result is false when the database could not be reached, and whenever any row
+                // was rejected, even if the user chose to import the good rows anyway.
+                return polaczono && (badRows.Count==0);                
             }
             else
                 return false;         
@@ -667,7 +670,7 @@ namespace MireMex.Model.AsystentImportu
                 if (staleWartosciAtrybutowWymiarowDlaPliku.ContainsKey("wersja"))
                     wersja = staleWartosciAtrybutowWymiarowDlaPliku["wersja"];
                 else if (indeksMapowanejKolumnyAtrybutuWymiaru.ContainsKey("wersja"))
-                    wersja = (string)file[indeksMapowanejKolumnyAtrybutuWymiaru["wersja"]];
+                    wersja = Conv.ToString(file[indeksMapowanejKolumnyAtrybutuWymiaru["wersja"]]);
                 else   
                     wersja = "1";
 
