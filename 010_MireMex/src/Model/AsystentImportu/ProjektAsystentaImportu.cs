@@ -689,8 +689,9 @@ namespace MireMex.Model.AsystentImportu
 					// The folder is stored collapsed and the project as serialized XML.
 					model.SerwerDanych.Instance.ZapiszProjektImportu(projekt_importu_id, model.Identyfikator, tbNazwaProjektu.Text, tbOpisProjektu.Text, Sciezki.Collapse(tbKatalogZrodlowy.Text), pi.Serialize().OuterXml);
 					model.SerwerDanych.Rozlacz();
+					return true;
 				}
-				return true;
+				return false;
 			}
         	else
         		return false;
@@ -1064,7 +1065,7 @@ namespace MireMex.Model.AsystentImportu
 			e.DrawBackground();
 
 			if (kolumna.Zmapowana)
-				e.Graphics.DrawIcon(System.Drawing.Icon.FromHandle(Properties.Resources.accept.GetHicon()), e.Bounds.Left + 2, e.Bounds.Top + 1);
+				e.Graphics.DrawImageUnscaled(Properties.Resources.accept, e.Bounds.Left + 2, e.Bounds.Top + 1);
 			// The 18-pixel offset leaves room for the mapped icon.
 			e.Graphics.DrawString(kolumna.NazwaKolumny, e.Font, brush, e.Bounds.Left + 18, e.Bounds.Top + 3);
 		}
