@@ -69,6 +69,8 @@ namespace MireMex.Model.AsystentImportu.ProjektImportu
                         return ObiektPlikuSegment.Deserialize(parentObject, doc, node);
                     else if (typeof(ObiektPlikuStalaWartosc).FullName == node.Attributes["typ"].Value)
                         return ObiektPlikuStalaWartosc.Deserialize(parentObject, doc, node);
+                    else if (typeof(ObiektPlikuPytanie).FullName == node.Attributes["typ"].Value)
+                        return ObiektPlikuPytanie.Deserialize(parentObject, doc, node);
                 }
             }
 
