@@ -784,11 +784,11 @@ namespace MireMex.Model.AsystentImportu.ProjektImportu {
 					break;
 			}
 
-			// Both child projects are parsed from their element's OuterXml, so a missing "obroty"
+			// Both child projects are parsed from their element's text, so a missing "obroty"
 			// or "transakcje" element throws a NullReferenceException.
 			return new ProjektImportuFK(serwerDanych,
-					ProjektImportu.Deserialize(doc.GetChild(node, "obroty").OuterXml),
-					ProjektImportu.Deserialize(doc.GetChild(node, "transakcje").OuterXml));
+					ProjektImportu.Deserialize(doc.GetChild(node, "obroty").InnerText),
+					ProjektImportu.Deserialize(doc.GetChild(node, "transakcje").InnerText));
 		}
 
 		/// <summary>
