@@ -263,6 +263,7 @@ namespace MireMex.Model
             if (_nazwaSQL != atrybutWymiaru.NazwaSQL || _typWartosci != atrybutWymiaru._typWartosci)
                 ListaOperacji.Instance.Operacje.Add(new AtrybutWymiaru_Edytuj((_atrybutNadrzedny == null ? null : _atrybutNadrzedny.NazwaSQL), l, _nazwaSQL, atrybutWymiaru._nazwaSQL, _typWartosci, atrybutWymiaru._typWartosci, false));
             _nazwa = atrybutWymiaru.Nazwa;
+            _nazwaSQL = atrybutWymiaru.NazwaSQL;
             _typWartosci = atrybutWymiaru.TypWartosci;
             _ograniczWartosciDoZdefiniowanejListy = atrybutWymiaru.OgraniczWartosciDoZdefiniowanejListy;
             _widocznyJakoWiecejPolWKostce = atrybutWymiaru.WidocznyJakoWiecejPolWKostce;
@@ -338,7 +339,7 @@ namespace MireMex.Model
         public void WyczyscMapowanie()
         {
             foreach (MapowanieAtrybutuWymiaru map in _model.ListaMapowanAtrybutowWymiarow)
-                if (map.AtrybutWymiaru.Equals(this))
+                if (map.AtrybutWymiaru != null && map.AtrybutWymiaru.Equals(this))
                 {
                     // The list is changed while a foreach runs over it, so the break must come
                     // right after Remove. Going on with the loop after that would throw. Only the
@@ -486,8 +487,8 @@ namespace MireMex.Model
         {
             StringBuilder ret = new StringBuilder();
             // The bottom level has Usage Key and links to its parent's Id attribute. Higher levels
-            // leave out both, because each level only points to the one above it through the
-            // leaf's chain of relationships.
+            // leave out Usage Key but also link to their parent's Id attribute, so the chain of
+            // relationships reaches the top level.
             if (_atrybutPodrzedny == null)
             {
                 ret.AppendFormat(@"
@@ -590,6 +591,7 @@ namespace MireMex.Model
                         <AttributeID>{0}_Wartosc</AttributeID>
                         <Name>{0}_Wartosc</Name>
                       </AttributeRelationship>
+                      " + PublikujKostkeOLAP_AtrybutNadrzedny_AttributeRelationship() + @"
                       " + (CzyJestMiesiacemWWymiarzeCzasu ? @"
                       <AttributeRelationship>
                         <AttributeID>{0}_Sort</AttributeID>
