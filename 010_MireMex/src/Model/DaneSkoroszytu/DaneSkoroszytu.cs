@@ -515,6 +515,7 @@ namespace MireMex.Model.DaneSkoroszytu
             PostepOperacji po = new PostepOperacji { Minimum = 0, Maximum = max, Value = 0, };
             po.Show();
             ModulStartowy.Connector.ScreenUpdating(false);
+            bool zapisano = false;
             try
             {
                 po.Opis = Lang("UaktualnianieDanychSkoroszytuCzyszczenieDanych");
@@ -559,7 +560,7 @@ namespace MireMex.Model.DaneSkoroszytu
                                 // position will not be tracked by AktualizujAdresyKomorek.
                                 if (zk.AdresKomorki.Correct)
                                 {
-                                    ListaZdefiniowanychNazw.Add(zk.HashKomorki, zk.AdresKomorki);
+                                    ListaZdefiniowanychNazw[zk.HashKomorki] = zk.AdresKomorki;
                                     ModulStartowy.Connector.Names_Add(workbook, zk.HashKomorki, zk.AdresKomorki);
                                 }
 
@@ -573,7 +574,7 @@ namespace MireMex.Model.DaneSkoroszytu
                             {
                                 if (zaw.AdresKomorki.Correct)
                                 {
-                                    ListaZdefiniowanychNazw.Add(zaw.HashKomorki, zaw.AdresKomorki);
+                                    ListaZdefiniowanychNazw[zaw.HashKomorki] = zaw.AdresKomorki;
                                     ModulStartowy.Connector.Names_Add(workbook, zaw.HashKomorki, zaw.AdresKomorki);
                                 }
 
@@ -619,8 +620,9 @@ namespace MireMex.Model.DaneSkoroszytu
                     ModulStartowy.Connector.CustomDocumentProperties_Add(workbook, "Ixdavel_" + x, serializacja);
                     _listaWpisow.Add("Ixdavel_" + x, serializacja);
                 }
+                zapisano = true;
             }
-            catch (Exception e) { Log.Add(this.GetType(), Lib.LogObjects.Kategoria.blad, "Wystąpił błąd podczas zapisywania danych do skoroszytu", e); }
+            catch (Exception e) { Log.Add(this.GetType(), Lib.LogObjects.Kategoria.blad, "Wystąpił błąd podczas zapisywania danych do skoroszytu", e); Lib.Komunikaty.ShowError(e.Message); }
             finally { ModulStartowy.Connector.ScreenUpdating(true); }
 
             po.Close();
@@ -628,8 +630,11 @@ namespace MireMex.Model.DaneSkoroszytu
 
             MenadzerDanychSkoroszytu.Instance.Uaktualnij(workbook, this);
 
-            _dokonanoZmian = false;
-            _dokonanoZmianMapowaniaNaModele = false;
+            if (zapisano)
+            {
+                _dokonanoZmian = false;
+                _dokonanoZmianMapowaniaNaModele = false;
+            }
         }
 
         public bool KomorkaArkuszaJestZmapowana(ExcelAddress excelAddress)
