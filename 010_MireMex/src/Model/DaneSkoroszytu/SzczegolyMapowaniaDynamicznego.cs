@@ -330,6 +330,12 @@ namespace MireMex.Model.DaneSkoroszytu
                         continue;
                     }
                     AtrybutWymiaru a = model.ZnajdzAtrybutWymiaruPoNazwieSQL(atrybut);
+                    if (a == null)
+                    {
+                        Komunikaty.ShowError(string.Format("W modelu nie znaleziono wymiaru o nazwie '{0}'. Model uległ zmianie - konieczne jest przeprowadzenie ponownego mapowania", atrybut));
+                        ModulStartowy.Connector.ScreenUpdating(true);
+                        return false;
+                    }
                     struktura += (struktura == "" ? "" : ",") + "[" + a.NazwaSQL + "].[id] AS " + a.NazwaSQL + "_id";
                     struktura += (struktura == "" ? "" : ",") + "[" + a.NazwaSQL + "].[wartosc] AS " + a.NazwaSQL;
                     a = a.Leaf;
@@ -475,6 +481,12 @@ namespace MireMex.Model.DaneSkoroszytu
                         continue;
                     }
                     AtrybutWymiaru a = model.ZnajdzAtrybutWymiaruPoNazwieSQL(atrybut);
+                    if (a == null)
+                    {
+                        Komunikaty.ShowError(string.Format("W modelu nie znaleziono wymiaru o nazwie '{0}'. Model uległ zmianie - konieczne jest przeprowadzenie ponownego mapowania", atrybut));
+                        ModulStartowy.Connector.ScreenUpdating(true);
+                        return false;
+                    }
                     struktura += (struktura == "" ? "" : ",") + "[" + a.NazwaSQL + "].[id] AS " + a.NazwaSQL + "_id";
                     struktura += (struktura == "" ? "" : ",") + "[" + a.NazwaSQL + "].[wartosc] AS " + a.NazwaSQL;
                     a = a.Leaf;
@@ -661,9 +673,8 @@ namespace MireMex.Model.DaneSkoroszytu
                         _col++;
                         if (pasek.Value < pasek.Maximum)
                             pasek.Value += 1;
-                        // pasek.Value / 10 is zero only while the value is below 10, so DoEvents
-                        // runs only during the first few steps.
-                        if (pasek.Value / 10 == 0)
+                        // DoEvents runs on every tenth step so the window stays responsive.
+                        if (pasek.Value % 10 == 0)
                             System.Windows.Forms.Application.DoEvents();
                     }
                 }
@@ -687,7 +698,7 @@ namespace MireMex.Model.DaneSkoroszytu
                         _row++;
                         if (pasek.Value < pasek.Maximum)
                             pasek.Value += 1;
-                        if (pasek.Value / 10 == 0)
+                        if (pasek.Value % 10 == 0)
                             System.Windows.Forms.Application.DoEvents();
                     }
                 }
@@ -698,11 +709,11 @@ namespace MireMex.Model.DaneSkoroszytu
             WypelnijObszarDanych(workbook, nazwaArkusza, model, pasek);
 
             // Attribute captions go in the column just left of the column headers, one per
-            // column-header level. This is zero-based relative to the area, unlike the one-based
-            // offsets above.
-            col = this.Wiersze.Count + (this.prezentujMiaryWKolumnach ? 0 : 1);
-            row = 1 + (this.filtry.Count + (this.filtry.Count > 0 ? 1 : 0));
-            foreach (var item in this.Kolumny)
+            // column-header level. This is an absolute sheet position, shifted by the start
+            // column and row like the header addresses.
+            col = this.poczatkowaKolumna - 1 + this.Wiersze.Count + (this.prezentujMiaryWKolumnach ? 0 : 1);
+            row = this.poczatkowyWiersz + (this.filtry.Count + (this.filtry.Count > 0 ? 1 : 0));
+            foreach (var item in (col >= this.poczatkowaKolumna ? this.Kolumny : new List<string>()))
             {
                 string atrybut = item;
                 AtrybutWymiaru a = model.ZnajdzAtrybutWymiaruPoNazwieSQL(atrybut);
@@ -713,7 +724,7 @@ namespace MireMex.Model.DaneSkoroszytu
                 row++;
                 if (pasek.Value < pasek.Maximum)
                     pasek.Value += 1;
-                if (pasek.Value / 10 == 0)
+                if (pasek.Value % 10 == 0)
                     System.Windows.Forms.Application.DoEvents();
             }
 
@@ -730,12 +741,13 @@ namespace MireMex.Model.DaneSkoroszytu
                 col++;
                 if (pasek.Value < pasek.Maximum)
                     pasek.Value += 1;
-                if (pasek.Value / 10 == 0)
+                if (pasek.Value % 10 == 0)
                     System.Windows.Forms.Application.DoEvents();
             }
 
             pasek.Close();
             pasek.Dispose();
+            ModulStartowy.Connector.ScreenUpdating(true);
 
             // Re-attaches the workbook event handlers after the bulk of sheet edits.
             MenadzerObslugiZdarzenExcela.Instance.ReAttach(ModulStartowy.Connector);
@@ -880,11 +892,9 @@ namespace MireMex.Model.DaneSkoroszytu
                     PrzytnijDrzewo(w.WartosciPodrzedne, dopuszczalneWartosci);
                     if (w.WartosciPodrzedne.Count == 0)
                     {
-                        // The node is also detached from its parent's child list, which in that
-                        // case is the same list as wezly, so the following RemoveAt at i still
-                        // refers to this node only when wezly is the top-level list. For child
-                        // lists both calls act on the same list.
-                        if (w.WartoscNadrzedna != null)
+                        // The node is detached from its parent's child list only when that list
+                        // is not wezly itself, so it is removed exactly once.
+                        if (w.WartoscNadrzedna != null && w.WartoscNadrzedna.WartosciPodrzedne != wezly)
                             w.WartoscNadrzedna.WartosciPodrzedne.Remove(w);
                         wezly.RemoveAt(i);
                     }
@@ -1061,7 +1071,7 @@ namespace MireMex.Model.DaneSkoroszytu
             ModulStartowy.Connector.SetValue(workbook, adres, wezel.Wartosc);
             if (po.Value < po.Maximum)
                 po.Value += 1;
-            if (po.Value / 10 == 0)
+            if (po.Value % 10 == 0)
                 System.Windows.Forms.Application.DoEvents();
             if (wezel.Row != wezel.RowEnd || wezel.Col != wezel.ColEnd)
             {
@@ -1094,7 +1104,7 @@ namespace MireMex.Model.DaneSkoroszytu
                         col++;
                         if (po.Value < po.Maximum)
                             po.Value += 1;
-                        if (po.Value / 10 == 0)
+                        if (po.Value % 10 == 0)
                             System.Windows.Forms.Application.DoEvents();
                     }
                 }
@@ -1112,7 +1122,7 @@ namespace MireMex.Model.DaneSkoroszytu
                         row++;
                         if (po.Value < po.Maximum)
                             po.Value += 1;
-                        if (po.Value / 10 == 0)
+                        if (po.Value % 10 == 0)
                             System.Windows.Forms.Application.DoEvents();
                     }
                 }
@@ -1214,7 +1224,7 @@ namespace MireMex.Model.DaneSkoroszytu
                             col++;
                             if (po.Value < po.Maximum)
                                 po.Value += 1;
-                            if (po.Value / 10 == 0)
+                            if (po.Value % 10 == 0)
                                 System.Windows.Forms.Application.DoEvents();
                         }
                     }
@@ -1231,13 +1241,13 @@ namespace MireMex.Model.DaneSkoroszytu
                             row++;
                             if (po.Value < po.Maximum)
                                 po.Value += 1;
-                            if (po.Value / 10 == 0)
+                            if (po.Value % 10 == 0)
                                 System.Windows.Forms.Application.DoEvents();
                         }
                     }
                     if (po.Value < po.Maximum)
                         po.Value += 1;
-                    if (po.Value / 10 == 0)
+                    if (po.Value % 10 == 0)
                         System.Windows.Forms.Application.DoEvents();
                     // Cancelling from the progress window stops the data cells partway, leaving
                     // the rest of Odswiez to run.
