@@ -352,9 +352,11 @@ namespace MireMex.Model
             switch (doc.GetAsString(node, "sposobWizualizacji"))
             {
                 case "Plaska":
+                case "Plaski":
                     sposobWizualizacji = SposobWizualizacji.Plaski;
                     break;
                 case "Hierarchiczna":
+                case "Hierarchiczny":
                     sposobWizualizacji = SposobWizualizacji.Hierarchiczny;
                     break;
             }
