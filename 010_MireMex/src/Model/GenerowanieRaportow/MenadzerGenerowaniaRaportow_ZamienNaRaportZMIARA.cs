@@ -464,7 +464,7 @@ namespace MireMex.Model.GenerowanieRaportow
                                                 // may belong to a different parent.
                                                 for (int ii = wartosciRow + 1; ii > 0; ii--)
                                                 {
-                                                    for (int jj = otpWiersze.Cols - 1; jj > -1; jj--)
+                                                    for (int jj = (otpWiersze == null ? 0 : otpWiersze.Cols) - 1; jj > -1; jj--)
                                                         if (WartosciNaglowkowWierszy[ii, jj] != null && WartosciNaglowkowWierszy[ii, jj].NazwaWymiaru == atrybut.Wymiar.Nazwa && WartosciNaglowkowWierszy[ii, jj].ListaWartosci.Count == atrybut.Level)
                                                         {
                                                             AtrybutWymiaru atryb = atrybut;
