@@ -2044,9 +2044,9 @@ namespace MireMex.Model
                         foreach (DataRow dr in dt.Rows)
                             reSql.Append((reSql.Length > 0 ? "," : "") + Conv.ToInt32(dr["id"]));
                         // For a shared dimension, the allowed leaf ids are read from the database
-                        // now and frozen into the view text. An empty result yields "in ()", which
-                        // returns no rows.
-                        viewQuerieWere.AppendFormat("{0} ([_dane].[_{1}_id] in ({2}))", (viewQuerieWere.Length > 0 ? " AND " : ""), w.Leaf.NazwaSQL, reSql);
+                        // now and frozen into the view text. An empty result yields "in (NULL)",
+                        // which returns no rows.
+                        viewQuerieWere.AppendFormat("{0} ([_dane].[_{1}_id] in ({2}))", (viewQuerieWere.Length > 0 ? " AND " : ""), w.Leaf.NazwaSQL, (reSql.Length > 0 ? reSql.ToString() : "NULL"));
                     }
                     else
                     {
@@ -2189,7 +2189,7 @@ namespace MireMex.Model
                     oddcmss.AppendFormat(@"
                                     CREATE MEMBER CURRENTCUBE.[Measures].[{0}] AS {1}, VISIBLE = 1;",
                                             m.Nazwa,
-                                            m.FormulaWyliczeniowa.Replace("{", "{{").Replace("}", "}}").Replace(">", "&gt;").Replace("<", "&lt;")
+                                            m.FormulaWyliczeniowa.Replace("{", "{{").Replace("}", "}}").Replace("&", "&amp;").Replace(">", "&gt;").Replace("<", "&lt;")
                                         );
 
                 }
