@@ -108,9 +108,9 @@ namespace MireMex.Model.Publikacja
         {
             get
             {
-                // Throws when no mode is set, which Deserialize allows when the stored mode name
-                // is not found.
-                return this.trybPublikacji.Nazwa;
+                // Gives empty text when no mode is set, which Deserialize allows when the stored
+                // mode name is not found.
+                return this.trybPublikacji == null ? "" : this.trybPublikacji.Nazwa;
             }
         }
 
@@ -341,7 +341,7 @@ namespace MireMex.Model.Publikacja
             doc.CreateNode(node, "LokalizacjaDocelowa", this.lokalizacjaDocelowa);
             // Only the mode name is written; Deserialize looks it up in the configured mode list,
             // and a name absent there is read back as null.
-            doc.CreateNode(node, "TrybPublikacji", this.trybPublikacji.Nazwa);
+            doc.CreateNode(node, "TrybPublikacji", this.trybPublikacji == null ? "" : this.trybPublikacji.Nazwa);
             doc.CreateNode(node, "Wersjonowanie", this.wersjonowanie);
             doc.CreateNode(node, "FormatPublikacji", this.formatPublikacji);
             doc.CreateNode(node, "UsunKomentarze", this.usunKomentarze);
