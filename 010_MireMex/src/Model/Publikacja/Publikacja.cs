@@ -411,8 +411,8 @@ namespace MireMex.Model.Publikacja
             // the mode's current definition. UsunObiektyVB and TnijLaczaWewnatrzskoroszytowe take
             // no part in the comparison.
             return tp.Obszar == ep.ObszarPublikacji && tp.TnijLaczaMiedzyskoroszytowe == ep.TnijLaczaMiedzyskoroszytowe &&
-                   tp.TylkoWartosci == ep.TylkoWartosci && tp.UsunKomentarze == ep.UsunKomentarze && tp.UsunUkryte == ep.TrybPublikacji.UsunUkryte && 
-                   tp.UsunFunkcje == ep.TrybPublikacji.UsunFunkcje;
+                   tp.TylkoWartosci == ep.TylkoWartosci && tp.UsunKomentarze == ep.UsunKomentarze && tp.UsunUkryte == ep.UsunUkryte && 
+                   tp.UsunFunkcje == ep.UsunFunkcje;
         }
 
 		/// <summary>
