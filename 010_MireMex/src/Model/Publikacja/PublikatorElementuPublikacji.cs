@@ -187,7 +187,7 @@ namespace MireMex.Model.Publikacja
 				kolumnyPozaObszaremWydruku.Add(new ExcelArea(ModulStartowy.Connector.RCNames, arkusz.WorksheetName, 1, 1, uzywanyObszar.StartRow + uzywanyObszar.Rows - 1, obszarWydruku.MinKolumna - 1));
 
 			if (obszarWydruku.MaxWiersz < uzywanyObszar.StartRow + uzywanyObszar.Rows - 1)
-				wierszePozaObszaremWydruku.Add(new ExcelArea(ModulStartowy.Connector.RCNames, arkusz.WorksheetName, obszarWydruku.MaxWiersz + 1, obszarWydruku.MinKolumna, uzywanyObszar.Rows - obszarWydruku.MaxWiersz, obszarWydruku.MaxKolumna - obszarWydruku.MinKolumna + 1));
+				wierszePozaObszaremWydruku.Add(new ExcelArea(ModulStartowy.Connector.RCNames, arkusz.WorksheetName, obszarWydruku.MaxWiersz + 1, obszarWydruku.MinKolumna, uzywanyObszar.StartRow + uzywanyObszar.Rows - 1 - obszarWydruku.MaxWiersz, obszarWydruku.MaxKolumna - obszarWydruku.MinKolumna + 1));
 
 			if (obszarWydruku.MinWiersz > 1)
 				wierszePozaObszaremWydruku.Add(new ExcelArea(ModulStartowy.Connector.RCNames, arkusz.WorksheetName, 1, obszarWydruku.MinKolumna, obszarWydruku.MinWiersz - 1, obszarWydruku.MaxKolumna - obszarWydruku.MinKolumna + 1));
@@ -828,6 +828,7 @@ namespace MireMex.Model.Publikacja
 
 				var offset = 0;
 				var oneChunkAtLeast = false;
+				var pominReszte = false;
 				foreach (var chunk in info.Chunks)
 				{
 					if (idx == ixdavelFunctionsCountOnce)
@@ -840,6 +841,7 @@ namespace MireMex.Model.Publikacja
 					var newResult = results[nrwiersz + 1, idx + 1];
 
 					idx++;
+					if (pominReszte) continue;
 
 					// A text result is quoted back into a formula literal; any non-number result,
 					// such as an error, stops replacing the rest of this formula's chunks, leaving
@@ -847,7 +849,10 @@ namespace MireMex.Model.Publikacja
 					if (newResult is string)
 						newResult = "\"" + newResult + "\"";
 					else if (!(newResult is double))
-						break;
+					{
+						pominReszte = true;
+						continue;
+					}
 
 					var res = newResult.ToString();
 					var chunkLength = chunk.IndexTo - chunk.IndexFrom;
@@ -1117,8 +1122,8 @@ namespace MireMex.Model.Publikacja
 				ModulStartowy.Connector.RemoveWorksheets(kopia, _arkuszeDoUsuniecia);
 
 			// The target file is deleted before saving, so SaveAs does not meet an existing file.
-			if (File.Exists(_elementPublikacji.SciezkaPublikacji))
-				File.Delete(_elementPublikacji.SciezkaPublikacji);
+			if (File.Exists(_elementPublikacji.SciezkaPublikacjiZamienioneZnaczniki))
+				File.Delete(_elementPublikacji.SciezkaPublikacjiZamienioneZnaczniki);
 			ModulStartowy.Connector.SaveAs(kopia, _elementPublikacji.SciezkaPublikacjiZamienioneZnaczniki, ElementPublikacji.RozszerzenieFormatu(_elementPublikacji.FormatPublikacji));
 
 			MenadzerDanychSkoroszytu.Instance.Usun(kopia);
