@@ -113,6 +113,7 @@ namespace MireMex.Model.Publikacja
 
         private void WczytajZKontrolek(TrybPublikacji tryb)
         {
+            if (tryb == null) return;
             tryb.Obszar = rbObszarWydruku.Checked ? ObszarPublikacji.Wydruku : ObszarPublikacji.Wszystko;
             tryb.UsunFunkcje = cbUsunFunkcje.Checked;
             tryb.TnijLaczaMiedzyskoroszytowe = cbTnijMiedzyskoroszytowe.Checked; 
