@@ -129,10 +129,10 @@ namespace MireMex.Model.Publikacja
                 }
                 if (cbCzyTworzycKostkeOLAP.Checked)
                 {
-                    ISerwerKostek serwer = ((ZrodloKostek)cbSerwerOLAP.SelectedItem).SerwerKostek;
+                    ISerwerKostek serwer = cbSerwerOLAP.SelectedItem == null ? null : ((ZrodloKostek)cbSerwerOLAP.SelectedItem).SerwerKostek;
                     // A failed connection keeps the dialog open so the user can pick another
                     // server.
-                    if (!serwer.Polacz())
+                    if (serwer == null || !serwer.Polacz())
                     {
                         Komunikaty.ShowError(MenadzerJezykow.Instance.GetMsg(this, "PolaczenieNieNawiazane"), null);
                         return;
