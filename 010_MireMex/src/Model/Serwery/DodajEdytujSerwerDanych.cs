@@ -62,6 +62,7 @@ namespace MireMex.Model.Serwery
 
             // The button states below are computed from the server just bound.
             lokalizacjaSerweraDanych.Binduj(_serwerDanych);
+            lokalizacjaSerweraDanych.ZmienionoDane += new Kontrolki.LokalizacjaSerweraDanych.ZmienionoDaneDelegate(lokalizacjaSerweraDanych_ZmienionoDane);
 
             lokalizacjaSerweraDanych_ZmienionoDane();
         }
