@@ -402,7 +402,7 @@ if (modelPosiadaKontroleUprawnien)
                     sqlValue = value == null ? "NULL" : Math.Round(Conv.ToDouble(value, false, 0), 2, MidpointRounding.AwayFromZero).ToString(CultureInfo.InvariantCulture).Replace(",", ".");
                     break;
                 case TypWartosci.twTekst:
-                    sqlValue = value == null ? "NULL" : "'" + miary[m].ToString().Replace("'", "''") + "'";
+                    sqlValue = value == null ? "NULL" : "'" + value.ToString().Replace("'", "''") + "'";
                     break;
             }
             return sqlValue;
@@ -549,7 +549,10 @@ if (modelPosiadaKontroleUprawnien)
                 sql = String.Format(@"insert into modelProjektImportu (model_id,nazwa,opis,katalog,dane) select {0},""{1}"",""{2}"",""{3}"",""{4}""", modelId, nazwa.Replace("\"", "\"\""), opis.Replace("\"", "\"\""), katalog.Replace("\"", "\"\""), dane.Replace("\"", "\"\""));
                 cmd = SerwerDanychMsAccess.PrzygotujPolecenieOleDB(sql);
                 if (SerwerDanychMsAccess.ExecuteNonQuery(cmd) == int.MinValue)
+                {
                     LogujBlad("Wystąpił błąd podczas zapisywania projektu importu.", cmd);
+                    return int.MinValue;
+                }
                 cmd = SerwerDanychMsAccess.PrzygotujPolecenieOleDB("SELECT MAX(id) from [modelProjektImportu]");
                 nowyId = SerwerDanychMsAccess.GetScalar(cmd);
                 return Conv.ToInt32(nowyId);
@@ -634,7 +637,10 @@ if (modelPosiadaKontroleUprawnien)
             string sql = String.Format(@"insert into wspolnyWymiar (nazwa,opisUzytkownika,wymiarCzasu,rodzajWymiaruCzasu,wymiarCzasuOd,wymiarCzasuDo,dane) select ""{0}"",""{1}"",{2},{3},""{4}"",""{5}"",""{6}""", wymiar.Nazwa.Replace("\"", "\"\""), wymiar.OpisUzytkownika.Replace("\"", "\"\""), wymiar.WymiarCzasu ? "TRUE" : "FALSE", (int)wymiar.RodzajWymiaruCzasu, wymiar.WymiarCzasuOd, wymiar.WymiarCzasuDo, wymiar.Serialize().Replace("\"", "\"\""));
             OleDbCommand cmd = SerwerDanychMsAccess.PrzygotujPolecenieOleDB(sql);
             if (SerwerDanychMsAccess.ExecuteNonQuery(cmd) == int.MinValue)
+            {
                 LogujBlad("Wystąpił błąd podczas tworzenia wspólnego atrybutu wymiaru.", cmd);
+                return int.MinValue;
+            }
 
             cmd = SerwerDanychMsAccess.PrzygotujPolecenieOleDB("SELECT MAX(id) from [wspolnyWymiar]");
             object nowyId = SerwerDanychMsAccess.GetScalar(cmd);
@@ -753,7 +759,7 @@ if (modelPosiadaKontroleUprawnien)
                 if (typWartosci == "twTekst")
                     wartosc = "\"" + wartosc.Replace(@"""", @"""""") + "\"";
                 else
-                    wartosc = LiczbaSQL(wartosc, false);
+                    wartosc = LiczbaSQL(wartosc, typWartosci == "twMoneta" || typWartosci == "twLiczbaZmiennoprzecinkowa");
                 string sql = String.Format(@"SELECT id FROM _ww_{0} where wartosc = {1}{2}", nazwaSQLAtrybutuWymiaru, wartosc, nazwaSQLAtrybutuWymiaruNadrzednego != null ? " and [_" + nazwaSQLAtrybutuWymiaruNadrzednego + "_id] = " + identyfikatorAtrybutuWymiaruNadrzednego : "");
                 cmd = SerwerDanychMsAccess.PrzygotujPolecenieOleDB(sql);
                 object o = SerwerDanychMsAccess.GetScalar(cmd);
@@ -774,7 +780,7 @@ if (modelPosiadaKontroleUprawnien)
                 if (typWartosci == "twTekst")
                     wartosc = "\"" + wartosc.Replace(@"""", @"""""") + "\"";
                 else
-                    wartosc = LiczbaSQL(wartosc, false);
+                    wartosc = LiczbaSQL(wartosc, typWartosci == "twMoneta" || typWartosci == "twLiczbaZmiennoprzecinkowa");
                 string sql = String.Format(@"INSERT INTO _ww_{0} (wartosc{1}) SELECT {2}{3}", nazwaSQLAtrybutuWymiaru, nazwaSQLAtrybutuWymiaruNadrzednego != null ? ", _" + nazwaSQLAtrybutuWymiaruNadrzednego + "_id" : "", wartosc, identyfikatorAtrybutuWymiaruNadrzednego != int.MinValue ? ", " + identyfikatorAtrybutuWymiaruNadrzednego : "");
                 cmd = SerwerDanychMsAccess.PrzygotujPolecenieOleDB(sql);
                 if (SerwerDanychMsAccess.ExecuteNonQuery(cmd) == int.MinValue)
@@ -797,7 +803,7 @@ if (modelPosiadaKontroleUprawnien)
             if (typWartosci == "twTekst")
                 wartosc = "\"" + wartosc.Replace(@"""", @"""""") + "\"";
             else
-                wartosc = LiczbaSQL(wartosc, false);
+                wartosc = LiczbaSQL(wartosc, typWartosci == "twMoneta" || typWartosci == "twLiczbaZmiennoprzecinkowa");
 
             string sql = String.Format(@"DELETE FROM [_ww_{0}] WHERE id = {1}", nazwaSQLAtrybutuWymiaru, identyfikator);
             OleDbCommand cmd = SerwerDanychMsAccess.PrzygotujPolecenieOleDB(sql);
@@ -816,7 +822,7 @@ if (modelPosiadaKontroleUprawnien)
             if (typWartosci == "twTekst")
                 wartosc = "\"" + wartosc.Replace(@"""", @"""""") + "\"";
             else
-                wartosc = LiczbaSQL(wartosc, false);
+                wartosc = LiczbaSQL(wartosc, typWartosci == "twMoneta" || typWartosci == "twLiczbaZmiennoprzecinkowa");
             string sql = String.Format(@"UPDATE _ww_{0} SET wartosc = {1}{2} WHERE id = {3}", nazwaSQLAtrybutuWymiaru, wartosc, nazwaSQLAtrybutuWymiaruNadrzednego != null ? ", [_" + nazwaSQLAtrybutuWymiaruNadrzednego + "_id] = " + identyfikatorAtrybutuWymiaruNadrzednego : "", identyfikator);
             OleDbCommand cmd = SerwerDanychMsAccess.PrzygotujPolecenieOleDB(sql);
             if (SerwerDanychMsAccess.ExecuteNonQuery(cmd) == int.MinValue)
