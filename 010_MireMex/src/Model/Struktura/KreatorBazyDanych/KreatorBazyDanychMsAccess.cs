@@ -1389,7 +1389,7 @@ namespace MireMex.Model.Struktura.KreatorBazyDanych
 
                 if (atrybut.AtrybutNadrzedny != null)
                     AddConstraint(
-                        atrybut.NazwaSQL,
+                        "_ww_" + atrybut.NazwaSQL,
                         "_" + atrybut.NazwaSQL + "_FK",
                         "_ww_" + atrybut.AtrybutNadrzedny.NazwaSQL);
 
@@ -1528,18 +1528,20 @@ namespace MireMex.Model.Struktura.KreatorBazyDanych
                     poprzedni = sh;
                 }
 
-                // The shared child insert writes no [sort], even when Sort is set.
+                // The shared child insert writes [sort] only when Sort is set.
                 _serwerDanych.ExecuteNonQuery(string.Format(@"
                         INSERT INTO [_ww_{0}]
-                            (wartosc,[_{1}_id])
+                            (wartosc,[_{1}_id]{5})
                         SELECT
-                            {2},[_ww_{1}].id
+                            {2},[_ww_{1}].id{6}
                         FROM
                             {3}
                         WHERE
                             {4}", koncowy.NazwaAtrybutuWymiaru, nastepny.NazwaAtrybutuWymiaru,
                         FormatujWartosc(koncowy.TypWartosciAtrybutuWymiaru, koncowy.WartoscAtrybutuWymiaru),
-                        tableDefine, tableJoins));
+                        tableDefine, tableJoins,
+                        operacja.Sort != int.MinValue ? ",sort" : "",
+                        operacja.Sort != int.MinValue ? "," + operacja.Sort : ""));
             }
         }
         #endregion
@@ -1625,7 +1627,7 @@ namespace MireMex.Model.Struktura.KreatorBazyDanych
             if (Lib.Conv.ToInt32(result, false, 40) < 40 && Lib.Conv.ToInt32(result2, false, 0) == 1 && Lib.Conv.ToInt32(result3, false, 0) == 0)
                 _serwerDanych.ExecuteNonQuery(string.Format(@"
                     ALTER TABLE [{0}] ADD CONSTRAINT [{1}] FOREIGN KEY ([_{2}_id]) 
-                    REFERENCES [{3}](id)", tableName, indexName, referenceTableName == "_model" ? "model" : referenceTableName, referenceTableName));
+                    REFERENCES [{3}](id)", tableName, indexName, referenceTableName == "_model" ? "model" : referenceTableName.StartsWith("_ww_") ? referenceTableName.Substring(4) : referenceTableName, referenceTableName));
         }
 
         /// <summary>
