@@ -369,6 +369,16 @@ namespace MireMex.Model.Struktura.KreatorBazyDanych
                     }
                 }
                 catch{}
+                try
+                {
+                    // The shared repository is switched back to multi_user the same way.
+                    if (_serwerDanych.Polaczony("MireMex") || _serwerDanych.Polacz("MireMex"))
+                    {
+                        _serwerDanych.ExecuteNonQuery("alter database MireMex set multi_user with no_wait");
+                        _serwerDanych.Rozlacz();
+                    }
+                }
+                catch{}
             }
         }
 
@@ -975,7 +985,7 @@ namespace MireMex.Model.Struktura.KreatorBazyDanych
 
             _serwerDanych.ExecuteNonQuery(string.Format(@"
                 ALTER TABLE [{0}].[dbo].[_dane]
-                ADD [{1}] [{2}] NULL", _nazwaBazyDanychSQL, operacja.Nazwa, TypWartosci(operacja.Typ)));
+                ADD [{1}] [{2}] {3} NULL", _nazwaBazyDanychSQL, operacja.Nazwa, TypWartosci(operacja.Typ), DokladnoscWartosci(operacja.Typ)));
         }
 
         private void Miara_Edytuj(Operacje.Miara_Edytuj operacja)
@@ -997,7 +1007,7 @@ namespace MireMex.Model.Struktura.KreatorBazyDanych
 
                 _serwerDanych.ExecuteNonQuery(string.Format(@"
                     ALTER TABLE [{0}].[dbo].[_dane]
-                    ADD [{1}] [{2}] NULL", _nazwaBazyDanychSQL, operacja.NazwaNowa, TypWartosci(operacja.TypNowy)));
+                    ADD [{1}] [{2}] {3} NULL", _nazwaBazyDanychSQL, operacja.NazwaNowa, TypWartosci(operacja.TypNowy), DokladnoscWartosci(operacja.TypNowy)));
             }
         }
 
@@ -1396,6 +1406,10 @@ namespace MireMex.Model.Struktura.KreatorBazyDanych
         {
             if(!_bazaDanychModelu) return;
 
+            // _dane is emptied because the versioning columns are added as NOT NULL without a
+            // default.
+            TruncateData();
+
             _serwerDanych.ExecuteNonQuery(string.Format(@"
                 ALTER TABLE [{0}].[dbo].[_dane]
                 ADD [_wersja] [int] NOT NULL", _nazwaBazyDanychSQL));
@@ -1437,8 +1451,7 @@ namespace MireMex.Model.Struktura.KreatorBazyDanych
             if(bd["_ww_" + operacja.AtrybutWymiaru.NazwaSQL] == null)
             {
                 // The table is created in MireMex, which is the current database in this
-                // pass. The parent key column carries the _ww_ prefix, so AddConstraint, which
-                // strips only the first underscore, looks for _ww_<parent>_id.
+                // pass, with the same columns as the repository's other _ww_ tables.
                 _serwerDanych.ExecuteNonQuery(string.Format(@"
 	                CREATE TABLE [{0}].[dbo].[{1}](
 		                [id] [int] IDENTITY(1,1) NOT NULL,
@@ -1451,14 +1464,14 @@ namespace MireMex.Model.Struktura.KreatorBazyDanych
 	                )WITH (PAD_INDEX  = OFF, IGNORE_DUP_KEY = OFF) ON [PRIMARY]
 	                ) ON [PRIMARY]",
                     "MireMex",
-                    atrybutWymiaru.NazwaSQL,
-                    atrybutWymiaru.AtrybutNadrzedny != null ? "[_ww_" + atrybutWymiaru.AtrybutNadrzedny.NazwaSQL + "_id] [int] NOT NULL," : "",
+                    "_ww_" + atrybutWymiaru.NazwaSQL,
+                    atrybutWymiaru.AtrybutNadrzedny != null ? "[_" + atrybutWymiaru.AtrybutNadrzedny.NazwaSQL + "_id] [int] NOT NULL," : "",
                     TypWartosci(atrybutWymiaru.TypWartosci),
                     DokladnoscWartosci(atrybutWymiaru.TypWartosci),
                     atrybutWymiaru.CzyJestMiesiacemWWymiarzeCzasu ? "[sort] [int] NOT NULL," : ""));
 
                 if (atrybutWymiaru.AtrybutNadrzedny != null)
-                    AddConstraint(atrybutWymiaru.NazwaSQL, @"FK_" + atrybutWymiaru.NazwaSQL + @"_" + atrybutWymiaru.AtrybutNadrzedny.NazwaSQL, "_ww_" + atrybutWymiaru.AtrybutNadrzedny.NazwaSQL);
+                    AddConstraint("_ww_" + atrybutWymiaru.NazwaSQL, @"FK_" + atrybutWymiaru.NazwaSQL + @"_" + atrybutWymiaru.AtrybutNadrzedny.NazwaSQL, "_ww_" + atrybutWymiaru.AtrybutNadrzedny.NazwaSQL, "MireMex");
 
 
                 //-------------- Importuj wymiar z serwera - wymiar (mo¿e byæ tylko raz eksportowany do serwera) ----------------------------------------------
@@ -1613,8 +1626,7 @@ namespace MireMex.Model.Struktura.KreatorBazyDanych
         }
         /// <summary>
         /// Maps value types to SQL Server types. nvarchar gets its length from DokladnoscWartosci
-        /// where a table is created, but Miara_Dodaj uses it bare, which means length 1. An unknown
-        /// type is stored as int.
+        /// wherever a column is created. An unknown type is stored as int.
         /// </summary>
         internal override string TypWartosci(TypWartosci typWartosci)
         {
@@ -1647,10 +1659,10 @@ namespace MireMex.Model.Struktura.KreatorBazyDanych
 
         /// <summary>
         /// Adds a foreign key from tableName._&lt;x&gt;_id to referenceTableName.id, where x is
-        /// referenceTableName with one leading underscore removed. Example: _model gives _model_id,
-        /// and kraj gives _kraj_id.
+        /// referenceTableName without its _ww_ prefix or one leading underscore. Example: _model
+        /// gives _model_id, and kraj and _ww_kraj give _kraj_id.
         /// </summary>
-        private void AddConstraint(string tableName, string indexName, string referenceTableName)
+        private void AddConstraint(string tableName, string indexName, string referenceTableName, string bazaDanych = null)
         {
             object permit1 = _serwerDanych.ExecuteScalar(string.Format(
                 @"
@@ -1712,14 +1724,14 @@ namespace MireMex.Model.Struktura.KreatorBazyDanych
                 _serwerDanych.ExecuteNonQuery(string.Format(
                     @"
                     ALTER TABLE [{0}].[dbo].[{1}] WITH CHECK ADD CONSTRAINT [{2}] FOREIGN KEY([_{4}_id])
-                    REFERENCES [{0}].[dbo].[{3}] ([id])", _nazwaBazyDanychSQL, tableName, indexName, referenceTableName,
-                    referenceTableName.StartsWith("_") ? referenceTableName.Substring(1) : referenceTableName));
+                    REFERENCES [{0}].[dbo].[{3}] ([id])", bazaDanych ?? _nazwaBazyDanychSQL, tableName, indexName, referenceTableName,
+                    referenceTableName.StartsWith("_ww_") ? referenceTableName.Substring(4) : referenceTableName.StartsWith("_") ? referenceTableName.Substring(1) : referenceTableName));
 
                 // CHECK CONSTRAINT makes sure the key is trusted and enforced after WITH CHECK
                 // ADD.
                 _serwerDanych.ExecuteNonQuery(string.Format(
                     @"
-                    ALTER TABLE [{0}].[dbo].[{1}] CHECK CONSTRAINT [{2}]", _nazwaBazyDanychSQL, tableName, indexName));
+                    ALTER TABLE [{0}].[dbo].[{1}] CHECK CONSTRAINT [{2}]", bazaDanych ?? _nazwaBazyDanychSQL, tableName, indexName));
             }
         }
 
