@@ -44,7 +44,7 @@ namespace MireMex.Model.Struktura.KreatorBazyDanych.Operacje
             opis += (opis == "" ? "" : ", ") + skladnikHierarchii.NazwaAtrybutuWymiaru + " = " + skladnikHierarchii.WartoscAtrybutuWymiaru;
          }
 
-         return string.Format("WartoscAtrybutuWymiaru_Dodaj(" + opis + ", sort = " + _sort + ")");
+         return string.Format("WartoscAtrybutuWymiaru_Dodaj({0}, sort = {1})", opis, _sort);
       }
    }
 }
