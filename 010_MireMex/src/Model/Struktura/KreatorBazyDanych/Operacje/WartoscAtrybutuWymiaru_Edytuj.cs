@@ -37,7 +37,7 @@ namespace MireMex.Model.Struktura.KreatorBazyDanych.Operacje
          }
 
          // The path and the new value are separated by "; ", for example "(A = 1, B = 2; 3)".
-         return string.Format("WartoscAtrybutuWymiaru_Edytuj(" + opis + "; " + _nowaWartosc + ")");
+         return string.Format("WartoscAtrybutuWymiaru_Edytuj({0}; {1})", opis, _nowaWartosc);
       }
    }
 }
