@@ -247,7 +247,7 @@ namespace MireMex.Model.Struktura.Miary
                         wymiarAgregowany = wym;
                 }
                 Wymiar wymiarPoziom = null;
-                if (wymiarAgregowany != null && wymiarAgregowany.WymiarHierarchiczny)
+                if (wymiarAgregowany != null && !wymiarAgregowany.WymiarHierarchiczny)
                 {
                     foreach (Wymiar wym in model.Wymiary)
                     {
