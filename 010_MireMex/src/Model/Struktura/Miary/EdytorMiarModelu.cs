@@ -378,7 +378,7 @@ namespace MireMex.Model.Struktura.Miary
                     // The dragged node is removed first, so m1.Index is read after the removal.
                     // For example, with [A, B, C], dragging A before C removes A to give [B, C].
                     // C's index is then 1, and inserting at 1 gives [B, A, C].
-                    if (!m1.Equals(m2))
+                    if (!m1.Equals(m2) && m1.Parent is MiaraNode)
                     {
                         m2.Parent.Nodes.Remove(m2);
                         m1.Parent.Nodes.Insert(m1.Index, m2);
@@ -387,7 +387,7 @@ namespace MireMex.Model.Struktura.Miary
                 case NodePosition.After:
                     m1 = (MiaraNode)z1.Tag;
                     m2 = (MiaraNode)z2.Tag;
-                    if (!m1.Equals(m2))
+                    if (!m1.Equals(m2) && m1.Parent is MiaraNode)
                     {
                         m2.Parent.Nodes.Remove(m2);
                         m1.Parent.Nodes.Insert(m1.Index + 1, m2);
