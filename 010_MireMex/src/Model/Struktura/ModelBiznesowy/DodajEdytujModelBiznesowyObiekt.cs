@@ -94,9 +94,9 @@ namespace MireMex.Model.Struktura.ModelBiznesowy
             if (tbNazwaObiektu.Text.IndexOfAny(znakiZabronione) > -1)
             {
                 Lib.Komunikaty.ShowError(Lib.MenadzerJezykow.Instance.GetMsg(this, "WNazwieObiektuModeluBiznesowegoNieprawidloweZnaki"), null);
-                // Setting DialogResult closes a modal dialog, so a rejected name ends the dialog
-                // as cancelled after the message.
-                DialogResult = DialogResult.Cancel;
+                // A rejected name keeps the dialog open after the message, so the name can be
+                // corrected.
+                DialogResult = DialogResult.None;
             }
             else
             {
