@@ -548,7 +548,7 @@ namespace MireMex.Model.Struktura.Uprawnienia
             {
                 if (modelPosiadalKontroleUprawnien)
                 {
-                    if (!this.model.SerwerDanych.Instance.UprawnieniaModelu_UsunTabeleUprawnien(this.model.NazwaSQLBazy)) throw new Exception();
+                    if (!this.model.SerwerDanych.Instance.UprawnieniaModelu_UsunTabeleUprawnien(this.model.NazwaSQLBazy)) return false;
                 }
             }
             return true;
