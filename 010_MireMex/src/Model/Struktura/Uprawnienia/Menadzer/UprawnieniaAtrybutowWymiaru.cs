@@ -31,9 +31,12 @@ namespace MireMex.Model.Struktura.Uprawnienia.Menadzer
 				if (!uprawnienia.ContainsKey(nazwaSQLAtrybutuWymiaru))
                     OdczytajUprawnieniaAtrybutuWymiaru(nazwaSQLAtrybutuWymiaru);
 
-				// If the connection fails, nothing is added and this lookup throws
-				// KeyNotFoundException.
-				return uprawnienia[nazwaSQLAtrybutuWymiaru];
+				// If the connection fails, nothing is added and an empty permission set
+				// is returned without being cached.
+				UprawnienieAtrybutuWymiaru uprawnienie;
+				if (!uprawnienia.TryGetValue(nazwaSQLAtrybutuWymiaru, out uprawnienie))
+					return new UprawnienieAtrybutuWymiaru();
+				return uprawnienie;
             }
         }
         #endregion
