@@ -553,7 +553,8 @@ namespace MireMex.Model.Struktura.Wymiary
                             // FirstFourDayWeek and Monday as first day. Only the first and last
                             // years are clipped. Every other year runs to week 53 whether or not
                             // that year has one.
-                            int pierwszyTydzien = rok == dtpOd.Value.Year ? System.Globalization.CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(dtpOd.Value, System.Globalization.CalendarWeekRule.FirstFourDayWeek, System.DayOfWeek.Monday) : 1; int ostatnieTydzien = rok == dtpDo.Value.Year ? System.Globalization.CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(dtpDo.Value, System.Globalization.CalendarWeekRule.FirstFourDayWeek, System.DayOfWeek.Monday) : 53;
+                            int tydzienOd = System.Globalization.CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(dtpOd.Value, System.Globalization.CalendarWeekRule.FirstFourDayWeek, System.DayOfWeek.Monday);
+                            int pierwszyTydzien = rok == dtpOd.Value.Year ? (dtpOd.Value.Month == 1 && tydzienOd >= 52 ? 1 : tydzienOd) : 1; int ostatnieTydzien = rok == dtpDo.Value.Year ? System.Globalization.CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(dtpDo.Value, System.Globalization.CalendarWeekRule.FirstFourDayWeek, System.DayOfWeek.Monday) : 53;
                             for (int tydzien = pierwszyTydzien; tydzien <= ostatnieTydzien; tydzien++)
                             {
                                 // Key 100*year+week, e.g. 202415. The label is the plain week
@@ -708,7 +709,7 @@ namespace MireMex.Model.Struktura.Wymiary
                                 for (int miesiac = poczatkowyMiesiac; miesiac <= koncowyMiesiac; miesiac++)
                                 {
                                     WartoscAtrybutuWymiaru wMiesiac = new WartoscAtrybutuWymiaru(null, Model.KonwertujNaNazweSQL(tb_RodzajFinansowy2_Miesiac.Text), TypWartosci.twTekst, 10000 * rok + 100 * kwartal + miesiac, cbWymiarNumeryczny.Checked ? nazwyMiesiecyNumeryczne[miesiac - 1] : nazwyMiesiecy[miesiac - 1], miesiac - 1);
-                                    ListaOperacjiWW.Instance.Operacje.Add(new WartoscAtrybutuWymiaru_Dodaj(new List<SkladnikHierarchii>(new SkladnikHierarchii[] { new SkladnikHierarchii(wRok), new SkladnikHierarchii(wKwartal), new SkladnikHierarchii(wMiesiac) })));
+                                    ListaOperacjiWW.Instance.Operacje.Add(new WartoscAtrybutuWymiaru_Dodaj(new List<SkladnikHierarchii>(new SkladnikHierarchii[] { new SkladnikHierarchii(wRok), new SkladnikHierarchii(wKwartal), new SkladnikHierarchii(wMiesiac) }), miesiac));
                                     wKwartal.WartosciAtrybutuWymiaruPodrzedne.Add(wMiesiac);
                                     wMiesiac.WartoscAtrybutuWymiaruNadrzedna = wKwartal;
                                 }
