@@ -439,7 +439,9 @@ namespace MireMex.Model.Struktura.Wymiary
                                         wn.Text = labels[i];
                                     }
 
-                                    wn = (wn.Nodes.Count > 0 && wn.Nodes[0] is WymiarNode ? (WymiarNode)wn.Nodes[0] : null);
+                                    Node nastepny = (wn.Nodes.Count > 0 ? wn.Nodes[0] : null);
+                                    if (nastepny is ObiektWymiaruNode) nastepny = (nastepny.Nodes.Count > 0 ? nastepny.Nodes[0] : null);
+                                    wn = nastepny as WymiarNode;
                                     i++;
                                 }
 
@@ -1067,8 +1069,9 @@ namespace MireMex.Model.Struktura.Wymiary
                 ObiektWymiaruNode own;
                 foreach (TreeNodeAdv node in tvWymiary.SelectedNodes)
                 {
-                    own = (ObiektWymiaruNode)node.Tag;
-                    zbierzListeIdentyfikatorow(own, null, ref wybierzOdowane);
+                    own = node.Tag as ObiektWymiaruNode;
+                    if (own != null)
+                        zbierzListeIdentyfikatorow(own, null, ref wybierzOdowane);
                 }
 
                 long cAll = 1;
@@ -1082,14 +1085,16 @@ namespace MireMex.Model.Struktura.Wymiary
                 if (cAll > 0 && (model.SerwerDanych.Polaczony(model.NazwaSQLBazy) || model.SerwerDanych.Polacz(model.NazwaSQLBazy)))
                 {
                     bool msgError = false;
-                    for (long i = 0; i <= cAll; i++)
+                    for (long i = 0; i < cAll; i++)
                     {
                         Dictionary<string, int> tn = new Dictionary<string, int>();
+                        long reszta = i;
 
                         foreach (string wn in wybierzOdowane.Keys)
                         {
                             wymNazwaSQL = wn;
-                            int p = (int)(i % wybierzOdowane[wymNazwaSQL].Count);
+                            int p = (int)(reszta % wybierzOdowane[wymNazwaSQL].Count);
+                            reszta /= wybierzOdowane[wymNazwaSQL].Count;
                             tn.Add(wymNazwaSQL, wybierzOdowane[wymNazwaSQL][p]);
                         }
 
