@@ -390,7 +390,7 @@ namespace MireMex.Model.Struktura.Wymiary
                             {
                                 bwDrzewo_Usun_Click(null, new EventArgs());
                                 dodajEdytujWymiar.DodajWartosciAtrybutowWymiarowWspolnych(new List<IOperacja>(), listaWartosci);
-                                dodajEdytujWymiar.DodajDoDrzewaWymiarowWspolnych(null, (TreeModel)tvWymiary.Model, displayContext == DisplayContext.ObiektyWymiaruWidoczne);
+                                wymiaryWspolne.Add(dodajEdytujWymiar.DodajDoDrzewaWymiarowWspolnych(null, (TreeModel)tvWymiary.Model, displayContext == DisplayContext.ObiektyWymiaruWidoczne));
                             }
                             else
                             {
@@ -485,6 +485,7 @@ namespace MireMex.Model.Struktura.Wymiary
                 // is set even if the edit is then cancelled.
                 if (tvWymiary.CurrentNode != null)
                 {
+                    if (CurrentObiektWymiaruNode != null && ((CurrentWymiarWspolnyNode.Wymiar.Zablokowany && CurrentObiektWymiaruNode.WartoscAtrybutuWymiaru.Identyfikator > 0) || CurrentWymiarWspolnyNode.Wymiar.WymiarCzasu || CurrentObiektWymiaruNode.WartoscAtrybutuWymiaru.Wartosc == null)) return;
                     NodeTextBox ntb = (NodeTextBox)tvWymiary.NodeControls[1];
                     ntb.EditEnabled = true;
                     ntb.BeginEdit();
