@@ -482,8 +482,9 @@ doc.GetChild(node, "atrybutyWymiaru") != null ? doc.GetChild(node, "atrybutyWymi
                         // leaf lies under it.
                         DataTable uprawnieniaModelu = _model.SerwerDanych.Instance.UprawnieniaModelu_PobierzUprawnieniaDoAtrybutuWymiaru(_model.NazwaSQLBazy, _model.AU.Grupa.Nazwa, atrybutWymiaruParent.NazwaSQL);
                         // The ids form a comma list, e.g. rows 3, 7 and 9 give "3,7,9". With no
-                        // rows the list is empty and the WHERE below reads "IN ()".
+                        // rows the list holds NULL, so the WHERE below matches nothing.
                         foreach (DataRow row in uprawnieniaModelu.Rows) atrybutRodzicIdList.Append((atrybutRodzicIdList.Length > 0 ? "," : "") + Conv.ToInt32(row["id"]));
+                        if (atrybutRodzicIdList.Length == 0) atrybutRodzicIdList.Append("NULL");
                         joinedEmbededSql.AppendFormat(@"([_ww_{0}])", atrybutWymiaruParent.NazwaSQL);
                         for (; atrybutWymiaruParent.AtrybutNadrzedny != null; atrybutWymiaruParent = atrybutWymiaruParent.AtrybutNadrzedny)
                         {
