@@ -193,7 +193,7 @@ namespace MireMex.Model.Zrodla
                             MireMex.Model.Serwery.ISerwerDanych sd = ifk.ProjektImportu.SerwerDanych as MireMex.Model.Serwery.ISerwerDanych;
                             string nazwaBazy = null;
 
-                            if (ifk.ZrodloObroty != null)
+                            if (ifk.ZrodloObroty != null && ifk.ProjektImportu.Obroty != null)
                                 if (ifk.ProjektImportu.Obroty.MiejsceDocelowe is MireMex.Model.AsystentImportu.ProjektImportu.MiejsceDoceloweTabela)
                                     nazwaBazy = ifk.ProjektImportu.Obroty.MiejsceDocelowe.AsTabela.NazwaBazyDanych;
 
