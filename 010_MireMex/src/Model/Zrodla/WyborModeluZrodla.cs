@@ -184,23 +184,23 @@ namespace MireMex.Model.Zrodla {
 			// An index of -1 arrives when the list has no items; nothing is drawn then.
 			if (e.Index == -1) return;
 			ModelInfo mi = (ModelInfo)lbListaModeli.Items[e.Index];
-			Icon modelIcon;
+			Image modelIcon;
 			if (mi.Opublikowany)
 				if (mi.KostkaOLAP)
-					modelIcon = Icon.FromHandle(Properties.Resources.model_kostka.GetHicon());
+					modelIcon = Properties.Resources.model_kostka;
 				else
-					modelIcon = Icon.FromHandle(Properties.Resources.model.GetHicon());
+					modelIcon = Properties.Resources.model;
 			else
 				if (mi.KostkaOLAP)
-					modelIcon = Icon.FromHandle(Properties.Resources.model_tymczasowy_kostka.GetHicon());
+					modelIcon = Properties.Resources.model_tymczasowy_kostka;
 				else
-					modelIcon = Icon.FromHandle(Properties.Resources.model_tymczasowy.GetHicon());
+					modelIcon = Properties.Resources.model_tymczasowy;
 
 			// White text keeps the name readable on the selection highlight.
 			Brush modelBrush = ((e.State & DrawItemState.Selected) == DrawItemState.Selected) ? System.Drawing.Brushes.White : System.Drawing.Brushes.Black;
 
 			e.DrawBackground();
-			e.Graphics.DrawIcon(modelIcon, e.Bounds.Left + 2, e.Bounds.Top + 1);
+			e.Graphics.DrawImageUnscaled(modelIcon, e.Bounds.Left + 2, e.Bounds.Top + 1);
 			e.Graphics.DrawString(mi.Nazwa, e.Font, modelBrush, e.Bounds.Left + 18, e.Bounds.Top + 3);
 		}
 
