@@ -41,6 +41,10 @@ namespace MireMex.Model.Zrodla
 
             //dodanie obsługi zdarzenia zmiany zaznaczenia w MS Excel
             ModulStartowy.Connector.OnSheetSelectionChange += new ExcelConnector.ExcelConnector.OnSheetSelectionChangeDelegate(Connector_OnSheetSelectionChange);
+            this.FormClosed += delegate(object s, FormClosedEventArgs a)
+            {
+                ModulStartowy.Connector.OnSheetSelectionChange -= new ExcelConnector.ExcelConnector.OnSheetSelectionChangeDelegate(Connector_OnSheetSelectionChange);
+            };
 
             //ustawienie wysokości okna do wysokości pnlZrodloDanych
             this.Size = new System.Drawing.Size(this.Size.Width, pnlZrodla.Size.Height);
@@ -248,12 +252,12 @@ namespace MireMex.Model.Zrodla
             // An index of -1 means there is no item to draw.
             if (e.Index == -1) return;
             IZrodlo zrodlo = (IZrodlo)lbxListaZrodel.Items[e.Index]; // z czego wyrysować ikonę?
-            Icon ikona = null;
-            if (zrodlo is ZrodloModel) ikona = Icon.FromHandle(Properties.Resources.ikona_zrodla_model.GetHicon()); // Model
-            else if (zrodlo.Serwer is MireMex.Model.Serwery.SerwerKostekAnalysisServices) ikona = Icon.FromHandle(Properties.Resources.ikona_zrodla_kostka_as.GetHicon()); // Serwer AS
-            else if (zrodlo.Serwer is MireMex.Model.Serwery.SerwerKostekLocalCube) ikona = Icon.FromHandle(Properties.Resources.ikona_zrodla_kostka_lokalna.GetHicon()); // Kostka lokalna
-            else if (zrodlo.Serwer is MireMex.Model.Serwery.SerwerDanychMsSQL) ikona = Icon.FromHandle(Properties.Resources.ikona_zrodla_baza_mssql.GetHicon()); // Serwer MS SQL
-            else if (zrodlo.Serwer is MireMex.Model.Serwery.SerwerDanychMsAccess) ikona = Icon.FromHandle(Properties.Resources.ikona_zrodla_baza_access.GetHicon()); //Baza MS Access
+            Image ikona = null;
+            if (zrodlo is ZrodloModel) ikona = Properties.Resources.ikona_zrodla_model; // Model
+            else if (zrodlo.Serwer is MireMex.Model.Serwery.SerwerKostekAnalysisServices) ikona = Properties.Resources.ikona_zrodla_kostka_as; // Serwer AS
+            else if (zrodlo.Serwer is MireMex.Model.Serwery.SerwerKostekLocalCube) ikona = Properties.Resources.ikona_zrodla_kostka_lokalna; // Kostka lokalna
+            else if (zrodlo.Serwer is MireMex.Model.Serwery.SerwerDanychMsSQL) ikona = Properties.Resources.ikona_zrodla_baza_mssql; // Serwer MS SQL
+            else if (zrodlo.Serwer is MireMex.Model.Serwery.SerwerDanychMsAccess) ikona = Properties.Resources.ikona_zrodla_baza_access; //Baza MS Access
             
             // White text stays readable on the selection highlight.
             Brush brush = ((e.State & DrawItemState.Selected) == DrawItemState.Selected) ? Brushes.White : Brushes.Black;
@@ -261,7 +265,7 @@ namespace MireMex.Model.Zrodla
             e.DrawBackground();
             // The icon is drawn 2 pixels in, and the text starts at 18, which leaves room for a
             // 16-pixel icon in the 18-pixel item height.
-            if (ikona != null) e.Graphics.DrawIcon(ikona, e.Bounds.Left + 2, e.Bounds.Top + 1);
+            if (ikona != null) e.Graphics.DrawImageUnscaled(ikona, e.Bounds.Left + 2, e.Bounds.Top + 1);
             if(zrodlo.NazwaZrodla != null)e.Graphics.DrawString(zrodlo.NazwaZrodla, e.Font, brush, e.Bounds.Left + 18, e.Bounds.Top + 3);
         }
         #endregion
