@@ -97,19 +97,19 @@ namespace MireMex.Model.Zrodla
                 return;
 
             IZrodlo zrodlo = (IZrodlo)lbxListaZrodel.Items[e.Index];
-            System.Drawing.Icon ikona = null;
+            System.Drawing.Bitmap ikona = null;
             // The model check comes first, so a model gets the model icon whatever its server. A
             // source on none of these servers is drawn with no icon, only its name.
             if (zrodlo is ZrodloModel)
-                ikona = System.Drawing.Icon.FromHandle(Properties.Resources.ikona_zrodla_model.GetHicon());
+                ikona = Properties.Resources.ikona_zrodla_model;
             else if (zrodlo.Serwer is Serwery.SerwerKostekAnalysisServices)
-                ikona = System.Drawing.Icon.FromHandle(Properties.Resources.ikona_zrodla_kostka_as.GetHicon());
+                ikona = Properties.Resources.ikona_zrodla_kostka_as;
             else if (zrodlo.Serwer is Serwery.SerwerKostekLocalCube)
-                ikona = System.Drawing.Icon.FromHandle(Properties.Resources.ikona_zrodla_kostka_lokalna.GetHicon());
+                ikona = Properties.Resources.ikona_zrodla_kostka_lokalna;
             else if (zrodlo.Serwer is Serwery.SerwerDanychMsSQL)
-                ikona = System.Drawing.Icon.FromHandle(Properties.Resources.ikona_zrodla_baza_mssql.GetHicon());
+                ikona = Properties.Resources.ikona_zrodla_baza_mssql;
             else if (zrodlo.Serwer is Serwery.SerwerDanychMsAccess)
-                ikona = System.Drawing.Icon.FromHandle(Properties.Resources.ikona_zrodla_baza_access.GetHicon());
+                ikona = Properties.Resources.ikona_zrodla_baza_access;
 
             // White text on a selected row stays readable against the highlight that
             // DrawBackground paints.
@@ -122,7 +122,10 @@ namespace MireMex.Model.Zrodla
 
             // rysowanie ikony zrodla
             if(ikona != null)
-                e.Graphics.DrawIcon(ikona, e.Bounds.Left + 2, e.Bounds.Top + 1);
+            {
+                e.Graphics.DrawImageUnscaled(ikona, e.Bounds.Left + 2, e.Bounds.Top + 1);
+                ikona.Dispose();
+            }
             
             // rysowanie nazwy zrodla
             if (zrodlo.NazwaZrodla != null) 
