@@ -152,11 +152,12 @@ namespace MireMex.Model.Zrodla
 
         public void Aktualizuj(IZrodlo zrodlo)
         {
-            // A source of any other type is ignored. The catalog is not copied, and the server is
-            // updated in place rather than replaced.
+            // A source of any other type is ignored. The server is updated in place rather than
+            // replaced.
             if (zrodlo is ZrodloDanych)
             {
                 serwer.Aktualizuj(zrodlo.Serwer);
+                katalog = ((ZrodloDanych)zrodlo).katalog;
                 obiektDanych = zrodlo.ObiektDanych;
                 nazwaZrodla = zrodlo.NazwaZrodla;
                 _wersjaJezykowaZrodlaFK = zrodlo.WersjaJezykowaZrodlaFK;
