@@ -80,7 +80,7 @@ namespace MireMex.Plugins {
                 } else if (currentPageIndex < totalPages - 1) {
                     currentPageIndex++;
                     currentPageSize = totalPages == 1 ? totalRows : pageSize;
-					currentPageRowIndex = 0;
+					currentPageRowIndex = 1;
 					pageData = ModulStartowy.Connector.GetValuesWorksheet(
 						worksheet, new ExcelConnector.ExcelArea(ModulStartowy.Connector.RCNames, worksheetName, firstRowIndex + currentPageIndex*pageSize, 1, currentPageSize, totalColumns));
                     read = true;
