@@ -221,7 +221,7 @@ namespace MireMex.Plugins.Model {
 			doc.CreateAttribute(node, "serwer", adresSerwera);
 			doc.CreateAttribute(node, "baza", nazwaBazy);
 			doc.CreateAttribute(node, "login", uzytkownik);
-			doc.CreateAttribute(node, "haslo", haslo);
+			doc.CreateAttribute(node, "haslo", zapiszHaslo ? haslo : "");
 
 			//Tabele odsetek
 			doc.CreateAttribute(node, "idTabeliOdsetekBankowych", idTabeliOdsetekBankowych.ToString());
@@ -297,7 +297,9 @@ namespace MireMex.Plugins.Model {
 					zrodlo.listaKostek.Add(kostka);
 				} else if (child.Name == "AtrybutDodatkowy") {				//atrybut dodatkowy
 					atr = AtrybutDodatkowy.Deserialize(null, doc, child);
-					if (atr.Obszar != null && !zrodlo.atrybutyDodatkowe.ContainsKey(atr.Obszar))
+					if (atr.Obszar == null)
+						continue;
+					if (!zrodlo.atrybutyDodatkowe.ContainsKey(atr.Obszar))
 						zrodlo.atrybutyDodatkowe.Add(atr.Obszar, new List<AtrybutDodatkowy>());
 					zrodlo.atrybutyDodatkowe[atr.Obszar].Add(atr);
 				} else if (child.Name == "DataAktualizacji") {				//data aktualizacji
@@ -352,7 +354,7 @@ namespace MireMex.Plugins.Model {
 
 		public override int GetHashCode() {
 			string o = this.zakres + ";" + (this.zrodlo == null ? "" : (this.zrodlo.NazwaZrodla + ";" + this.zrodlo.NazwaAplikacji));
-			return o.GetHashCode();
+			return StringComparer.InvariantCultureIgnoreCase.GetHashCode(o);
 		}
 	}
 	#endregion
