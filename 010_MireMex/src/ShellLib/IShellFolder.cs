@@ -23,7 +23,7 @@ namespace ShellLib
         int EnumObjects(IntPtr hwnd, int grfFlags, out IntPtr ppenumIDList);
 
         [PreserveSig]
-        int BindToObject(IntPtr pidl, IntPtr pbc, Guid riid, out IntPtr ppv);
+        int BindToObject(IntPtr pidl, IntPtr pbc, [MarshalAs(UnmanagedType.LPStruct)] Guid riid, out IntPtr ppv);
 
         [PreserveSig]
         int BindToStorage(IntPtr pidl, IntPtr pbc, Guid riid, out IntPtr ppv);
