@@ -72,9 +72,11 @@ namespace SolsaVia
             {
                 object curWorkbook = Reflection.GetItem(_workbooks, i);
                 object curName = Reflection.GetProperty(curWorkbook, "Name");
-                // Matches on the workbook Name, which holds no folder, so a full path only matches
-                // an open workbook whose Name equals that whole string.
-                if (!curName.ToString().Equals(_fileName)) continue;
+                object curFullName = Reflection.GetProperty(curWorkbook, "FullName");
+                // Matches on the workbook Name, which holds no folder, or on its FullName, so a
+                // full path also matches the open workbook at that path.
+                if (!curName.ToString().Equals(_fileName) &&
+                    !string.Equals(Convert.ToString(curFullName), strFileName, StringComparison.OrdinalIgnoreCase)) continue;
 
                 _workbook = curWorkbook;
                 _czyOtwarty = true;
@@ -247,9 +249,10 @@ namespace SolsaVia
                 ms.Position = 0;
                 using (var gzip = new GZipStream(ms, CompressionMode.Decompress))
                 {
-                    // A single Read call, so the buffer is filled only as far as that one call
-                    // returns.
-                    gzip.Read(buffer, 0, buffer.Length);
+                    // Read is repeated until the buffer is full or the stream ends.
+                    int offset = 0, read;
+                    while (offset < buffer.Length && (read = gzip.Read(buffer, offset, buffer.Length - offset)) > 0)
+                        offset += read;
                 }
 
                 _daneSkoroszytuXML.LoadXml(Encoding.UTF8.GetString(buffer));
@@ -280,9 +283,6 @@ namespace SolsaVia
                 Decompress();
              
                 wnd.PerformStep();
-                // Skipped when an earlier step throws, so the workbook and application stay open
-                // after a failure.
-                Zamknij();
                   
             }
             catch
@@ -290,6 +290,8 @@ namespace SolsaVia
             }
             finally
             {
+                // Runs after a failure too, so the workbook and application are not left open.
+                Zamknij();
                 wnd.PerformStep();
                 wnd.Close();
             }
