@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using Lib;
 using Licencja;
 using Xunit;
@@ -60,6 +62,15 @@ namespace Tests.Lib
 			Assert.False(Conv.ToBoolean("0"));
 			Assert.Equal("5", Conv.ToString(5.00m));
 			Assert.Null(Conv.ToString(null));
+		}
+
+		[Fact]
+		public void DataZWierszaDanychNieZalezyOdKultury()
+		{
+			var kultura = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+			try { Assert.Equal(new DateTime(2024, 3, 15), Conv.ToDateTime(new DateTime(2024, 3, 15))); }
+			finally { Thread.CurrentThread.CurrentCulture = kultura; }
 		}
 
 		[Fact]

@@ -74,6 +74,20 @@ namespace Tests.SolsaVia
 		}
 
 		[Fact]
+		public void SkoroszytJuzOtwartyPodanyPelnaSciezkaZostajeOtwartyPoOdczycie()
+		{
+			var excel = new global::Excel.Application();
+			string plik = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xls");
+			R.InvokeMethod(R.InvokeMethod(excel.Workbooks, "Add"), "SaveAs", plik);
+			MenadzerSkoroszytu.Menadzer.RejestrujObiektExcela(excel);
+
+			MenadzerSkoroszytu.Menadzer.OdczytajDaneSkoroszytu(plik);
+
+			Assert.Equal(1, Convert.ToInt32(R.GetProperty(excel.Workbooks, "Count")));
+			File.Delete(plik);
+		}
+
+		[Fact]
 		public void IdUsunietegoTriggeraPonizejNajwyzszegoNieWraca()
 		{
 			var zadanie = new IxdavelZadanie("5");
