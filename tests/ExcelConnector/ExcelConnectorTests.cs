@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using ExcelConnector;
@@ -166,6 +167,25 @@ namespace Tests.ExcelConnector
 			k.OnWorkbookBeforeClose += w => true;
 			R.InvokeMethod(wb, "Close");
 			Assert.Single(k.GetOpenedWorkBooks());
+		}
+
+		[Fact]
+		public void KopiaPodInnymRozszerzeniemNieUsuwaCudzegoPlikuONazwiePosredniej()
+		{
+			// Kopia .xls skoroszytu .xlsx przechodzi przez plik z rozszerzeniem źródła; ten, który już był, zostaje.
+			var k = Utworz(out var excel);
+			var katalog = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(katalog);
+			try
+			{
+				var wb = R.InvokeMethod(excel.Workbooks, "Add");
+				R.InvokeMethod(wb, "SaveAs", Path.Combine(katalog, "zrodlo.xlsx"));
+				File.WriteAllText(Path.Combine(katalog, "kopia.xlsx"), "dane");
+				Assert.NotNull(k.SaveCopy(wb, Path.Combine(katalog, "kopia.xls")));
+				Assert.True(File.Exists(Path.Combine(katalog, "kopia.xls")));
+				Assert.Equal("dane", File.ReadAllText(Path.Combine(katalog, "kopia.xlsx")));
+			}
+			finally { Directory.Delete(katalog, true); }
 		}
 	}
 }

@@ -113,6 +113,14 @@ namespace Tests.MireMex.Core
 		}
 
 		[Fact]
+		public void Element_KazdyHakPrzedPublikacjaMozeWstrzymacFunkcje()
+		{
+			BIHooks.PublikacjaBeforeHook += (f, z) => false;
+			BIHooks.PublikacjaBeforeHook += (f, z) => true;
+			Assert.Null(Funkcja("ELEMENT", "Brak", "[Czas].[Rok].&[2020]"));
+		}
+
+		[Fact]
 		public void Element_ZwracaLiczbeTekstZZeremWiodacymLubCalaHierarchie()
 		{
 			var h = new Hierarchia("Rok", "[Czas].[Rok]");
