@@ -607,66 +607,69 @@ namespace MireMex.BuforStruktury
             // A node whose children are already loaded needs no server call.
             if (node != null && node.Data != null && node.Data.ZaladowanoDzieci)
                 return; // dzieci dla tego obietku i tak zostaly juz zaladowane
-            Polacz(h.Wymiar.Kostka.Zrodlo);
-
-            string nazwa = obiekt;
-
-            Member parent;
-            bool zaDuzoDzieci;
-            IEnumerable<Obiekt> dzieci = ZaladujDzieciMDX(h, nazwa, out parent, out zaDuzoDzieci);
-
-            // parent is null when the member query returns no positions, and this line then
-            // throws.
-            INode<Obiekt> n2 = h.ZnajdzWezel(parent.UniqueName);
-
-            if (n2 != null)
+            try
             {
-                DolaczDzieci(h, n2, dzieci);
-            }
-            else
-            { 
-                // When the parent node is not yet in the tree, its own parent is loaded first,
-                // recursively up to the top member, so each level has a node to attach to before
-                // its children are added.
-                if (parent.Parent != null)
+                Polacz(h.Wymiar.Kostka.Zrodlo);
+
+                string nazwa = obiekt;
+
+                Member parent;
+                bool zaDuzoDzieci;
+                IEnumerable<Obiekt> dzieci = ZaladujDzieciMDX(h, nazwa, out parent, out zaDuzoDzieci);
+
+                // parent is null when the member query returns no positions, and this line then
+                // throws.
+                INode<Obiekt> n2 = h.ZnajdzWezel(parent.UniqueName);
+
+                if (n2 != null)
                 {
-                    // Calls the locking overload re-entrantly; Monitor allows the same thread to
-                    // re-enter Blokada.
-                    ZaladujDzieci2(h, parent.Parent.UniqueName);
-                    n2 = h.ZnajdzWezel(parent.UniqueName);
+                    DolaczDzieci(h, n2, dzieci);
                 }
                 else
-                    n2 = h.DrzewoObiektow.Root;
-
-                DolaczDzieci(h, n2, dzieci);
-        
-                // A parent with no parent is the top member, so its children form the first
-                // visible level.
-                if (parent.Parent == null)
-                    h.PierwszyPoziomZaladowany = true;
-
-                if (n2.Data != null)
-                    n2.Data.ZaladowanoDzieci = true;
-                else if (parent.Parent == null)
-                {
-                    // The top member is kept as Root only once; its children hang directly under
-                    // the tree root, which has no Data.
-                    if (h.Root == null)
+                { 
+                    // When the parent node is not yet in the tree, its own parent is loaded first,
+                    // recursively up to the top member, so each level has a node to attach to before
+                    // its children are added.
+                    if (parent.Parent != null)
                     {
-                        Obiekt obiektRoot = new Obiekt(parent.Name.ToLower());
-                        obiektRoot.NazwaUnikalna = parent.UniqueName;
-                        obiektRoot.Hierarchia = h;
-                        obiektRoot.NazwaWyswietlana = parent.Name;
-                        obiektRoot.ZaladowanoDzieci = true;
+                        // Calls the locking overload re-entrantly; Monitor allows the same thread to
+                        // re-enter Blokada.
+                        ZaladujDzieci2(h, parent.Parent.UniqueName);
+                        n2 = h.ZnajdzWezel(parent.UniqueName);
+                    }
+                    else
+                        n2 = h.DrzewoObiektow.Root;
 
-                        h.Root = obiektRoot;
+                    DolaczDzieci(h, n2, dzieci);
+        
+                    // A parent with no parent is the top member, so its children form the first
+                    // visible level.
+                    if (parent.Parent == null)
+                        h.PierwszyPoziomZaladowany = true;
+
+                    if (n2.Data != null)
+                        n2.Data.ZaladowanoDzieci = true;
+                    else if (parent.Parent == null)
+                    {
+                        // The top member is kept as Root only once; its children hang directly under
+                        // the tree root, which has no Data.
+                        if (h.Root == null)
+                        {
+                            Obiekt obiektRoot = new Obiekt(parent.Name.ToLower());
+                            obiektRoot.NazwaUnikalna = parent.UniqueName;
+                            obiektRoot.Hierarchia = h;
+                            obiektRoot.NazwaWyswietlana = parent.Name;
+                            obiektRoot.ZaladowanoDzieci = true;
+
+                            h.Root = obiektRoot;
+                        }
                     }
                 }
             }
-
-            // Not reached when an exception occurs above, so the connection stays open until the
-            // next Rozlacz.
-            Rozlacz();
+            finally
+            {
+                Rozlacz();
+            }
         }
         #region ZnajdzKostke
 
@@ -1530,9 +1533,15 @@ namespace MireMex.BuforStruktury
             // loaded through ZaladujDzieci2.
             if (!h.PierwszyPoziomZaladowany && kostka.LadowanaZdalnie)
             {
-                Polacz(h.Wymiar.Kostka.Zrodlo);
-                ZaladujWymiarZdalnie(h.Wymiar, true);
-                Rozlacz();
+                try
+                {
+                    Polacz(h.Wymiar.Kostka.Zrodlo);
+                    ZaladujWymiarZdalnie(h.Wymiar, true);
+                }
+                finally
+                {
+                    Rozlacz();
+                }
             }
 
             // A local cube is fully loaded on first use. ZaladujWymiar returns at once once
