@@ -342,6 +342,13 @@ namespace Tests.MireMex.Core
 		}
 
 		[Fact]
+		public void Konsolidacja_CzytaSkryptZDeklaracjaXml()
+		{
+			var k = Konsolidacja.Deserialize("<?xml version=\"1.0\" encoding=\"utf-8\"?>" + Skrypt(new AkcjaZamknijSkoroszyt("x")));
+			Assert.Equal("OperacjaZamknijSkoroszyt", Assert.Single(k.Operacje).GetType().Name);
+		}
+
+		[Fact]
 		public void Konsolidacja_KrokiNaOtwartymSkoroszycieSprawdzajaJegoMapowaniaNaModele()
 		{
 			string plik = ZapiszNowySkoroszyt(".xlsx", out object wb);
