@@ -1038,7 +1038,7 @@ namespace MireMex.Kontrolki
                                     continue;
                                 }
 
-                                ExcelAddress adresKomorki = new ExcelAddress(ModulStartowy.Connector.RCNames, ea.Worksheet, ea.StartRow + y + 1, ea.StartColumn + x + 1);
+                                ExcelAddress adresKomorki = new ExcelAddress(ModulStartowy.Connector.RCNames, ea.Worksheet, ea.StartRow + y, ea.StartColumn + x);
                                 model.ListaMapowan.Add(UtworzMapowanieKomorki(sgMapowanie.Selection.Normalized.SX + x + columnNo, sgMapowanie.Selection.Normalized.SY + y, null, adresKomorki));
                                 this.NadajKolory(adresKomorki.AsCanonicalAddressR1C1, false);
                             }
@@ -1076,7 +1076,7 @@ namespace MireMex.Kontrolki
                                 }
 
 
-                                ExcelAddress adresKomorki = new ExcelAddress(ModulStartowy.Connector.RCNames, ea.Worksheet, ea.StartRow + y + 1, ea.StartColumn + x + 1);
+                                ExcelAddress adresKomorki = new ExcelAddress(ModulStartowy.Connector.RCNames, ea.Worksheet, ea.StartRow + y, ea.StartColumn + x);
                                 model.ListaMapowan.Add(UtworzMapowanieKomorki(sgMapowanie.Selection.Normalized.SX + x, sgMapowanie.Selection.Normalized.SY + y + rowNo, null, adresKomorki));
                                 this.NadajKolory(adresKomorki.AsCanonicalAddressR1C1, false);
                             }
