@@ -151,5 +151,22 @@ namespace Tests.MireMex
 			}
 			finally { okno.Dispose(); }
 		}
+
+		[Fact]
+		public void ElementTabeliPrzestawnej_OdznaczeniePierwszejMiaryZostawiaPozostale()
+		{
+			var model = new M.Model(7, int.MinValue, "Sprzedaż", "", false);
+			var miary = new[] { "Kwota", "Ilosc", "Rabat" }.Select(n => new M.Measure(model, M.Struktura.TypWartosci.twLiczba, M.Struktura.TypAgregacjiMiary.Count, n, "")).ToList();
+			var element = new global::MireMex.Kontrolki.szPivotPanelElement(global::MireMex.Kontrolki.szPivotPanelElement.PivotPanelElementType.ppetMiary, "Miary", miary);
+			element.RefreshFilter();
+			var lista = (global::PresentationControls.CheckBoxComboBox)element.Controls.Find("cbListaWartosci", true).Single();
+
+			// Pozycja 0 to ukryta pozycja listy, 1 to "Wszystkie", miary od 2.
+			lista.CheckBoxItems[2].Checked = false;
+			Assert.Equal(miary.Skip(1), element.GetValues(null));
+			Assert.False(lista.CheckBoxItems[1].Checked);
+			lista.CheckBoxItems[1].Checked = true;
+			Assert.Equal(miary, element.GetValues(null));
+		}
 	}
 }

@@ -52,5 +52,51 @@ namespace Tests.MireMex
 				MenadzerKonfiguracji.Refresh();
 			}
 		}
+
+		[Fact]
+		public void ZmianaNazwySerweraDanychPrzenosiKluczIDomyslny()
+		{
+			string plik = Sciezki.UserData + "Ixdavel\\Configuration.xml";
+			string kopia = File.Exists(plik) ? File.ReadAllText(plik) : null;
+			var licencja = global::Licencja.MenadzerLicencji.Instance.Licencja;
+			global::Licencja.MenadzerLicencji.Instance.Licencja = new global::Licencja.Licencja(true, global::Licencja.Rodzaj.XAE, "Enterprise", "Firma", "", System.DateTime.MinValue);
+			var serwer = new SerwerDanychMsSQL("Baza", "srv01", new global::Serwery.SerwerDanychMsSQLAutoryzacja(global::Serwery.TypAutoryzacjiSQL.taAutoryzacjaWidows, null, null));
+			MenadzerKonfiguracji.Instance.ListaSerwerowDanych["baza"] = serwer;
+			MenadzerKonfiguracji.Instance.Consts.DomyslnySerwerDanych = "baza";
+			var okno = new Form();
+			try
+			{
+				var serwery = new szKonfiguratorSerwerySwiatowZmiennych();
+				okno.Controls.Add(serwery);
+				serwery.Init();
+				okno.Show();
+				var drzewo = Kontrolka<TreeViewAdv>(okno, "tvSerweryDanych");
+				drzewo.SelectedNode = ((TreeModel)drzewo.Model).Nodes[0].Nodes.Single(n => n.Text == "Baza").AdvNode;
+
+				// Okno edycji: nowa nazwa i zatwierdzenie (serwera nie ma, więc bez próby połączenia).
+				var timer = new Timer { Interval = 300 };
+				timer.Tick += (s, e) =>
+				{
+					var dialog = Application.OpenForms.OfType<DodajEdytujSerwerDanych>().SingleOrDefault();
+					if (dialog == null) return;
+					Kontrolka<TextBox>(dialog, "tbNazwaSerweraSQL").Text = "Hurtownia";
+					dialog.DialogResult = DialogResult.OK;
+				};
+				timer.Start();
+				Kontrolka<Button>(okno, "bEdytuj").PerformClick();
+				timer.Dispose();
+
+				Assert.Same(serwer, MenadzerKonfiguracji.Instance.ListaSerwerowDanych["hurtownia"]);
+				Assert.False(MenadzerKonfiguracji.Instance.ListaSerwerowDanych.ContainsKey("baza"));
+				Assert.Equal("hurtownia", MenadzerKonfiguracji.Instance.Consts.DomyslnySerwerDanych);
+			}
+			finally
+			{
+				okno.Dispose();
+				global::Licencja.MenadzerLicencji.Instance.Licencja = licencja;
+				if (kopia == null) File.Delete(plik); else File.WriteAllText(plik, kopia);
+				MenadzerKonfiguracji.Refresh();
+			}
+		}
 	}
 }
