@@ -728,9 +728,9 @@ namespace MireMex.Model.DaneSkoroszytu
                     System.Windows.Forms.Application.DoEvents();
             }
 
-            row = this.Kolumny.Count + (this.prezentujMiaryWKolumnach ? 1 : 0) + (this.filtry.Count + (this.filtry.Count > 0 ? 1 : 0));
-            col = 1;
-            foreach (var item in this.Wiersze)
+            row = this.poczatkowyWiersz - 1 + this.Kolumny.Count + (this.prezentujMiaryWKolumnach ? 1 : 0) + (this.filtry.Count + (this.filtry.Count > 0 ? 1 : 0));
+            col = this.poczatkowaKolumna;
+            foreach (var item in (row >= this.poczatkowyWiersz ? this.Wiersze : new List<string>()))
             {
                 string atrybut = item;
                 AtrybutWymiaru a = model.ZnajdzAtrybutWymiaruPoNazwieSQL(atrybut);
