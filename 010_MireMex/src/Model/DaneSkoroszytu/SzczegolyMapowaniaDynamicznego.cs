@@ -372,6 +372,12 @@ namespace MireMex.Model.DaneSkoroszytu
                 {
                     WartoscFiltraMapowaniaDynamicznego w = item;
                     AtrybutWymiaru a = model.ZnajdzAtrybutWymiaruPoNazwieSQL(w.NazwaAtrybutu);
+                    if (a == null)
+                    {
+                        Komunikaty.ShowError(string.Format("W modelu nie znaleziono wymiaru o nazwie '{0}'. Model uległ zmianie - konieczne jest przeprowadzenie ponownego mapowania", w.NazwaAtrybutu));
+                        ModulStartowy.Connector.ScreenUpdating(true);
+                        return false;
+                    }
                     // Quotes in filter values are doubled for the SQL literal.
                     filtrySql += string.Format(" AND [{0}].[wartosc] = '{1}'", a.NazwaSQL, (w.WartoscAtrybutu ?? "").Replace("'", "''"));
                     a = a.Leaf;
@@ -519,6 +525,12 @@ namespace MireMex.Model.DaneSkoroszytu
                 {
                     WartoscFiltraMapowaniaDynamicznego w = item;
                     AtrybutWymiaru a = model.ZnajdzAtrybutWymiaruPoNazwieSQL(w.NazwaAtrybutu);
+                    if (a == null)
+                    {
+                        Komunikaty.ShowError(string.Format("W modelu nie znaleziono wymiaru o nazwie '{0}'. Model uległ zmianie - konieczne jest przeprowadzenie ponownego mapowania", w.NazwaAtrybutu));
+                        ModulStartowy.Connector.ScreenUpdating(true);
+                        return false;
+                    }
                     filtrySql += string.Format(" AND [{0}].[wartosc] = '{1}'", a.NazwaSQL, (w.WartoscAtrybutu ?? "").Replace("'", "''"));
                     a = a.Leaf;
                     while (a != null)
