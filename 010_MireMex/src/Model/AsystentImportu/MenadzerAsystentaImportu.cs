@@ -233,13 +233,13 @@ namespace MireMex.Model.AsystentImportu
                         plik = it;
                         postep.UpdateFileInfo(Lang("PrzetwarzaniePliku", System.IO.Path.GetFileName(plik)), i, toImport.Count);
                         postep.Refresh();
-                        asystent.Importuj(postep, podsumowanie, plik);
+                        bool zaimportowano = asystent.Importuj(postep, podsumowanie, plik);
 
                         // The same summary object is passed for every file. A file is archived
-                        // only when it has no errors and its correct count equals its imported
-                        // count. Otherwise it stays in the folder and a log entry records the
-                        // counts.
-                        if (podsumowanie.IloscBlednych == 0 && podsumowanie.IloscPoprawnych == podsumowanie.IloscZaimportowanych)
+                        // only when its import succeeded, it has no errors and its correct count
+                        // equals its imported count. Otherwise it stays in the folder and a log
+                        // entry records the counts.
+                        if (zaimportowano && podsumowanie.IloscBlednych == 0 && podsumowanie.IloscPoprawnych == podsumowanie.IloscZaimportowanych)
                             projektImportu.ZrodloDanych.PrzeniesPlikDoArchiwum(plik);
                         else Lib.Log.Add(GetType(), Lib.LogObjects.Kategoria.Import, String.Format("Nie przeniesiono pliku do archiwum (Plik: {0}, IloscBlednych: {1}, IloscPoprawnych: {2}, IloscZaimportowanych: {3}).", plik, podsumowanie.IloscBlednych, podsumowanie.IloscPoprawnych, podsumowanie.IloscZaimportowanych));
 
