@@ -66,6 +66,23 @@ namespace Tests.MireMex.Model
 			Assert.Equal(new[] { "Wierszy poprawnych: 2", "Wierszy zaimportowanych: 2", "Wierszy błędnych: 1" }, pliki[0].Nodes.Take(3).Select(n => n.Text));
 		}
 
+		[Fact]
+		public void DataTrafiaDoBazyWFormacieNiezaleznymOdKultury()
+		{
+			string katalog = Path.Combine(Path.GetTempPath(), "MireMexImport" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(katalog);
+			File.WriteAllText(Path.Combine(katalog, "a.csv"), "Konto;Data\r\n201;2023-03-15\r\n");
+			var projekt = new ProjektImportu(new ZrodloDanych(katalog, false, true, false, true, "_", ZnakDziesietny.przecinek, null),
+				new MiejsceDoceloweTabela("FK", "obroty", new List<string>()));
+			projekt.MapowaneKolumny.Add(new Mapowanie(new ObiektPlikuKolumna("Konto", 0), new ObiektBazyDanychKolumnaTabeli("konto", TypWartosci.twTekst)));
+			projekt.MapowaneKolumny.Add(new Mapowanie(new ObiektPlikuKolumna("Data", 1), new ObiektBazyDanychKolumnaTabeli("data", TypWartosci.twData)));
+			var serwer = new SerwerTestowy();
+			using var podsumowanie = ImportujKatalog(serwer, projekt, out bool wynik);
+			Directory.Delete(katalog, true);
+
+			Assert.Equal(new[] { "insert into FK..obroty([konto],[data]) select '201','20230315'" }, serwer.Polecenia);
+		}
+
 		/// <summary>
 		/// Import katalogu przez MenadzerAsystentaImportu: wybór plików zatwierdza pliki zaznaczone domyślnie, pytania dostają odpowiedź "Tak";
 		/// zwraca okno podsumowania.

@@ -19,6 +19,7 @@ namespace Tests.MireMex.Model
 			wymiar.AtrybutWymiaru.AtrybutPodrzedny = new M.AtrybutWymiaru(model, wymiar, "Miasto", TypWartosci.twTekst, false, false) { AtrybutNadrzedny = wymiar.AtrybutWymiaru };
 			model.Wymiary.Add(wymiar);
 			model.Miary.Add(new M.Measure(model, TypWartosci.twMoneta, TypAgregacjiMiary.Sum, "Obrót", ""));
+			model.Miary.Add(new M.Measure(model, TypWartosci.twMoneta, TypAgregacjiMiary.Sum, "Obrót 2023", "", true, false, "([Measures].[Obrót], [Okres].&[2023])", false));
 			var serwer = new SerwerTestowy();
 			model.KostkaOLAP = new M.KostkaOLAP(serwer, M.TypProcesowaniaKostki.ROLAP);
 
@@ -36,6 +37,7 @@ namespace Tests.MireMex.Model
 			Assert.Equal(new[] { "Kraj_Id", "Miasto_Id" }, teksty("//e:Database/e:Dimensions/e:Dimension/e:Hierarchies/e:Hierarchy/e:Levels/e:Level/e:ID"));
 			Assert.Equal(new[] { "Model", "Miasto" }, teksty("//e:Cube/e:Dimensions/e:Dimension/e:DimensionID"));
 			Assert.Equal(new[] { "Obrót", "Sum", "Obrot" }, teksty("//e:Measure/e:Name | //e:Measure/e:AggregateFunction | //e:Measure/e:Source/e:Source/e:ColumnID"));
+			Assert.Contains("[Obrót 2023] AS ([Measures].[Obrót], [Okres].&[2023])", teksty("//e:MdxScript//e:Text")[0]);
 			Assert.Equal(new[] { "Rolap", "Rolap" }, teksty("//e:MeasureGroup//e:StorageMode"));
 			Assert.Equal(new[] { "_sz_Sprzedaz", "MireMex" }, teksty("//e:DataSources/e:DataSource/e:ID"));
 			Assert.EndsWith("Data Source=db1;Integrated Security=SSPI;Initial Catalog=_sz_Sprzedaz", teksty("//e:DataSources/e:DataSource/e:ConnectionString")[0]);
