@@ -31,7 +31,7 @@ namespace MireMex.Model.Struktura.KreatorBazyDanych.Operacje
             opis += (opis == "" ? "" : ", ") + skladnikHierarchii.NazwaAtrybutuWymiaru + " = " + skladnikHierarchii.WartoscAtrybutuWymiaru;
          }
 
-         return string.Format("WartoscAtrybutuWymiaru_Usun(" + opis + ")");
+         return string.Format("WartoscAtrybutuWymiaru_Usun({0})", opis);
       }
    }
 }
