@@ -43,7 +43,7 @@ namespace MireMex.Model.Struktura.KreatorBazyDanych.Operacje
             opis += (opis == "" ? "" : ", ") + skladnikHierarchii.NazwaAtrybutuWymiaru + " = " + skladnikHierarchii.WartoscAtrybutuWymiaru;
          }
 
-         return string.Format( "Importuj_WartoscAtrybutuWymiaruWspolnego(" + opis + ", sort = " + _sort + ")" );
+         return string.Format( "Importuj_WartoscAtrybutuWymiaruWspolnego({0}, sort = {1})", opis, _sort );
       }
    }
 }
