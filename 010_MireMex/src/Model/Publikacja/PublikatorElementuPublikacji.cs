@@ -181,7 +181,7 @@ namespace MireMex.Model.Publikacja
 			// the end of the used range. Row bands above and below use only the print area's
 			// column span, so cells already removed with the columns are not counted twice.
 			if (obszarWydruku.MaxKolumna < uzywanyObszar.StartColumn + uzywanyObszar.Columns - 1) 
-				kolumnyPozaObszaremWydruku.Add(new ExcelArea(ModulStartowy.Connector.RCNames, arkusz.WorksheetName, 1, obszarWydruku.MaxKolumna + 1, uzywanyObszar.StartRow + uzywanyObszar.Rows - 1, uzywanyObszar.Columns - obszarWydruku.MaxKolumna + 1));
+				kolumnyPozaObszaremWydruku.Add(new ExcelArea(ModulStartowy.Connector.RCNames, arkusz.WorksheetName, 1, obszarWydruku.MaxKolumna + 1, uzywanyObszar.StartRow + uzywanyObszar.Rows - 1, uzywanyObszar.StartColumn + uzywanyObszar.Columns - 1 - obszarWydruku.MaxKolumna));
 
 			if (obszarWydruku.MinKolumna > 1)
 				kolumnyPozaObszaremWydruku.Add(new ExcelArea(ModulStartowy.Connector.RCNames, arkusz.WorksheetName, 1, 1, uzywanyObszar.StartRow + uzywanyObszar.Rows - 1, obszarWydruku.MinKolumna - 1));
