@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using MireMex.Managers;
 using MireMex.Model.DaneSkoroszytu;
+using MireMex.Model.Publikacja;
 using Xunit;
 using M = global::MireMex.Model;
 using R = global::Lib.Reflection;
@@ -58,6 +60,20 @@ namespace Tests.MireMex.Model
 			Assert.Equal(kopia.ListaWpisow.Keys, connector.CustomDocumentProperties_GetList(wb).Keys);
 			MenadzerDanychSkoroszytu.Instance.Odswiez(wb);
 			Assert.Empty(MenadzerDanychSkoroszytu.Instance.Odczytaj(wb).FormularzeAsystentaImportu);
+		}
+
+		[Fact]
+		public void ElementPublikacjiBezTrybuZapisujeSieZDanymiSkoroszytu()
+		{
+			// Tryb, którego nazwy nie ma w konfiguracji, wczytuje się jako null.
+			var dane = new DaneSkoroszytu(null, new Dictionary<string, string>());
+			dane.ListaElementowPublikacji = new List<ElementPublikacji> { new ElementPublikacji("Raport", @"C:\pub", null, Wersjonowanie.Brak, FormatPublikacji.XLS,
+				false, false, false, false, false, false, false, true, true, ObszarPublikacji.Wszystko, null) };
+
+			var kopia = DaneSkoroszytu.Deserialize(null, dane.Serialize().OuterXml, new Dictionary<string, string>());
+
+			Assert.Equal("Raport", Assert.Single(kopia.ListaElementowPublikacji).NazwaPliku);
+			Assert.Null(kopia.ListaElementowPublikacji[0].TrybPublikacji);
 		}
 	}
 }

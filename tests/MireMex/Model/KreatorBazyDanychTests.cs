@@ -63,6 +63,13 @@ namespace Tests.MireMex.Model
 		}
 
 		[Fact]
+		public void MiaraZmienionaNaTekstowaMaKolumneODlugosciTekstu()
+		{
+			Assert.Equal(new[] { "ALTER TABLE " + Dane + " DROP COLUMN [Obrot]", "ALTER TABLE " + Dane + " ADD [Opis] [nvarchar] (128) NULL" },
+				Polecenia(Kreator(), new Miara_Edytuj("Obrot", "Opis", TypWartosci.twMoneta, TypWartosci.twTekst)));
+		}
+
+		[Fact]
 		public void WartoscPodrzednaWstawianaJestPodWartoscNadrzednaZCytowanymTekstem()
 		{
 			Assert.Equal(new[] { "INSERT INTO [_sz_m].[dbo].[miasto] (wartosc,[_kraj_id],sort) SELECT 'O''Brien',[_sz_m].[dbo].[kraj].id,3 FROM [_sz_m].[dbo].[kraj] WHERE [_sz_m].[dbo].[kraj].[wartosc] = 'Polska'" },

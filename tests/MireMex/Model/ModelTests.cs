@@ -1,6 +1,7 @@
 using System.Linq;
 using MireMex.Model;
 using MireMex.Model.Struktura;
+using MireMex.Model.Struktura.Miary;
 using Xunit;
 
 namespace Tests.MireMex.Model
@@ -34,6 +35,24 @@ namespace Tests.MireMex.Model
             var m = Assert.Single(kopia.Miary);
             Assert.Equal(new object[] { "Obrót", TypWartosci.twMoneta, TypAgregacjiMiary.Sum }, new object[] { m.Nazwa, m.TypWartosci, m.TypAgregacji });
             Assert.Equal("Firma A", Assert.Single(kopia.ModelBiznesowy.Obiekty).Wartosc);
+        }
+
+        [Fact]
+        public void ZmianaNazwyMiaryNarastajacejNaDwochWymiarachZachowujeDrugiWymiar()
+        {
+            var model = new global::MireMex.Model.Model(7, int.MinValue, "Sprzedaz", "", false);
+            var region = new Wymiar(model, "Region", "", false);
+            var okres = new Wymiar(model, "Okres", "", false);
+            model.Wymiary.Add(region);
+            model.Wymiary.Add(okres);
+            var obrot = new Measure(model, TypWartosci.twMoneta, TypAgregacjiMiary.Sum, "Obrot", "");
+            model.Miary.Add(obrot);
+            var narastajaco = new Measure(model, TypWartosci.twMoneta, TypAgregacjiMiary.Sum, "Narastajaco", "", true, true,
+                DodajEdytujMiareNarastajaca.ZbudujFormuleWyliczeniowa(obrot, region, okres, null, "Narastajaco", false), true);
+
+            narastajaco.Nazwa = "ObrotNarastajaco";
+
+            Assert.Equal(DodajEdytujMiareNarastajaca.ZbudujFormuleWyliczeniowa(obrot, region, okres, null, "ObrotNarastajaco", false), narastajaco.FormulaWyliczeniowa);
         }
     }
 }
