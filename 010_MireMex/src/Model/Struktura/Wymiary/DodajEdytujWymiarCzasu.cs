@@ -727,7 +727,8 @@ namespace MireMex.Model.Struktura.Wymiary
                             WartoscAtrybutuWymiaru wRok = new WartoscAtrybutuWymiaru(null, Model.KonwertujNaNazweSQL(tb_RodzajLogistyczny_Rok.Text), TypWartosci.twLiczba, rok, rok.ToString());
                             ListaOperacjiWW.Instance.Operacje.Add(new WartoscAtrybutuWymiaru_Dodaj(new List<SkladnikHierarchii>(new SkladnikHierarchii[] { new SkladnikHierarchii(wRok) })));
                             // Same week numbering and 53-week upper bound as the model path.
-                            int pierwszyTydzien = rok == dtpOd.Value.Year ? System.Globalization.CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(dtpOd.Value, System.Globalization.CalendarWeekRule.FirstFourDayWeek, System.DayOfWeek.Monday) : 1; int ostatnieTydzien = rok == dtpDo.Value.Year ? System.Globalization.CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(dtpDo.Value, System.Globalization.CalendarWeekRule.FirstFourDayWeek, System.DayOfWeek.Monday) : 53;
+                            int tydzienOd = System.Globalization.CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(dtpOd.Value, System.Globalization.CalendarWeekRule.FirstFourDayWeek, System.DayOfWeek.Monday);
+                            int pierwszyTydzien = rok == dtpOd.Value.Year ? (dtpOd.Value.Month == 1 && tydzienOd >= 52 ? 1 : tydzienOd) : 1; int ostatnieTydzien = rok == dtpDo.Value.Year ? System.Globalization.CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(dtpDo.Value, System.Globalization.CalendarWeekRule.FirstFourDayWeek, System.DayOfWeek.Monday) : 53;
                             for (int tydzien = pierwszyTydzien; tydzien <= ostatnieTydzien; tydzien++)
                             {
                                 WartoscAtrybutuWymiaru wTydzien = new WartoscAtrybutuWymiaru(null, Model.KonwertujNaNazweSQL(tb_RodzajLogistyczny_Tydzien.Text), TypWartosci.twLiczba, 100 * rok + tydzien, tydzien.ToString());
