@@ -200,7 +200,7 @@ namespace MireMex.Model.Zrodla
                             // Only one database is deleted: the turnover one if set, otherwise the
                             // transactions one.
                             if (nazwaBazy == null)
-                                if (ifk.ZrodloTransakcje != null)
+                                if (ifk.ZrodloTransakcje != null && ifk.ProjektImportu.Transakcje != null)
                                     if (ifk.ProjektImportu.Transakcje.MiejsceDocelowe is MireMex.Model.AsystentImportu.ProjektImportu.MiejsceDoceloweTabela)
                                         nazwaBazy = ifk.ProjektImportu.Transakcje.MiejsceDocelowe.AsTabela.NazwaBazyDanych;
 
