@@ -168,5 +168,21 @@ namespace Tests.MireMex
 			lista.CheckBoxItems[1].Checked = true;
 			Assert.Equal(miary, element.GetValues(null));
 		}
+
+		[Fact]
+		public void WymiarCzasu_LogistycznyOd1StyczniaWTygodniu53MaTygodnieOdPierwszego()
+		{
+			var okno = new M.Struktura.Wymiary.DodajEdytujWymiarCzasu(new System.Collections.Generic.List<string>());
+			try
+			{
+				((RadioButton)okno.Controls.Find("rbLogistyczny", true).Single()).Checked = true;
+				((DateTimePicker)okno.Controls.Find("dtpOd", true).Single()).Value = new DateTime(2021, 1, 1);
+				((DateTimePicker)okno.Controls.Find("dtpDo", true).Single()).Value = new DateTime(2021, 3, 31);
+				var wartosci = new System.Collections.Generic.List<M.WartoscAtrybutuWymiaru>();
+				okno.DodajWartosciAtrybutowWymiarow(new System.Collections.Generic.List<M.Struktura.KreatorBazyDanych.Operacje.IOperacja>(), null, wartosci);
+				Assert.Equal(Enumerable.Range(1, 13).Select(t => t.ToString()), Assert.Single(wartosci).WartosciAtrybutuWymiaruPodrzedne.Select(w => w.Wartosc));
+			}
+			finally { okno.Dispose(); }
+		}
 	}
 }

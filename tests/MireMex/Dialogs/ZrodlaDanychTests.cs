@@ -98,5 +98,16 @@ namespace Tests.MireMex
 				MenadzerKonfiguracji.Refresh();
 			}
 		}
+
+		[Fact]
+		public void EdycjaZrodlaDanychPrzenosiNowyKatalog()
+		{
+			var serwer = new SerwerDanychMsSQL("sql", "srv01", new global::Serwery.SerwerDanychMsSQLAutoryzacja(global::Serwery.TypAutoryzacjiSQL.taAutoryzacjaWidows, null, null));
+			var zrodlo = new ZrodloDanych("FK", serwer, "fin", "obroty");
+			var edytowane = new ZrodloDanych("FK", serwer, "fin2024", "obroty");
+			zrodlo.Aktualizuj(edytowane);
+			Assert.Equal("fin2024", zrodlo.Katalog);
+			Assert.True(zrodlo.Porownaj(edytowane));
+		}
 	}
 }
