@@ -73,6 +73,7 @@ namespace Tests.MireMex.Core
 			consts.AktywnyTrybPracy_Set = tryb;
 			consts.Zaawansowane_informacjaOBledzie = informacja;
 			dane.DomyslneZrodlo = null;
+			dane.ListaZrodel.Clear();
 			Przeliczanie.Instance.Bufor.WyczyscBufor();
 			pliki.ForEach(File.Delete);
 		}
