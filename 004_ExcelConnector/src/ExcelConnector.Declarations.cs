@@ -101,22 +101,22 @@ namespace ExcelConnector
         private ConnectorType _connectorType;
         private Licencja.Licencja _licencja;
 
-        private OnWorkbookBeforeSaveDelegate aa;
-        private OnWorkbookBeforeXmlExportDelegate ab;
-        private OnWorkbookBeforeXmlImportDelegate ac;
-        private OnWorkbookDeactivateDelegate ad;
-        private OnWorkbookNewSheetDelegate ae;
-        private OnWorkbookOpenDelegate af;
-        private OnWorkbookPivotTableCloseConnectionDelegate ag;
-        private OnWorkbookPivotTableOpenConnectionDelegate ah;
-        private OnWorkbookRowsetCompleteDelegate ai;
-        private OnWorkbookSyncDelegate aj;
-        private OnInvokeMenuItemClickHandlerDelegate ak;
-        private OnInvokeMenuItemChangeHandlerDelegate al;
-        private OnMenuItemCellClickDelegate am;
-        private OnPivotMenuItemCellClickDelegate an;
-        private OnWorkbookBeforeDoubleClickDelegate ao;
-        private OnErrorDelegate ap;
+        private OnWorkbookBeforeSaveDelegate _onWorkbookBeforeSave;
+        private OnWorkbookBeforeXmlExportDelegate _onWorkbookBeforeXmlExport;
+        private OnWorkbookBeforeXmlImportDelegate _onWorkbookBeforeXmlImport;
+        private OnWorkbookDeactivateDelegate _onWorkbookDeactivate;
+        private OnWorkbookNewSheetDelegate _onWorkbookNewSheet;
+        private OnWorkbookOpenDelegate _onWorkbookOpen;
+        private OnWorkbookPivotTableCloseConnectionDelegate _onWorkbookPivotTableCloseConnection;
+        private OnWorkbookPivotTableOpenConnectionDelegate _onWorkbookPivotTableOpenConnection;
+        private OnWorkbookRowsetCompleteDelegate _onWorkbookRowsetComplete;
+        private OnWorkbookSyncDelegate _onWorkbookSync;
+        private OnInvokeMenuItemClickHandlerDelegate _onInvokeMenuItemClickHandler;
+        private OnInvokeMenuItemChangeHandlerDelegate _onInvokeMenuItemChangeHandler;
+        private OnMenuItemCellClickDelegate _onMenuItemCellClick;
+        private OnPivotMenuItemCellClickDelegate _onPivotMenuItemCellClick;
+        private OnWorkbookBeforeDoubleClickDelegate _onWorkbookBeforeDoubleClick;
+        private OnErrorDelegate _onError;
 
         private object _cmdBarCell;
         private object _cmdBarPivotTable;
@@ -187,9 +187,9 @@ namespace ExcelConnector
         public void SheetDeactivate(object Sh) { }
         public void SheetCalculate(object Sh) { OnSheetCalculate?.Invoke(Sh); }
         public void SheetChange(object Sh, object Target) { OnSheetChange?.Invoke(Sh, Target); }
-        public void WorkbookOpen(object Wb) { af?.Invoke(Wb); }
+        public void WorkbookOpen(object Wb) { _onWorkbookOpen?.Invoke(Wb); }
         public void WorkbookActivate(object Wb) { OnWorkbookActivate?.Invoke(Wb); }
-        public void WorkbookDeactivate(object Wb) { ad?.Invoke(Wb); }
+        public void WorkbookDeactivate(object Wb) { _onWorkbookDeactivate?.Invoke(Wb); }
 
         public void WorkbookBeforeClose(object Wb, ref bool cancel)
         {
@@ -199,31 +199,31 @@ namespace ExcelConnector
 
         public void WorkbookBeforeSave(object Wb, bool saveAsUI, ref bool cancel)
         {
-            OnWorkbookBeforeSaveDelegate h = aa;
+            OnWorkbookBeforeSaveDelegate h = _onWorkbookBeforeSave;
             if (h != null) cancel = h(Wb, saveAsUI);
         }
 
         public void WorkbookBeforePrint(object Wb, ref bool cancel) { }
-        public void WorkbookNewSheet(object Wb, object worksheet) { ae?.Invoke(Wb, worksheet); }
+        public void WorkbookNewSheet(object Wb, object worksheet) { _onWorkbookNewSheet?.Invoke(Wb, worksheet); }
         public void WorkbookAddinInstall(object Wb) { }
         public void WorkbookAddinUninstall(object Wb) { }
         public void SheetFollowHyperlink(object Sh, object Target) { }
         public void SheetPivotTableUpdate(object Sh, object Target) { }
-        public void WorkbookPivotTableCloseConnection(object Wb, object target) { ag?.Invoke(Wb, target); }
-        public void WorkbookPivotTableOpenConnection(object Wb, object target) { ah?.Invoke(Wb, target); }
-        public void WorkbookSync(object Wb, object syncEventType) { aj?.Invoke(Wb, syncEventType); }
-        public void WorkbookBeforeXmlImport(object Wb, object map, string url, bool isRefresh, ref bool cancel) { ac?.Invoke(Wb, map, url, isRefresh, ref cancel); }
+        public void WorkbookPivotTableCloseConnection(object Wb, object target) { _onWorkbookPivotTableCloseConnection?.Invoke(Wb, target); }
+        public void WorkbookPivotTableOpenConnection(object Wb, object target) { _onWorkbookPivotTableOpenConnection?.Invoke(Wb, target); }
+        public void WorkbookSync(object Wb, object syncEventType) { _onWorkbookSync?.Invoke(Wb, syncEventType); }
+        public void WorkbookBeforeXmlImport(object Wb, object map, string url, bool isRefresh, ref bool cancel) { _onWorkbookBeforeXmlImport?.Invoke(Wb, map, url, isRefresh, ref cancel); }
         public void WorkbookAfterXmlImport(object Wb, object map, bool isRefresh, object result) { }
-        public void WorkbookBeforeXmlExport(object Wb, object map, string url, ref bool cancel) { ab?.Invoke(Wb, map, url, ref cancel); }
+        public void WorkbookBeforeXmlExport(object Wb, object map, string url, ref bool cancel) { _onWorkbookBeforeXmlExport?.Invoke(Wb, map, url, ref cancel); }
         public void WorkbookAfterXmlExport(object Wb, object map, string url, object result) { }
-        public void WorkbookRowsetComplete(object Wb, string description, string sheet, bool success) { ai?.Invoke(Wb, description, sheet, success); }
+        public void WorkbookRowsetComplete(object Wb, string description, string sheet, bool success) { _onWorkbookRowsetComplete?.Invoke(Wb, description, sheet, success); }
         public void AfterCalculate() { }
         public void WindowResize(object Wb, object window) { }
         public void WindowActivate(object Wb, object window) { }
         public void WindowDeactivate(object Wb, object window) { }
         public void NewWorkbook(object Wb) { }
         public void SheetSelectionChange(object Sh, object Target) { OnSheetSelectionChange?.Invoke(Sh, Target); }
-        public void SheetBeforeDoubleClick(object Sh, object target, ref bool cancel) { ao?.Invoke(target, ref cancel); }
+        public void SheetBeforeDoubleClick(object Sh, object target, ref bool cancel) { _onWorkbookBeforeDoubleClick?.Invoke(target, ref cancel); }
         public void SheetBeforeRightClick(object Sh, object target, ref bool cancel) { }
 
         /// <summary>
@@ -234,18 +234,18 @@ namespace ExcelConnector
         {
             string tag = Funkcje_PobierzTagObiektu(Ctrl);
             if (tag == "FKDrill")
-                am?.Invoke(Ctrl, ref CancelDefault);
+                _onMenuItemCellClick?.Invoke(Ctrl, ref CancelDefault);
             else if (tag.EndsWith("WezDoRaportu") || tag == "WezDoPlanu" || tag == "ZmienZrodlo")
-                an?.Invoke(Ctrl, ref CancelDefault);
+                _onPivotMenuItemCellClick?.Invoke(Ctrl, ref CancelDefault);
             else if (Enum.IsDefined(typeof(PoleceniaMenu), tag))
-                ak?.Invoke((PoleceniaMenu)Enum.Parse(typeof(PoleceniaMenu), tag));
+                _onInvokeMenuItemClickHandler?.Invoke((PoleceniaMenu)Enum.Parse(typeof(PoleceniaMenu), tag));
         }
 
         public void Change(object Ctrl)
         {
             string tag = Funkcje_PobierzTagObiektu(Ctrl);
             if (Enum.IsDefined(typeof(PoleceniaMenu), tag))
-                al?.Invoke((PoleceniaMenu)Enum.Parse(typeof(PoleceniaMenu), tag), Conv.ToInt32(Reflection.GetProperty(Ctrl, "ListIndex")));
+                _onInvokeMenuItemChangeHandler?.Invoke((PoleceniaMenu)Enum.Parse(typeof(PoleceniaMenu), tag), Conv.ToInt32(Reflection.GetProperty(Ctrl, "ListIndex")));
             else
                 OnCommandBarComboBoxChange?.Invoke(Ctrl);
         }

@@ -48,9 +48,9 @@ namespace ExcelConnector
         // under concurrent add or remove. The same pattern repeats for every event below.
         do
         {
-          Handler = aa;
+          Handler = _onWorkbookBeforeSave;
           OnWorkbookBeforeSaveDelegate newHandler = (OnWorkbookBeforeSaveDelegate)Delegate.Combine(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref aa, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookBeforeSave, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -60,9 +60,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = aa;
+          Handler = _onWorkbookBeforeSave;
           OnWorkbookBeforeSaveDelegate newHandler = (OnWorkbookBeforeSaveDelegate)Delegate.Remove(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref aa, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookBeforeSave, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -75,9 +75,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ab;
+          Handler = _onWorkbookBeforeXmlExport;
           OnWorkbookBeforeXmlExportDelegate newHandler = (OnWorkbookBeforeXmlExportDelegate)Delegate.Combine(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ab, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookBeforeXmlExport, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -87,9 +87,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ab;
+          Handler = _onWorkbookBeforeXmlExport;
           OnWorkbookBeforeXmlExportDelegate newHandler = (OnWorkbookBeforeXmlExportDelegate)Delegate.Remove(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ab, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookBeforeXmlExport, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -102,9 +102,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ac;
+          Handler = _onWorkbookBeforeXmlImport;
           OnWorkbookBeforeXmlImportDelegate newHandler = (OnWorkbookBeforeXmlImportDelegate)Delegate.Combine(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ac, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookBeforeXmlImport, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -114,9 +114,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ac;
+          Handler = _onWorkbookBeforeXmlImport;
           OnWorkbookBeforeXmlImportDelegate newHandler = (OnWorkbookBeforeXmlImportDelegate)Delegate.Remove(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ac, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookBeforeXmlImport, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -129,9 +129,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ad;
+          Handler = _onWorkbookDeactivate;
           OnWorkbookDeactivateDelegate newHandler = (OnWorkbookDeactivateDelegate)Delegate.Combine(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ad, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookDeactivate, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -141,9 +141,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ad;
+          Handler = _onWorkbookDeactivate;
           OnWorkbookDeactivateDelegate newHandler = (OnWorkbookDeactivateDelegate)Delegate.Remove(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ad, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookDeactivate, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -156,9 +156,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ae;
+          Handler = _onWorkbookNewSheet;
           OnWorkbookNewSheetDelegate newHandler = (OnWorkbookNewSheetDelegate)Delegate.Combine(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ae, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookNewSheet, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -168,9 +168,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ae;
+          Handler = _onWorkbookNewSheet;
           OnWorkbookNewSheetDelegate newHandler = (OnWorkbookNewSheetDelegate)Delegate.Remove(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ae, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookNewSheet, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -183,9 +183,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = af;
+          Handler = _onWorkbookOpen;
           OnWorkbookOpenDelegate newHandler = (OnWorkbookOpenDelegate)Delegate.Combine(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref af, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookOpen, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -195,9 +195,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = af;
+          Handler = _onWorkbookOpen;
           OnWorkbookOpenDelegate newHandler = (OnWorkbookOpenDelegate)Delegate.Remove(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref af, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookOpen, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -210,9 +210,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ag;
+          Handler = _onWorkbookPivotTableCloseConnection;
           OnWorkbookPivotTableCloseConnectionDelegate newHandler = (OnWorkbookPivotTableCloseConnectionDelegate)Delegate.Combine(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ag, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookPivotTableCloseConnection, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -222,9 +222,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ag;
+          Handler = _onWorkbookPivotTableCloseConnection;
           OnWorkbookPivotTableCloseConnectionDelegate newHandler = (OnWorkbookPivotTableCloseConnectionDelegate)Delegate.Remove(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ag, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookPivotTableCloseConnection, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -237,9 +237,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ah;
+          Handler = _onWorkbookPivotTableOpenConnection;
           OnWorkbookPivotTableOpenConnectionDelegate newHandler = (OnWorkbookPivotTableOpenConnectionDelegate)Delegate.Combine(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ah, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookPivotTableOpenConnection, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -249,9 +249,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ah;
+          Handler = _onWorkbookPivotTableOpenConnection;
           OnWorkbookPivotTableOpenConnectionDelegate newHandler = (OnWorkbookPivotTableOpenConnectionDelegate)Delegate.Remove(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ah, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookPivotTableOpenConnection, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -264,9 +264,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ai;
+          Handler = _onWorkbookRowsetComplete;
           OnWorkbookRowsetCompleteDelegate newHandler = (OnWorkbookRowsetCompleteDelegate)Delegate.Combine(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ai, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookRowsetComplete, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -276,9 +276,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ai;
+          Handler = _onWorkbookRowsetComplete;
           OnWorkbookRowsetCompleteDelegate newHandler = (OnWorkbookRowsetCompleteDelegate)Delegate.Remove(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ai, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookRowsetComplete, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -291,9 +291,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = aj;
+          Handler = _onWorkbookSync;
           OnWorkbookSyncDelegate newHandler = (OnWorkbookSyncDelegate)Delegate.Combine(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref aj, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookSync, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -303,9 +303,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = aj;
+          Handler = _onWorkbookSync;
           OnWorkbookSyncDelegate newHandler = (OnWorkbookSyncDelegate)Delegate.Remove(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref aj, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookSync, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -318,9 +318,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ak;
+          Handler = _onInvokeMenuItemClickHandler;
           OnInvokeMenuItemClickHandlerDelegate newHandler = (OnInvokeMenuItemClickHandlerDelegate)Delegate.Combine(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ak, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onInvokeMenuItemClickHandler, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -330,9 +330,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ak;
+          Handler = _onInvokeMenuItemClickHandler;
           OnInvokeMenuItemClickHandlerDelegate newHandler = (OnInvokeMenuItemClickHandlerDelegate)Delegate.Remove(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ak, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onInvokeMenuItemClickHandler, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -345,9 +345,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = al;
+          Handler = _onInvokeMenuItemChangeHandler;
           OnInvokeMenuItemChangeHandlerDelegate newHandler = (OnInvokeMenuItemChangeHandlerDelegate)Delegate.Combine(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref al, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onInvokeMenuItemChangeHandler, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -357,9 +357,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = al;
+          Handler = _onInvokeMenuItemChangeHandler;
           OnInvokeMenuItemChangeHandlerDelegate newHandler = (OnInvokeMenuItemChangeHandlerDelegate)Delegate.Remove(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref al, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onInvokeMenuItemChangeHandler, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -372,9 +372,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = am;
+          Handler = _onMenuItemCellClick;
           OnMenuItemCellClickDelegate newHandler = (OnMenuItemCellClickDelegate)Delegate.Combine(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref am, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onMenuItemCellClick, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -384,9 +384,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = am;
+          Handler = _onMenuItemCellClick;
           OnMenuItemCellClickDelegate newHandler = (OnMenuItemCellClickDelegate)Delegate.Remove(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref am, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onMenuItemCellClick, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -399,9 +399,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = an;
+          Handler = _onPivotMenuItemCellClick;
           OnPivotMenuItemCellClickDelegate newHandler = (OnPivotMenuItemCellClickDelegate)Delegate.Combine(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref an, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onPivotMenuItemCellClick, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -411,9 +411,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = an;
+          Handler = _onPivotMenuItemCellClick;
           OnPivotMenuItemCellClickDelegate newHandler = (OnPivotMenuItemCellClickDelegate)Delegate.Remove(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref an, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onPivotMenuItemCellClick, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -426,9 +426,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ao;
+          Handler = _onWorkbookBeforeDoubleClick;
           OnWorkbookBeforeDoubleClickDelegate newHandler = (OnWorkbookBeforeDoubleClickDelegate)Delegate.Combine(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ao, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookBeforeDoubleClick, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -438,9 +438,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ao;
+          Handler = _onWorkbookBeforeDoubleClick;
           OnWorkbookBeforeDoubleClickDelegate newHandler = (OnWorkbookBeforeDoubleClickDelegate)Delegate.Remove(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ao, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onWorkbookBeforeDoubleClick, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -453,9 +453,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ap;
+          Handler = _onError;
           OnErrorDelegate newHandler = (OnErrorDelegate)Delegate.Combine(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ap, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onError, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -465,9 +465,9 @@ namespace ExcelConnector
 
         do
         {
-          Handler = ap;
+          Handler = _onError;
           OnErrorDelegate newHandler = (OnErrorDelegate)Delegate.Remove(Handler, value);
-          if (System.Threading.Interlocked.CompareExchange(ref ap, newHandler, Handler) == Handler)
+          if (System.Threading.Interlocked.CompareExchange(ref _onError, newHandler, Handler) == Handler)
             break;
         } while (true);
       }
@@ -495,8 +495,8 @@ namespace ExcelConnector
     /// </summary>
     private void LogError(string wpis, Exception ex)
     {
-      if (ap != null)
-        ap(typeof (ExcelConnector), wpis, ex);
+      if (_onError != null)
+        _onError(typeof (ExcelConnector), wpis, ex);
     }
 
     #endregion
