@@ -278,15 +278,15 @@ namespace ExcelConnector
                 object mode = MyReflection.GetProperty(_application, "Calculation");
                 // These three codes are the only ones mapped to names; any other value returns
                 // null, as an exception does.
-                if ((int)mode == -4135)
+                if ((int)mode == (int)Calculation.XlCalculationManual)
                 {
                     return "manual";
                 }
-                if ((int)mode == 2)
+                if ((int)mode == (int)Calculation.XlCalculationSemiautomatic)
                 {
                     return "semiautomatic";
                 }
-                if ((int)mode == -4105)
+                if ((int)mode == (int)Calculation.XlCalculationAutomatic)
                 {
                     return "automatic";
                 }
@@ -308,11 +308,11 @@ namespace ExcelConnector
                 object calcMode = MyReflection.GetProperty(_application, "Calculation");
                 // Each branch writes only when the current mode differs from the requested one. An
                 // unknown mode string or null writes nothing.
-                if ((int)calcMode != -4135 && mode == "manual")
+                if ((int)calcMode != (int)Calculation.XlCalculationManual && mode == "manual")
                     MyReflection.SetProperty(_application, "Calculation", Calculation.XlCalculationManual);
-                else if ((int)calcMode != 2 && mode == "semiautomatic")
+                else if ((int)calcMode != (int)Calculation.XlCalculationSemiautomatic && mode == "semiautomatic")
                     MyReflection.SetProperty(_application, "Calculation", Calculation.XlCalculationSemiautomatic);
-                else if ((int)calcMode != -4105 && mode == "automatic")
+                else if ((int)calcMode != (int)Calculation.XlCalculationAutomatic && mode == "automatic")
                     MyReflection.SetProperty(_application, "Calculation", Calculation.XlCalculationAutomatic);
             }
             catch (Exception ex)
@@ -640,7 +640,7 @@ namespace ExcelConnector
                         object worksheetMenuBar = MyReflection.GetItem(commandBars, "Worksheet Menu Bar");
                         if (worksheetMenuBar == null)
                             return true;
-                        object findControl = MyReflection.InvokeMethod(worksheetMenuBar, "FindControl", 1, 18, System.Type.Missing, System.Type.Missing, true);
+                        object findControl = MyReflection.InvokeMethod(worksheetMenuBar, "FindControl", (int)MsoControlType.MsoControlButton, 18, System.Type.Missing, System.Type.Missing, true);
                         if (findControl == null)
                             return true;
                         var enabled = Convert.ToBoolean(MyReflection.GetProperty(findControl, "Enabled"));

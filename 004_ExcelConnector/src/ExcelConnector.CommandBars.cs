@@ -349,7 +349,7 @@ namespace ExcelConnector
                     oKomorka = Reflection.GetProperty(_application, "ActiveCell");
                 else
                     oKomorka = Reflection.GetProperty(sArkusz == "" ? GetActiveWorkSheet() : GetWorkSheetByName(GetActiveWorkBook(), sArkusz), "Range", sAdres);
-                return Convert.ToString(Reflection.GetProperty(oKomorka, "Address", System.Type.Missing, System.Type.Missing, 1, bZewnetrzny, System.Type.Missing));
+                return Convert.ToString(Reflection.GetProperty(oKomorka, "Address", System.Type.Missing, System.Type.Missing, (int)ReferenceStyle.XlA1, bZewnetrzny, System.Type.Missing));
             }
             catch (Exception ex)
             {

@@ -615,7 +615,7 @@ namespace ExcelConnector
         }
 
         /// <summary>
-        /// True only when every cell belongs to a cube field whose CubeFieldType equals 2. An empty
+        /// True only when every cell belongs to a cube field whose CubeFieldType is XlMeasure. An empty
         /// range, a non-COM object, a cell outside a pivot table or any error gives false.
         /// </summary>
         public bool ContainsOnlyMeasures(object range)
@@ -640,7 +640,7 @@ namespace ExcelConnector
                     object cubeFieldType = Reflection.GetProperty(pivotCube, "CubeFieldType");
                     // The unboxing cast needs the COM value to come back as an int. Any other
                     // boxed type throws and becomes false.
-                    if ((int)cubeFieldType != 2)
+                    if ((int)cubeFieldType != (int)CubeFieldType.XlMeasure)
                         return false;
                 }
             }
@@ -653,8 +653,8 @@ namespace ExcelConnector
         }
 
         /// <summary>
-        /// True only when every cell is in a cube field whose type is not 2 and whose PivotCellType
-        /// equals 1. Any exception, including a cell without a PivotCell, yields false.
+        /// True only when every cell is in a cube field whose type is not XlMeasure and whose PivotCellType
+        /// is XlPivotCellPivotItem. Any exception, including a cell without a PivotCell, yields false.
         /// </summary>
         public bool ContainsOnlyMembers(object range)
         {
@@ -678,7 +678,7 @@ namespace ExcelConnector
                     object cubeFieldType = Reflection.GetProperty(pivotCube, "CubeFieldType");
                     object pivotCell = Reflection.GetProperty(cell, "PivotCell");
                     object pivotCellType = Reflection.GetProperty(pivotCell, "PivotCellType");
-                    if ((int)cubeFieldType == 2 || (int)pivotCellType != 1)
+                    if ((int)cubeFieldType == (int)CubeFieldType.XlMeasure || (int)pivotCellType != (int)PivotCellType.XlPivotCellPivotItem)
                         return false;
                 }
             }

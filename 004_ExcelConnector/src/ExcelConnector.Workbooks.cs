@@ -61,11 +61,11 @@ namespace ExcelConnector
                 // Unknown values, and failures to read the state, fall through to Normal.
                 switch (oWindowState)
                 {
-                    case -4143: // windowStateNormal
+                    case (int)WindowState.XlNormal:
                         return System.Windows.Forms.FormWindowState.Normal;
-                    case -4140: // windowStateMinimize
+                    case (int)WindowState.XlMinimized:
                         return System.Windows.Forms.FormWindowState.Minimized;
-                    case -4137: // windowStateMaximize
+                    case (int)WindowState.XlMaximized:
                         return System.Windows.Forms.FormWindowState.Maximized;
                 }
             }
@@ -736,7 +736,7 @@ namespace ExcelConnector
                     {
                         // The address is only a key for spotting the wrap-around. It must be built
                         // the same way for every match or the comparison never succeeds.
-                        String value = ((Lib.Reflection.GetProperty(range, "Address", Missing.Value, Missing.Value, 1, Missing.Value, Missing.Value)).ToString());
+                        String value = ((Lib.Reflection.GetProperty(range, "Address", Missing.Value, Missing.Value, (int)ReferenceStyle.XlA1, Missing.Value, Missing.Value)).ToString());
                         if (value != firstValue)
                         {
                             foundRanges.Add(range);

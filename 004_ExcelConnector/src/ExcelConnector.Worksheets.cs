@@ -196,7 +196,7 @@ namespace ExcelConnector
                     // shapeProcessed and moves on to the next index.
                     object child = Reflection.InvokeMethod(shapes, "Item", shapeProcessed + 1);
                     int type = Convert.ToInt32(Reflection.GetProperty(child, "Type"));
-                    if (type == 8 || type == 12)
+                    if (type == (int)ShapeType.MsoFormControl || type == (int)ShapeType.MsoOLEControlObject)
                     {
                         Reflection.InvokeMethod(child, "Delete");
                     }
@@ -815,7 +815,7 @@ namespace ExcelConnector
                     int locationInTable = Convert.ToInt32(Reflection.GetProperty(area, "LocationInTable"));
                     // Only the listed LocationInTable codes count as a pivot field item. Any other
                     // code, or a failed read, returns -1 without reading PivotField.
-                    contains = (area != null) && ((locationInTable == 5) || (locationInTable == 4) || (locationInTable == 6) || (locationInTable == 7));
+                    contains = (area != null) && ((locationInTable == (int)LocationInTable.XlColumnItem) || (locationInTable == (int)LocationInTable.XlRowItem) || (locationInTable == (int)LocationInTable.XlPageItem) || (locationInTable == (int)LocationInTable.XlDataItem));
                 }
                 catch (Exception ex)
                 {
@@ -846,7 +846,7 @@ namespace ExcelConnector
                 if (range == null) { return false; }
                 int type = Convert.ToInt32(Reflection.GetProperty(range, "LocationInTable"));
                 // True only for this single LocationInTable code; every failure gives false.
-                return type == 8;
+                return type == (int)LocationInTable.XlTableBody;
             }
             catch (Exception ex)
             {
