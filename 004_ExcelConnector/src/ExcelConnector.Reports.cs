@@ -176,20 +176,20 @@ namespace ExcelConnector
         {
             try
             {
-                object tables = (object)Lib.Reflection.GetProperty(worksheet, "ListObjects");
+                object tables = Lib.Reflection.GetProperty(worksheet, "ListObjects");
                 object range = GetRange(address);
 
                 // No query text is given here. It is set on the QueryTable below and runs only at
                 // Refresh.
-                var table = (object)Lib.Reflection.InvokeMethod(tables, "Add", 0, connectionString, false, 0, range);
+                var table = Lib.Reflection.InvokeMethod(tables, "Add", 0, connectionString, false, 0, range);
 
-                var queryTable = (object)Lib.Reflection.GetProperty(table, "QueryTable");
+                var queryTable = Lib.Reflection.GetProperty(table, "QueryTable");
                 Lib.Reflection.SetProperty(queryTable, "CommandType", 2);
                 Lib.Reflection.SetProperty(queryTable, "CommandText", queryString);
                 Lib.Reflection.SetProperty(queryTable, "SavePassword", true);
                 Lib.Reflection.SetProperty(queryTable, "AdjustColumnWidth", true);
 
-                var listObject = (object)Lib.Reflection.GetProperty(queryTable, "ListObject");
+                var listObject = Lib.Reflection.GetProperty(queryTable, "ListObject");
                 // The display name is fixed, so it must not already be used by another table in
                 // the workbook.
                 Lib.Reflection.SetProperty(listObject, "DisplayName", "FK_drillowanie");
@@ -209,7 +209,7 @@ namespace ExcelConnector
                 for (; i < 2; i++)
                 {
                     var range_ID = GetRange(workbook, new ExcelAddress(_rcNames, worskheetName, 1, i));
-                    var cell_ID = (object)Lib.Reflection.GetProperty(range_ID, "EntireColumn");
+                    var cell_ID = Lib.Reflection.GetProperty(range_ID, "EntireColumn");
                     Lib.Reflection.SetProperty(cell_ID, "ColumnWidth", 15.50);
                 }
 
@@ -221,7 +221,7 @@ namespace ExcelConnector
                 for (; i < 12; i++)
                 {
                     var range_date = GetRange(workbook, new ExcelAddress(_rcNames, worskheetName, 1, i));
-                    var cell_date = (object)Lib.Reflection.GetProperty(range_date, "EntireColumn");
+                    var cell_date = Lib.Reflection.GetProperty(range_date, "EntireColumn");
                     Lib.Reflection.SetProperty(cell_date, "NumberFormat", "rrrr-mm-dd");
                 }
             }
