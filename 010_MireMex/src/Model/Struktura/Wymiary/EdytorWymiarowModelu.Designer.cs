@@ -1,1268 +1,386 @@
-using Aga.Controls.Tree;
-using Aga.Controls.Tree.NodeControls;
-using System;
-using System.Collections.Generic;
-using System.Windows.Forms;
 namespace MireMex.Model.Struktura.Wymiary
 {
-    public partial class EdytorWymiarowModelu : UserControl
-    {
-        private enum DisplayContext
-        {
-            ObiektyWymiaruWidoczne = 0,
-            ObiektyWymiaruNiewidoczne = 1
-        }
-
-        private DisplayContext displayContext;
-
-        public delegate void OnModifiedDelegate(bool modified);
-        private OnModifiedDelegate ew;
-        public event OnModifiedDelegate OnModified
-        {
-            add { ew += value; }
-            remove { ew -= value; }
-        }
-
-        private Model model;
-
-        public TreeModel Wymiary
-        {
-            get { return UtworzDrzewoWymiarow(model, DisplayContext.ObiektyWymiaruNiewidoczne); }
-        }
-
-        public EdytorWymiarowModelu()
-        {
-            InitializeComponent();
-            Lib.MenadzerJezykow.Instance.ApplyForControl(this);
-            this.itemCzyscPowiazaneDane.Text = Lib.MenadzerJezykow.Instance.GetMsg(this, "CzyscPowiazaneDane");
-            this.treeColumn1.Header = Lib.MenadzerJezykow.Instance.GetMsg(this, "treeColumn1");
-            this.treeColumn2.Header = Lib.MenadzerJezykow.Instance.GetMsg(this, "treeColumn2");
-            this.toolTip.ToolTipTitle = Lib.MenadzerJezykow.Instance.GetMsg(this, "tooltip_Informacja");
-            this.toolTip.SetToolTip(this.bwDrzewo_DodajGlowny, Lib.MenadzerJezykow.Instance.GetMsg(this, "tooltip_0"));
-            this.toolTip.SetToolTip(this.bwDrzewo_DodajPodrzedny, Lib.MenadzerJezykow.Instance.GetMsg(this, "tooltip_1"));
-            this.toolTip.SetToolTip(this.bwDrzewo_Usun, Lib.MenadzerJezykow.Instance.GetMsg(this, "tooltip_2"));
-            this.toolTip.SetToolTip(this.bwDrzewo_Wlasciwosci, Lib.MenadzerJezykow.Instance.GetMsg(this, "tooltip_3"));
-            this.toolTip.SetToolTip(this.bwDrzewo_DodajWymiarCzasu, Lib.MenadzerJezykow.Instance.GetMsg(this, "tooltip_4"));
-            this.toolTip.SetToolTip(this.bwDrzewo_ObiektWymiaru_Dodaj, Lib.MenadzerJezykow.Instance.GetMsg(this, "tooltip_5"));
-            this.toolTip.SetToolTip(this.bwDrzewo_ObiektWymiaru_Usun, Lib.MenadzerJezykow.Instance.GetMsg(this, "tooltip_6"));
-            this.toolTip.SetToolTip(this.bwDrzewo_ObiektWymiaru_Importuj, Lib.MenadzerJezykow.Instance.GetMsg(this, "tooltip_7"));
-            this.toolTip.SetToolTip(this.bwDrzewoBezObiektow, Lib.MenadzerJezykow.Instance.GetMsg(this, "tooltip_8"));
-            this.toolTip.SetToolTip(this.bwDrzewoZObiektami, Lib.MenadzerJezykow.Instance.GetMsg(this, "tooltip_9"));
-            displayContext = DisplayContext.ObiektyWymiaruNiewidoczne;
-        }
-
-        public void Init(Model _model)
-        {
-            model = _model;
-            tvWymiary.Model = UtworzDrzewoWymiarow(model, displayContext);
-            tvWymiary.ExpandAll();
-            tvWymiary_SelectionChanged(tvWymiary, new EventArgs());
-        }
-
-        public void OdswierzDrzewoWymiarow()
-        {
-            if (displayContext == DisplayContext.ObiektyWymiaruNiewidoczne)
-                bwDrzewoBezObiektow_Click(this, new EventArgs());
-            else
-                bwDrzewoZObiektami_Click(this, new EventArgs());
-        }
-
-        #region Obsługa guzików
-
-        private void bwDrzewo_DodajGlowny_Click(object sender, EventArgs e)
-        {
-            DodajWymiar dw = new DodajWymiar(model);
-            if (dw.ShowDialog() == DialogResult.OK)
-            {
-                if (dw.DodajNowyWymiar || dw.DodajWymiarWspolny)
-                {
-                    Wymiar wymiar = dw.UtworzNowyWymiar();
-                    model.Wymiary.Add(wymiar);
-                    AtrybutWymiaru aw = wymiar.AtrybutWymiaru;
-                    WymiarNode wn = new WymiarNode(wymiar, aw);
-
-                    ((TreeModel)tvWymiary.Model).Nodes.Add(wn);
-                    ZaznaczWezel(wn, true);
-
-                    #region odłożenie na liście 'do zrobienia' operacji - po wykonaniu publikacja dodanego atrybutu
-
-                    while (aw != null)
-                    {
-                        if (dw.DodajNowyWymiar)
-                        {
-                            KreatorBazyDanych.Operacje.ListaOperacji.Instance.Operacje.Add(
-                                new KreatorBazyDanych.Operacje.AtrybutWymiaru_Dodaj(
-                                    aw.AtrybutNadrzedny == null ? null : aw.AtrybutNadrzedny.NazwaSQL,
-                                    aw.NazwaSQL, aw.TypWartosci, false));
-                        }
-                        else if (dw.DodajWymiarWspolny && aw.AtrybutPodrzedny == null)
-                        {
-                            KreatorBazyDanych.Operacje.ListaOperacji.Instance.Operacje.Add(
-                                new KreatorBazyDanych.Operacje.AtrybutWymiaruWspolnego_Dodaj(
-                                    aw.NazwaSQL));
-                        }
-                        aw = aw.AtrybutPodrzedny;
-                    }
-                    #endregion
-
-                    if (wymiar.WymiarCzasu)
-                    {
-                        DodajEdytujWymiarCzasu dewc = new DodajEdytujWymiarCzasu(new List<string>(), wymiar, true);
-                        dewc.DodajWartosciAtrybutowWymiarow(new List<KreatorBazyDanych.Operacje.IOperacja>(), model);
-                    }
-
-                    wn.OdswiezGalezie(displayContext == DisplayContext.ObiektyWymiaruWidoczne);
-
-                    if (ew != null) ew(true);
-                }
-            }
-        }
-
-        private void bwDrzewo_DodajPodrzedny_Click(object sender, EventArgs e)
-        {
-            if (tvWymiary.CurrentNode.Tag is WymiarNode)
-            {
-                WymiarNode wn = (WymiarNode)tvWymiary.CurrentNode.Tag;
-
-                if (wn.Wymiar.WymiarCzasu) return;
-                if (wn.Wymiar.Wspolny) return;
-
-                if (wn.AtrybutWymiaru.AtrybutPodrzedny == null)
-                {
-                    AtrybutWymiaru aw = wn.AtrybutWymiaru;
-
-                    Dialogs.DodajEdytujAtrybutWymiaru dodaeaw = new Dialogs.DodajEdytujAtrybutWymiaru(aw.Wymiar);
-                    if (dodaeaw.ShowDialog() == DialogResult.OK)
-                    {
-                        dodaeaw.AtrybutWymiaru.AtrybutNadrzedny = aw;
-                        aw.AtrybutPodrzedny = dodaeaw.AtrybutWymiaru;
-                        KreatorBazyDanych.Operacje.ListaOperacji.Instance.Operacje.Add(
-                            new KreatorBazyDanych.Operacje.AtrybutWymiaru_Dodaj(
-                                aw.NazwaSQL, dodaeaw.AtrybutWymiaru.NazwaSQL, dodaeaw.AtrybutWymiaru.TypWartosci, false));
-
-                        #region dodanie (ewentualne) atrybutu do istniejących elementów wymiaru
-
-                        if (wn.Nodes.Count != 0)
-                        {
-                            WymiarNode wn2 = null;
-                            ObiektWymiaruNode own;
-                            foreach (ObiektWymiaruNode own2 in wn.Nodes)
-                            {
-                                wn2 = new WymiarNode(dodaeaw.AtrybutWymiaru.Wymiar, dodaeaw.AtrybutWymiaru);
-                                own = new ObiektWymiaruNode(
-                                    new WartoscAtrybutuWymiaru(model, dodaeaw.AtrybutWymiaru.NazwaSQL,
-                                    TypWartosci.twLiczba, int.MinValue, null, int.MinValue, false));
-                                wn2.Nodes.Add(own);
-                                own2.Nodes.Add(wn2);
-                                own2.AdvNode.Expand();
-                            }
-                            if (wn2 != null)
-                                wn2.OdswiezGalezie(displayContext == DisplayContext.ObiektyWymiaruWidoczne);
-                            ZaznaczWezel(wn2, true);
-                        }
-                        else
-                        {
-                            WymiarNode wn2 = new WymiarNode(dodaeaw.AtrybutWymiaru.Wymiar, dodaeaw.AtrybutWymiaru);
-                            wn.Nodes.Add(wn2);
-                            wn.AdvNode.Expand();
-                            wn2.OdswiezGalezie(displayContext == DisplayContext.ObiektyWymiaruWidoczne);
-                            ZaznaczWezel(wn2, true);
-                        }
-                        #endregion
-                    }
-
-                    if (ew != null) ew(true);
-                }
-                else
-                {
-                    Lib.Komunikaty.ShowError(Lib.MenadzerJezykow.Instance.GetMsg(this, "MozeBycTylkoJedenPodrzednyAtrybut"));
-                }
-            }
-        }
-
-        private void bwDrzewo_Usun_Click(object sender, EventArgs e)
-        {
-            if (tvWymiary.CurrentNode.Tag is WymiarNode)
-            {
-                WymiarNode wn = (WymiarNode)tvWymiary.CurrentNode.Tag;
-
-                if (wn.Wymiar.Wspolny && wn.AtrybutWymiaru.AtrybutNadrzedny != null) return;
-                if (wn.Wymiar.WymiarCzasu && wn.AtrybutWymiaru.AtrybutNadrzedny != null) return;
-
-                if (sender == null || Lib.Komunikaty.ShowQuestionYesNo(Lib.MenadzerJezykow.Instance.GetMsg(this, "CzyUsunacWymiar")) == DialogResult.Yes)
-                {
-                    AtrybutWymiaru aw;
-
-                    if (wn.Parent is WymiarNode)
-                    {
-                        if (wn.Wymiar.Wspolny)
-                        {
-                            KreatorBazyDanych.Operacje.ListaOperacji.Instance.Operacje.Add(
-                                new KreatorBazyDanych.Operacje.AtrybutWymiaruWspolnego_Usun(
-                                    wn.Wymiar.Leaf.NazwaSQL));
-                        }
-                        else
-                        {
-                            model.UsunWartosciAtrybutuWymiaru(wn.AtrybutWymiaru, null, false);
-
-                            aw = wn.Wymiar.Leaf;
-                            while (wn.AtrybutWymiaru.NazwaSQL != aw.NazwaSQL && aw != null)
-                            {
-                                KreatorBazyDanych.Operacje.ListaOperacji.Instance.Operacje.Add(
-                                    new KreatorBazyDanych.Operacje.AtrybutWymiaru_Usun(
-                                        aw.AtrybutNadrzedny == null ? null : aw.AtrybutNadrzedny.NazwaSQL, aw.NazwaSQL));
-                                aw = aw.AtrybutNadrzedny;
-                            }
-
-                            #region odłożenie na liście 'do zrobienia' operacji z atrybutem
-
-                            KreatorBazyDanych.Operacje.ListaOperacji.Instance.Operacje.Add(
-                                new KreatorBazyDanych.Operacje.AtrybutWymiaru_Usun(
-                                    wn.AtrybutWymiaru.AtrybutNadrzedny == null ? null : wn.AtrybutWymiaru.AtrybutNadrzedny.NazwaSQL,
-                                    wn.AtrybutWymiaru.NazwaSQL));
-
-                            #endregion
-                        }
-
-                        if (model.AtrybutyWymiarowWWersjonowaniuMiar.Contains(wn.AtrybutWymiaru.NazwaSQL))
-                            model.AtrybutyWymiarowWWersjonowaniuMiar.Remove(wn.AtrybutWymiaru.NazwaSQL);
-
-                        if (wn.AtrybutWymiaru.AtrybutNadrzedny != null)
-                            wn.AtrybutWymiaru.AtrybutNadrzedny.AtrybutPodrzedny = null;
-                        wn.AtrybutWymiaru = null;
-
-                        ZaznaczWezel(wn.Parent, true);
-                        wn.Parent.Nodes.Remove(wn);
-                    }
-                    else if (wn.Parent is ObiektWymiaruNode)
-                    {
-                        if (wn.Wymiar.Wspolny)
-                        {
-                            KreatorBazyDanych.Operacje.ListaOperacji.Instance.Operacje.Add(
-                                new KreatorBazyDanych.Operacje.AtrybutWymiaruWspolnego_Usun(
-                                    wn.Wymiar.Leaf.NazwaSQL));
-                        }
-                        else
-                        {
-                            model.UsunWartosciAtrybutuWymiaru(wn.AtrybutWymiaru, null, false);
-
-                            aw = wn.Wymiar.Leaf;
-                            while (wn.AtrybutWymiaru.NazwaSQL != aw.NazwaSQL && aw != null)
-                            {
-                                KreatorBazyDanych.Operacje.ListaOperacji.Instance.Operacje.Add(
-                                    new KreatorBazyDanych.Operacje.AtrybutWymiaru_Usun(
-                                        aw.AtrybutNadrzedny == null ? null : aw.AtrybutNadrzedny.NazwaSQL, aw.NazwaSQL));
-                                aw = aw.AtrybutNadrzedny;
-                            }
-
-                            #region odłożenie na liście 'do zrobienia' operacji z atrybutem
-
-                            KreatorBazyDanych.Operacje.ListaOperacji.Instance.Operacje.Add(
-                                new KreatorBazyDanych.Operacje.AtrybutWymiaru_Usun(
-                                    wn.AtrybutWymiaru.AtrybutNadrzedny == null ? null : wn.AtrybutWymiaru.AtrybutNadrzedny.NazwaSQL,
-                                    wn.AtrybutWymiaru.NazwaSQL));
-
-                            #endregion
-                        }
-
-                        if (model.AtrybutyWymiarowWWersjonowaniuMiar.Contains(wn.AtrybutWymiaru.NazwaSQL))
-                            model.AtrybutyWymiarowWWersjonowaniuMiar.Remove(wn.AtrybutWymiaru.NazwaSQL);
-
-                        if (wn.AtrybutWymiaru.AtrybutNadrzedny != null)
-                            wn.AtrybutWymiaru.AtrybutNadrzedny.AtrybutPodrzedny = null;
-                        wn.AtrybutWymiaru = null;
-
-                        ZaznaczWezel(wn.Parent.Parent, true);
-                        foreach (ObiektWymiaruNode own in wn.Parent.Parent.Nodes)
-                            own.Nodes.Clear();
-                    }
-                    else // jeśli nie jest 'podrzędnym' - (oznacza to, że jest 'główny')
-                    {
-                        if (wn.Wymiar.Wspolny)
-                        {
-                            KreatorBazyDanych.Operacje.ListaOperacji.Instance.Operacje.Add(
-                                new KreatorBazyDanych.Operacje.AtrybutWymiaruWspolnego_Usun(
-                                    wn.Wymiar.Leaf.NazwaSQL));
-                        }
-                        else
-                        {
-                            model.UsunWartosciAtrybutuWymiaru(wn.AtrybutWymiaru, null, false);
-
-                            aw = wn.Wymiar.Leaf;
-                            while (wn.AtrybutWymiaru.NazwaSQL != aw.NazwaSQL && aw != null)
-                            {
-                                KreatorBazyDanych.Operacje.ListaOperacji.Instance.Operacje.Add(
-                                    new KreatorBazyDanych.Operacje.AtrybutWymiaru_Usun(
-                                        aw.AtrybutNadrzedny == null ? null : aw.AtrybutNadrzedny.NazwaSQL, aw.NazwaSQL));
-                                aw = aw.AtrybutNadrzedny;
-                            }
-
-                            #region odłożenie na liście 'do zrobienia' operacji z atrybutem
-
-                            KreatorBazyDanych.Operacje.ListaOperacji.Instance.Operacje.Add(
-                                new KreatorBazyDanych.Operacje.AtrybutWymiaru_Usun(
-                                    wn.Wymiar.AtrybutWymiaru.AtrybutNadrzedny == null
-                                        ? null : wn.Wymiar.AtrybutWymiaru.AtrybutNadrzedny.NazwaSQL,
-                                    wn.Wymiar.AtrybutWymiaru.NazwaSQL));
-
-                            #endregion
-                        }
-
-                        if (model.AtrybutyWymiarowWWersjonowaniuMiar.Contains(wn.AtrybutWymiaru.NazwaSQL))
-                            model.AtrybutyWymiarowWWersjonowaniuMiar.Remove(wn.AtrybutWymiaru.NazwaSQL);
-
-                        model.Wymiary.Remove(wn.Wymiar);
-                        if (wn.PreviousNode != null) ZaznaczWezel(wn.PreviousNode, true);
-                        else if (wn.NextNode != null) ZaznaczWezel(wn.NextNode, true);
-                        ((TreeModel)tvWymiary.Model).Nodes.Remove(wn);
-                    }
-
-                    if (ew != null) ew(true);
-                }
-            }
-        }
-
-        private void bwDrzewo_Wlasciwosci_Click(object sender, EventArgs e)
-        {
-            #region TEST NA NULL-a
-            if (tvWymiary.CurrentNode != null)
-            {
-                #endregion
-
-                if (tvWymiary.CurrentNode.Tag is WymiarNode)
-                {
-                    WymiarNode wn = (WymiarNode)tvWymiary.CurrentNode.Tag;
-
-                    if (wn.Wymiar.Wspolny && !wn.Wymiar.WymiarCzasu)
-                    {
-                        Node n = wn.Parent;
-                        if (n is ObiektWymiaruNode) n = n.Parent;
-
-                        if (n is WymiarNode)
-                        {
-                            Dialogs.EdytujAtrybutWymiaruWspolnego eawp = new Dialogs.EdytujAtrybutWymiaruWspolnego(wn.AtrybutWymiaru);
-                            if (eawp.ShowDialog() == DialogResult.OK)
-                            {
-                                wn.Aktualizuj(eawp.AtrybutWymiaru, displayContext == DisplayContext.ObiektyWymiaruWidoczne);
-                                tvWymiary.Refresh();
-                            }
-                        }
-                        else
-                        {
-                            EdytujWymiarWspolny ew = new EdytujWymiarWspolny(wn.Wymiar);
-                            if (ew.ShowDialog() == DialogResult.OK)
-                            {
-                                wn.Aktualizuj(ew.Wymiar, displayContext == DisplayContext.ObiektyWymiaruWidoczne);
-                                tvWymiary.Refresh();
-                            }
-                        }
-                    }
-                    else if (wn.Wymiar.WymiarCzasu)
-                    {
-                        List<string> nazwySQL = new List<string>();
-                        AtrybutWymiaru taw;
-                        foreach (Wymiar w in model.Wymiary)
-                        {
-                            if (!w.Equals(wn.Wymiar))
-                            {
-                                taw = w.AtrybutWymiaru;
-                                while (taw != null)
-                                {
-                                    nazwySQL.Add(taw.NazwaSQL);
-                                    taw = taw.AtrybutPodrzedny;
-                                }
-                            }
-                        }
-
-                        DodajEdytujWymiarCzasu dewc = new DodajEdytujWymiarCzasu(nazwySQL, wn.Wymiar, wn.Wymiar.Wspolny);
-
-                        #region wyświetlenie i ew. modyfikacja danych
-
-                        if (dewc.ShowDialog() == DialogResult.OK)
-                        {
-                            /// zmiana rodzaju - 
-                            /// usunięcie starych atrybutów i wstawienie nowych
-                            if (dewc.Rodzaj != wn.Wymiar.RodzajWymiaruCzasu)
-                            {
-                                /// usunięcie wymiaru
-                                bwDrzewo_Usun_Click(null, new EventArgs());
-                                /// dodanie nowego wymiaru
-                                dewc.DodajWartosciAtrybutowWymiarow(new List<KreatorBazyDanych.Operacje.IOperacja>(), model);
-                                dewc.DodajDoDrzewaWymiarow(model, (TreeModel)tvWymiary.Model, displayContext == DisplayContext.ObiektyWymiaruWidoczne);
-                            }
-                            else
-                            {
-                                wn.Wymiar.WymiarCzasuOd = dewc.DataOd;
-                                wn.Wymiar.WymiarCzasuDo = dewc.DataDo;
-                                wn.Wymiar.Nazwa = dewc.NazwaWymiaru;
-                                wn.Wymiar.WymiarCzasuNumeryczny = dewc.Numeryczny;
-
-                                taw = wn.AtrybutWymiaru;
-                                while (taw != null)
-                                {
-                                    taw.WidocznyJakoWiecejPolWKostce = dewc.WidocznyJakoWiecejPolWKostce;
-                                    taw = taw.AtrybutPodrzedny;
-                                }
-
-                                /// usunięcie wszystkich wartości atrybutów tego wymiaru
-                                model.UsunWartosciAtrybutuWymiaru(wn.AtrybutWymiaru, null, true);
-
-                                /// modyfikacja węzłów drzewa - przygotowanie do dodania wartości atrybutów
-                                while (wn.Parent != null && wn.Parent is WymiarNode)
-                                    wn = (WymiarNode)wn.Parent;
-
-                                List<KreatorBazyDanych.Operacje.IOperacja> newOpe = new List<KreatorBazyDanych.Operacje.IOperacja>();
-                                int i = 0;
-                                List<string> labels = dewc.NazwyPoziomow;
-                                while (wn != null)
-                                {
-                                    if (wn.AtrybutWymiaru.NazwaSQL != Model.KonwertujNaNazweSQL(labels[i]))
-                                    {
-                                        List<string> menyAtr = new List<string>();
-                                        taw = wn.AtrybutWymiaru.AtrybutPodrzedny;
-                                        while (taw != null)
-                                        {
-                                            menyAtr.Add(taw.NazwaSQL);
-                                            taw = taw.AtrybutPodrzedny;
-                                        }
-
-                                        newOpe.Add(new KreatorBazyDanych.Operacje.AtrybutWymiaru_Edytuj(
-                                                wn.AtrybutWymiaru.AtrybutNadrzedny != null ? wn.AtrybutWymiaru.AtrybutNadrzedny.NazwaSQL : null,
-                                                menyAtr,
-                                                wn.AtrybutWymiaru.NazwaSQL, labels[i], wn.AtrybutWymiaru.TypWartosci,
-                                                wn.AtrybutWymiaru.TypWartosci, wn.AtrybutWymiaru.CzyJestMiesiacemWWymiarzeCzasu));
-
-                                        wn.AtrybutWymiaru.Nazwa = labels[i];
-                                        wn.AtrybutWymiaru.NazwaSQL = Model.KonwertujNaNazweSQL(labels[i]);
-                                        wn.AtrybutWymiaru.WidocznyJakoWiecejPolWKostce = dewc.WidocznyJakoWiecejPolWKostce;
-
-                                        wn.Text = labels[i];
-                                    }
-
-                                    Node nastepny = (wn.Nodes.Count > 0 ? wn.Nodes[0] : null);
-                                    if (nastepny is ObiektWymiaruNode) nastepny = (nastepny.Nodes.Count > 0 ? nastepny.Nodes[0] : null);
-                                    wn = nastepny as WymiarNode;
-                                    i++;
-                                }
-
-                                /// dodanie wartości atrybutów
-                                dewc.DodajWartosciAtrybutowWymiarow(newOpe, model);
-                            }
-
-                            if (displayContext == DisplayContext.ObiektyWymiaruWidoczne)
-                                bwDrzewoZObiektami_Click(bwDrzewoZObiektami, new EventArgs());
-                        }
-
-                        #endregion
-                    }
-                    else
-                    {
-                        Node n = wn.Parent;
-                        if (n is ObiektWymiaruNode) n = n.Parent;
-
-                        string nazwaSQL;
-                        TypWartosci twBefore;
-
-                        if (n is WymiarNode)
-                        {
-                            /// pobranie starych danych
-                            nazwaSQL = wn.AtrybutWymiaru.NazwaSQL;
-                            twBefore = wn.AtrybutWymiaru.TypWartosci;
-
-                            Dialogs.DodajEdytujAtrybutWymiaru ew = new Dialogs.DodajEdytujAtrybutWymiaru(wn.AtrybutWymiaru);
-                            if (ew.ShowDialog() == DialogResult.OK)
-                            {
-                                if (twBefore != ew.AtrybutWymiaru.TypWartosci || nazwaSQL != ew.AtrybutWymiaru.NazwaSQL)
-                                {
-                                    model.UsunWartosciAtrybutuWymiaru_BledneTypy(ew.AtrybutWymiaru, null);
-                                    if (nazwaSQL != ew.AtrybutWymiaru.NazwaSQL)
-                                        model.UaktualnijNazweAtrybutuWymiaruWDrzewieWartosciAtrybutowWymiarow(
-                                            null, nazwaSQL, ew.AtrybutWymiaru.NazwaSQL);
-                                }
-
-                                wn.Aktualizuj(ew.AtrybutWymiaru, displayContext == DisplayContext.ObiektyWymiaruWidoczne);
-                                tvWymiary.Refresh();
-                            }
-                        }
-                        else
-                        {
-                            /// pobranie starych danych
-                            nazwaSQL = wn.Wymiar.AtrybutWymiaru.NazwaSQL;
-                            twBefore = wn.Wymiar.AtrybutWymiaru.TypWartosci;
-
-                            EdytujWymiar ew = new EdytujWymiar(wn.Wymiar);
-                            if (ew.ShowDialog() == DialogResult.OK)
-                            {
-                                if (twBefore != ew.Wymiar.AtrybutWymiaru.TypWartosci || nazwaSQL != ew.Wymiar.AtrybutWymiaru.NazwaSQL)
-                                {
-                                    model.UsunWartosciAtrybutuWymiaru_BledneTypy(ew.Wymiar.AtrybutWymiaru, null);
-                                    if (nazwaSQL != ew.Wymiar.AtrybutWymiaru.NazwaSQL)
-                                        model.UaktualnijNazweAtrybutuWymiaruWDrzewieWartosciAtrybutowWymiarow(
-                                            null, nazwaSQL, ew.Wymiar.AtrybutWymiaru.NazwaSQL);
-                                }
-
-                                wn.Aktualizuj(ew.Wymiar, displayContext == DisplayContext.ObiektyWymiaruWidoczne);
-                                tvWymiary.Refresh();
-                            }
-                        }
-                    }
-
-                    if (ew != null) ew(true);
-                }
-                else //jeśli nie wymiar, to musi być kolumna z wartościami obiektów wymiaru
-                {
-                    if (tvWymiary.CurrentNode != null) // musi być zaznaczony jakiś węzeł
-                    {
-                        NodeTextBox nap = (NodeTextBox)tvWymiary.NodeControls[1];
-                        nap.EditEnabled = true;
-                        nap.BeginEdit();
-                        nap.EditEnabled = false;
-                    }
-                }
-            }
-        }
-
-        private void bwDrzewo_DodajWymiarCzasu_Click(object sender, EventArgs e)
-        {
-            List<string> nazwySQL = new List<string>();
-            foreach (Wymiar w in model.Wymiary)
-            {
-                AtrybutWymiaru taw = w.AtrybutWymiaru;
-                while (taw != null)
-                {
-                    nazwySQL.Add(taw.NazwaSQL.ToLower());
-                    taw = taw.AtrybutPodrzedny;
-                }
-            }
-
-            DodajEdytujWymiarCzasu dewc = new DodajEdytujWymiarCzasu(nazwySQL);
-            if (dewc.ShowDialog() == DialogResult.OK)
-            {
-                dewc.DodajDoDrzewaWymiarow(model, (TreeModel)tvWymiary.Model, displayContext == DisplayContext.ObiektyWymiaruWidoczne);
-                dewc.DodajWartosciAtrybutowWymiarow(new List<KreatorBazyDanych.Operacje.IOperacja>(), model);
-
-                TreeModel tm = (TreeModel)tvWymiary.Model;
-                WymiarNode wn = (WymiarNode)(tm.Nodes[tm.Nodes.Count - 1]);
-                wn.OdswiezGalezie(displayContext == DisplayContext.ObiektyWymiaruWidoczne);
-
-                if (ew != null) ew(true);
-            }
-        }
-
-        private void bwDrzewo_ObiektWymiaru_Dodaj_Click(object sender, EventArgs e)
-        {
-            if (displayContext != DisplayContext.ObiektyWymiaruWidoczne)
-            {
-                Lib.Komunikaty.ShowError(Lib.MenadzerJezykow.Instance.GetMsg(this, "DodawanieWartosciTylkoWWidokuWartosci"));
-                return;
-            }
-
-            if ((tvWymiary.CurrentNode != null) && ((tvWymiary.CurrentNode.Tag is WymiarNode) || (tvWymiary.CurrentNode.Tag is ObiektWymiaruNode)))
-            {
-                WymiarNode wn = (tvWymiary.CurrentNode.Tag is WymiarNode ? (WymiarNode)tvWymiary.CurrentNode.Tag : (WymiarNode)tvWymiary.CurrentNode.Parent.Tag);
-
-                if (wn.Wymiar.WymiarCzasu) return;
-                if (wn.Wymiar.Wspolny) return;
-
-                List<string> wartosci = new List<string>();
-
-                foreach (Node node in wn.Nodes)
-                {
-                    ObiektWymiaruNode child = (ObiektWymiaruNode)node;
-                    if (child.WartoscAtrybutuWymiaru.Wartosc != null)
-                        wartosci.Add(child.WartoscAtrybutuWymiaru.Wartosc.ToLower());
-                }
-
-                Dialogs.InputForm inputform = new Dialogs.InputForm(Lib.MenadzerJezykow.Instance.GetMsg(this, "PodajWartosc"));
-                if (inputform.ShowDialog() == DialogResult.OK)
-                {
-                    #region sprawdzenie, czy podrzędny/główny wymiar może mieć wpisaną taką wartość
-
-                    if (wn.Parent is ObiektWymiaruNode)
-                    {
-                        ObiektWymiaruNode own = (ObiektWymiaruNode)wn.Parent;
-                        if (own.WartoscAtrybutuWymiaru.Wartosc == null)
-                        {
-                            Lib.Komunikaty.ShowError(Lib.MenadzerJezykow.Instance.GetMsg(this, "NalezyZdefiniowacListeWartosciNadrzednego"));
-                            return;
-                        }
-                    }
-
-                    #endregion
-
-                    #region sprawdzenie typu wartości
-
-                    if (wn.AtrybutWymiaru.TestujWartosc(inputform.Value, true))
-                        if (!wartosci.Contains(inputform.Value.ToLower()))
-                        {
-                            DodajWartoscAtrybutuWymiaru(wn, inputform.Value);
-
-                            if (ew != null) ew(true);
-                        }
-                        else
-                        {
-                            Lib.Komunikaty.ShowError(Lib.MenadzerJezykow.Instance.GetMsg(this, "AtrybutPosiadaTakaWartosc"));
-                        }
-                    else
-                    {
-                        Lib.Komunikaty.ShowError(Lib.MenadzerJezykow.Instance.GetMsg(this, "WartoscNiezgodnaZTypem"));
-                    }
-
-                    #endregion
-                }
-            }
-            else
-            {
-                Lib.Komunikaty.ShowError(Lib.MenadzerJezykow.Instance.GetMsg(this, "AbyDodacNalezyWskazacWezelWymiaru"));
-            }
-        }
-
-        private void bwDrzewo_ObiektWymiaru_Usun_Click(object sender, EventArgs e)
-        {
-            if ((tvWymiary.CurrentNode != null) && (tvWymiary.CurrentNode.Tag is ObiektWymiaruNode))
-            {
-                ObiektWymiaruNode own = (ObiektWymiaruNode)tvWymiary.CurrentNode.Tag;
-                WymiarNode wn = (WymiarNode)own.Parent;
-
-                if (wn.Wymiar.Wspolny) return;
-                if (wn.Wymiar.WymiarCzasu) return;
-
-                if (own.WartoscAtrybutuWymiaru.Wartosc != null)
-                {
-                    if (own.WartoscAtrybutuWymiaru.WartoscAtrybutuWymiaruNadrzedna == null)
-                        model.ListaWartosciAtrybutowWymiarow.Remove(own.WartoscAtrybutuWymiaru);
-                    else
-                        own.WartoscAtrybutuWymiaru.WartoscAtrybutuWymiaruNadrzedna.WartosciAtrybutuWymiaruPodrzedne.Remove(own.WartoscAtrybutuWymiaru);
-
-                    own.WartoscAtrybutuWymiaru.DodajOperacjeUsunieciaWartosciAtrybutuWymiaru();
-
-                    if (own.WartoscAtrybutuWymiaru.Identyfikator != int.MinValue && !wn.Wymiar.Wspolny && !wn.Wymiar.WymiarCzasu)
-                        model.ListaWartosciAtrybutowWymiarowUsunietych.Add(own.WartoscAtrybutuWymiaru);
-
-                    // Zabezpieczenie przed usunięciem ostatniego atrybutu
-                    if (wn.Nodes.Count > 1)
-                    {
-                        if (own.PreviousNode != null) ZaznaczWezel(own.PreviousNode, true);
-                        else if (own.NextNode != null) ZaznaczWezel(own.NextNode, true);
-                        wn.Nodes.Remove(own);
-                    }
-                    else
-                    {
-                        own.WartoscAtrybutuWymiaru = new WartoscAtrybutuWymiaru(model,
-                        own.WartoscAtrybutuWymiaru.NazwaSQLAtrybutWymiaru,
-                        own.WartoscAtrybutuWymiaru.TypWartosci, int.MinValue,
-                        null, int.MinValue, own.WartoscAtrybutuWymiaru.WymiarCzasu);
-
-                        if (own.Nodes.Count > 0)
-                            ((WymiarNode)own.Nodes[0]).OdswiezGalezie(displayContext == DisplayContext.ObiektyWymiaruWidoczne);
-
-                        tvWymiary.Refresh();
-                        ZaznaczWezel(wn.Nodes[0], true);
-                    }
-
-                    if (ew != null) ew(true);
-                }
-                else
-                {
-                    Lib.Komunikaty.ShowError(Lib.MenadzerJezykow.Instance.GetMsg(this, "NieMoznaUsunacWezla"));
-                }
-            }
-            else
-            {
-                Lib.Komunikaty.ShowError(Lib.MenadzerJezykow.Instance.GetMsg(this, "AbyUsunacObiektNalezyWskazacWezelWartosciWymiaru"));
-            }
-        }
-
-        /// <summary>
-        /// Importuje wartości z zaznaczonych komórek arkusza do wskazanego atrybutu wymiaru:
-        /// 1. pobiera wskazany atrybut
-        /// 2. pobiera zaznaczone komórki
-        /// 3. pomija puste wartości, wartości niezgodne z typem atrybutu oraz te, które już istnieją
-        /// </summary>
-        private void bwDrzewo_ObiektWymiaru_Importuj_Click(object sender, EventArgs e)
+	partial class EdytorWymiarowModelu
+	{
+		/// <summary> 
+		/// Wymagana zmienna projektanta.
+		/// </summary>
+		private System.ComponentModel.IContainer components = null;
+
+		/// <summary> 
+		/// Zwalnia wszystkie używane zasoby.
+		/// </summary>
+		/// <param name="disposing">prawda, jeżeli zarządzane zasoby powinny zostać zwolnione; Fałsz w przeciwnym wypadku.</param>
+		protected override void Dispose(bool disposing)
 		{
-			System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
-			tvWymiary.BeginUpdate();
-			bool msgWithError = false;
-			if (displayContext != DisplayContext.ObiektyWymiaruWidoczne)
+			if (disposing && components != null)
 			{
-				Lib.Komunikaty.ShowError(Lib.MenadzerJezykow.Instance.GetMsg(this, "DodawanieWartosciTylkoWWidokuWartosci"));
-				return;
+				components.Dispose();
 			}
-
-			if ((tvWymiary.CurrentNode != null) && ((tvWymiary.CurrentNode.Tag is WymiarNode) || (tvWymiary.CurrentNode.Tag is ObiektWymiaruNode)))
-			{
-				WymiarNode wn = (tvWymiary.CurrentNode.Tag is WymiarNode ? (WymiarNode)tvWymiary.CurrentNode.Tag : (WymiarNode)tvWymiary.CurrentNode.Parent.Tag);
-				List<string> wartosci = new List<string>();
-
-				foreach (Node node in wn.Nodes)
-				{
-					ObiektWymiaruNode child = (ObiektWymiaruNode)node;
-					if (child.WartoscAtrybutuWymiaru.Wartosc != null)
-						wartosci.Add(child.WartoscAtrybutuWymiaru.Wartosc.ToLower());
-				}
-
-				List<object> nowewartosci = ModulStartowy.Connector.GetValueListFromCurrentSelection();
-
-				if (wn.Parent is ObiektWymiaruNode)
-				{
-					ObiektWymiaruNode own = (ObiektWymiaruNode)wn.Parent;
-					if (own.WartoscAtrybutuWymiaru.Wartosc == null)
-					{
-                        Lib.Komunikaty.ShowError(Lib.MenadzerJezykow.Instance.GetMsg(this, "NalezyZdefiniowacListeWartosciNadrzednego"));
-                        tvWymiary.EndUpdate();
-                        System.Windows.Forms.Cursor.Current = Cursors.Default;
-						return;
-					}
-                    
-					bool modif = false; //Dla optymalizacji dodawania tylko wtedy gdy cos dodano.
-					foreach(object obj in nowewartosci)
-					{
-						object value = obj;
-						if (value != null && Lib.Conv.ToString(value).Trim() != "")
-						{
-							if (wn.AtrybutWymiaru.TestujWartosc(value, false) && !wartosci.Contains(Lib.Conv.ToString(value).ToLower()))
-							{
-								DodajWartoscAtrybutuWymiaru(wn, Lib.Conv.ToString(value));
-								wartosci.Add(Lib.Conv.ToString(value).ToLower());
-								modif = true;
-							}
-							else
-								msgWithError = true;
-						}
-					}
-
-					if (modif)
-					{
-						foreach(Node n in wn.Nodes)
-						{
-							Node nn = n;
-							nn.AdvNode.ExpandAll();
-						}
-					}
-					
-					if(modif&& ew != null) ew(true);
-				}
-				else
-				{
-					bool modif = false;
-					foreach(object obj in nowewartosci)
-					{
-						object value = obj;
-						if (value != null && Lib.Conv.ToString(value).Trim() != "")
-						{
-							if (wn.AtrybutWymiaru.TestujWartosc(value, false) && !wartosci.Contains(Lib.Conv.ToString(value).ToLower()))
-							{
-								DodajWartoscAtrybutuWymiaru(wn, Lib.Conv.ToString(value));
-								wartosci.Add(Lib.Conv.ToString(value).ToLower());
-								modif = true;
-							}
-							else
-								msgWithError = true;
-						}
-					}
-
-					if (modif)
-					{
-						foreach(Node n in wn.Nodes)
-						{
-							Node nn = n;
-							nn.AdvNode.ExpandAll();
-						}
-					}
-
-					if(modif&& ew != null) ew(true);
-				}
-			}
-			else
-			{
-				Lib.Komunikaty.ShowError(Lib.MenadzerJezykow.Instance.GetMsg(this, "AbyDodacNalezyWskazacWezelWymiaru"));
-			}
-            tvWymiary.EndUpdate();
-			System.Windows.Forms.Cursor.Current = Cursors.Default;
-
-			if(msgWithError)
-				Lib.Komunikaty.ShowWarning(Lib.MenadzerJezykow.Instance.GetMsg(this,"NieWszystkoZaimportowano"));
+			base.Dispose(disposing);
 		}
 
-        private void bwDrzewoBezObiektow_Click(object sender, EventArgs e)
-        {
-            #region zapamiętanie zaznaczonego węzła - wymiaru lub atrybutu wymiaru
-            string selectedNode = null;
-            bool selectedWartoscAtrybutu = false;
-            if (tvWymiary.CurrentNode != null)
-            {
-                selectedNode = ((Node)tvWymiary.CurrentNode.Tag).Text;
-                selectedWartoscAtrybutu = tvWymiary.CurrentNode.Tag is ObiektWymiaruNode;
-            }
-            #endregion
+		#region Kod generowany przez Projektanta składników
 
-            displayContext = DisplayContext.ObiektyWymiaruNiewidoczne;
-            tvWymiary.SelectionMode = TreeSelectionMode.Single;
-            tvWymiary.Model = null;
+		/// <summary> 
+		/// Metoda wymagana do obsługi projektanta — nie należy modyfikować 
+		/// jej zawartości w edytorze kodu.
+		/// </summary>
+		private void InitializeComponent()
+		{
+            this.components = new System.ComponentModel.Container();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.tbSzukaj = new MireMex.Kontrolki.SearchTextBox();
+            this.pIkonyEdycjiObiektow = new System.Windows.Forms.Panel();
+            this.bwDrzewo_ObiektWymiaru_Usun = new MireMex.Kontrolki.szButton();
+            this.bwDrzewo_ObiektWymiaru_Importuj = new MireMex.Kontrolki.szButton();
+            this.bwDrzewo_ObiektWymiaru_Dodaj = new MireMex.Kontrolki.szButton();
+            this.bwDrzewoBezObiektow = new MireMex.Kontrolki.szButton();
+            this.bwDrzewoZObiektami = new MireMex.Kontrolki.szButton();
+            this.pIkonyEdycjiAtrybutow = new System.Windows.Forms.Panel();
+            this.bwDrzewo_DodajWymiarCzasu = new MireMex.Kontrolki.szButton();
+            this.bwDrzewo_DodajGlowny = new MireMex.Kontrolki.szButton();
+            this.bwDrzewo_DodajPodrzedny = new MireMex.Kontrolki.szButton();
+            this.bwDrzewo_Wlasciwosci = new MireMex.Kontrolki.szButton();
+            this.bwDrzewo_Usun = new MireMex.Kontrolki.szButton();
+            this.nodeMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.itemCzyscPowiazaneDane = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolTip = new System.Windows.Forms.ToolTip(this.components);
+            this.tvWymiary = new Aga.Controls.Tree.TreeViewAdv();
+            this.treeColumn1 = new Aga.Controls.Tree.TreeColumn();
+            this.treeColumn2 = new Aga.Controls.Tree.TreeColumn();
+            this.nodeIcon1 = new Aga.Controls.Tree.NodeControls.NodeIcon();
+            this.nodeTextBox1 = new Aga.Controls.Tree.NodeControls.NodeTextBox();
+            this.nodeIcon2 = new Aga.Controls.Tree.NodeControls.NodeIcon();
+            this.panel2.SuspendLayout();
+            this.pIkonyEdycjiObiektow.SuspendLayout();
+            this.pIkonyEdycjiAtrybutow.SuspendLayout();
+            this.nodeMenu.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // panel2
+            // 
+            this.panel2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(219)))), ((int)(((byte)(230)))), ((int)(((byte)(244)))));
+            this.panel2.Controls.Add(this.tbSzukaj);
+            this.panel2.Controls.Add(this.pIkonyEdycjiObiektow);
+            this.panel2.Controls.Add(this.bwDrzewoBezObiektow);
+            this.panel2.Controls.Add(this.bwDrzewoZObiektami);
+            this.panel2.Controls.Add(this.pIkonyEdycjiAtrybutow);
+            this.panel2.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel2.Location = new System.Drawing.Point(0, 0);
+            this.panel2.Name = "panel2";
+            this.panel2.Size = new System.Drawing.Size(393, 34);
+            this.panel2.TabIndex = 55;
+            // 
+            // tbSzukaj
+            // 
+            this.tbSzukaj.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.tbSzukaj.BackColor = System.Drawing.Color.White;
+            this.tbSzukaj.Location = new System.Drawing.Point(308, 5);
+            this.tbSzukaj.Name = "tbSzukaj";
+            this.tbSzukaj.Size = new System.Drawing.Size(82, 18);
+            this.tbSzukaj.TabIndex = 62;
+            this.tbSzukaj.OnTextChanged += new MireMex.Kontrolki.SearchTextBox.OnTextChangedDelegate(this.tbSzukaj_OnTextChanged);
+            this.tbSzukaj.OnSearchNext += new MireMex.Kontrolki.SearchTextBox.OnSearchNextDelegate(this.tbSzukaj_OnSearchNext);
+            // 
+            // pIkonyEdycjiObiektow
+            // 
+            this.pIkonyEdycjiObiektow.Controls.Add(this.bwDrzewo_ObiektWymiaru_Usun);
+            this.pIkonyEdycjiObiektow.Controls.Add(this.bwDrzewo_ObiektWymiaru_Importuj);
+            this.pIkonyEdycjiObiektow.Controls.Add(this.bwDrzewo_ObiektWymiaru_Dodaj);
+            this.pIkonyEdycjiObiektow.Location = new System.Drawing.Point(147, 0);
+            this.pIkonyEdycjiObiektow.Name = "pIkonyEdycjiObiektow";
+            this.pIkonyEdycjiObiektow.Size = new System.Drawing.Size(99, 34);
+            this.pIkonyEdycjiObiektow.TabIndex = 56;
+            // 
+            // bwDrzewo_ObiektWymiaru_Usun
+            // 
+            this.bwDrzewo_ObiektWymiaru_Usun.BackColor = System.Drawing.Color.Black;
+            this.bwDrzewo_ObiektWymiaru_Usun.BackgroundImage = global::MireMex.Properties.Resources.obiekt_wymiaru_usun;
+            this.bwDrzewo_ObiektWymiaru_Usun.BackgroundImageInactive = global::MireMex.Properties.Resources.obiekt_wymiaru_usun_nieaktywny;
+            this.bwDrzewo_ObiektWymiaru_Usun.Location = new System.Drawing.Point(31, 3);
+            this.bwDrzewo_ObiektWymiaru_Usun.MaximumSize = new System.Drawing.Size(999999, 23);
+            this.bwDrzewo_ObiektWymiaru_Usun.MinimumSize = new System.Drawing.Size(1, 23);
+            this.bwDrzewo_ObiektWymiaru_Usun.Name = "bwDrzewo_ObiektWymiaru_Usun";
+            this.bwDrzewo_ObiektWymiaru_Usun.Size = new System.Drawing.Size(22, 23);
+            this.bwDrzewo_ObiektWymiaru_Usun.TabIndex = 54;
+            this.toolTip.SetToolTip(this.bwDrzewo_ObiektWymiaru_Usun, "usuń element atrybutu");
+            this.bwDrzewo_ObiektWymiaru_Usun.Transparent = true;
+            this.bwDrzewo_ObiektWymiaru_Usun.Click += new System.EventHandler(this.bwDrzewo_ObiektWymiaru_Usun_Click);
+            // 
+            // bwDrzewo_ObiektWymiaru_Importuj
+            // 
+            this.bwDrzewo_ObiektWymiaru_Importuj.BackColor = System.Drawing.Color.Black;
+            this.bwDrzewo_ObiektWymiaru_Importuj.BackgroundImage = global::MireMex.Properties.Resources.obiekt_wymiaru_importuj;
+            this.bwDrzewo_ObiektWymiaru_Importuj.BackgroundImageInactive = global::MireMex.Properties.Resources.obiekt_wymiaru_importuj_nieaktywny;
+            this.bwDrzewo_ObiektWymiaru_Importuj.Location = new System.Drawing.Point(59, 3);
+            this.bwDrzewo_ObiektWymiaru_Importuj.MaximumSize = new System.Drawing.Size(999999, 23);
+            this.bwDrzewo_ObiektWymiaru_Importuj.MinimumSize = new System.Drawing.Size(1, 23);
+            this.bwDrzewo_ObiektWymiaru_Importuj.Name = "bwDrzewo_ObiektWymiaru_Importuj";
+            this.bwDrzewo_ObiektWymiaru_Importuj.Size = new System.Drawing.Size(22, 23);
+            this.bwDrzewo_ObiektWymiaru_Importuj.TabIndex = 55;
+            this.toolTip.SetToolTip(this.bwDrzewo_ObiektWymiaru_Importuj, "importuj");
+            this.bwDrzewo_ObiektWymiaru_Importuj.Transparent = true;
+            this.bwDrzewo_ObiektWymiaru_Importuj.Click += new System.EventHandler(this.bwDrzewo_ObiektWymiaru_Importuj_Click);
+            // 
+            // bwDrzewo_ObiektWymiaru_Dodaj
+            // 
+            this.bwDrzewo_ObiektWymiaru_Dodaj.BackColor = System.Drawing.Color.Black;
+            this.bwDrzewo_ObiektWymiaru_Dodaj.BackgroundImage = global::MireMex.Properties.Resources.obiekt_wymiaru_dodaj;
+            this.bwDrzewo_ObiektWymiaru_Dodaj.BackgroundImageInactive = global::MireMex.Properties.Resources.obiekt_wymiaru_dodaj_nieaktywny;
+            this.bwDrzewo_ObiektWymiaru_Dodaj.Location = new System.Drawing.Point(3, 3);
+            this.bwDrzewo_ObiektWymiaru_Dodaj.MaximumSize = new System.Drawing.Size(999999, 23);
+            this.bwDrzewo_ObiektWymiaru_Dodaj.MinimumSize = new System.Drawing.Size(1, 23);
+            this.bwDrzewo_ObiektWymiaru_Dodaj.Name = "bwDrzewo_ObiektWymiaru_Dodaj";
+            this.bwDrzewo_ObiektWymiaru_Dodaj.Size = new System.Drawing.Size(22, 23);
+            this.bwDrzewo_ObiektWymiaru_Dodaj.TabIndex = 53;
+            this.toolTip.SetToolTip(this.bwDrzewo_ObiektWymiaru_Dodaj, "dodaj element atrybutu");
+            this.bwDrzewo_ObiektWymiaru_Dodaj.Transparent = true;
+            this.bwDrzewo_ObiektWymiaru_Dodaj.Click += new System.EventHandler(this.bwDrzewo_ObiektWymiaru_Dodaj_Click);
+            // 
+            // bwDrzewoBezObiektow
+            // 
+            this.bwDrzewoBezObiektow.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.bwDrzewoBezObiektow.BackColor = System.Drawing.Color.Black;
+            this.bwDrzewoBezObiektow.BackgroundImage = global::MireMex.Properties.Resources.ikona_drzewo_wymiarow_bez_obiektow;
+            this.bwDrzewoBezObiektow.BackgroundImageInactive = global::MireMex.Properties.Resources.ikona_drzewo_wymiarow_bez_obiektow_nieaktywny;
+            this.bwDrzewoBezObiektow.Location = new System.Drawing.Point(252, 3);
+            this.bwDrzewoBezObiektow.MaximumSize = new System.Drawing.Size(999999, 23);
+            this.bwDrzewoBezObiektow.MinimumSize = new System.Drawing.Size(1, 23);
+            this.bwDrzewoBezObiektow.Name = "bwDrzewoBezObiektow";
+            this.bwDrzewoBezObiektow.Size = new System.Drawing.Size(22, 23);
+            this.bwDrzewoBezObiektow.TabIndex = 51;
+            this.toolTip.SetToolTip(this.bwDrzewoBezObiektow, "widok drzewa bez elementów");
+            this.bwDrzewoBezObiektow.Transparent = false;
+            this.bwDrzewoBezObiektow.Click += new System.EventHandler(this.bwDrzewoBezObiektow_Click);
+            // 
+            // bwDrzewoZObiektami
+            // 
+            this.bwDrzewoZObiektami.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.bwDrzewoZObiektami.BackColor = System.Drawing.Color.Black;
+            this.bwDrzewoZObiektami.BackgroundImage = global::MireMex.Properties.Resources.ikona_drzewo_wymiarow_z_obiektami;
+            this.bwDrzewoZObiektami.BackgroundImageInactive = global::MireMex.Properties.Resources.ikona_drzewo_wymiarow_z_obiektami_nieaktywny;
+            this.bwDrzewoZObiektami.Location = new System.Drawing.Point(280, 3);
+            this.bwDrzewoZObiektami.MaximumSize = new System.Drawing.Size(999999, 23);
+            this.bwDrzewoZObiektami.MinimumSize = new System.Drawing.Size(1, 23);
+            this.bwDrzewoZObiektami.Name = "bwDrzewoZObiektami";
+            this.bwDrzewoZObiektami.Size = new System.Drawing.Size(22, 23);
+            this.bwDrzewoZObiektami.TabIndex = 52;
+            this.toolTip.SetToolTip(this.bwDrzewoZObiektami, "widok drzewa z elementami");
+            this.bwDrzewoZObiektami.Transparent = true;
+            this.bwDrzewoZObiektami.Click += new System.EventHandler(this.bwDrzewoZObiektami_Click);
+            // 
+            // pIkonyEdycjiAtrybutow
+            // 
+            this.pIkonyEdycjiAtrybutow.Controls.Add(this.bwDrzewo_DodajWymiarCzasu);
+            this.pIkonyEdycjiAtrybutow.Controls.Add(this.bwDrzewo_DodajGlowny);
+            this.pIkonyEdycjiAtrybutow.Controls.Add(this.bwDrzewo_DodajPodrzedny);
+            this.pIkonyEdycjiAtrybutow.Controls.Add(this.bwDrzewo_Wlasciwosci);
+            this.pIkonyEdycjiAtrybutow.Controls.Add(this.bwDrzewo_Usun);
+            this.pIkonyEdycjiAtrybutow.Location = new System.Drawing.Point(0, 0);
+            this.pIkonyEdycjiAtrybutow.Name = "pIkonyEdycjiAtrybutow";
+            this.pIkonyEdycjiAtrybutow.Size = new System.Drawing.Size(141, 34);
+            this.pIkonyEdycjiAtrybutow.TabIndex = 57;
+            // 
+            // bwDrzewo_DodajWymiarCzasu
+            // 
+            this.bwDrzewo_DodajWymiarCzasu.BackColor = System.Drawing.Color.Black;
+            this.bwDrzewo_DodajWymiarCzasu.BackgroundImage = global::MireMex.Properties.Resources.clock;
+            this.bwDrzewo_DodajWymiarCzasu.BackgroundImageInactive = global::MireMex.Properties.Resources.clock_nieaktywny;
+            this.bwDrzewo_DodajWymiarCzasu.Location = new System.Drawing.Point(115, 3);
+            this.bwDrzewo_DodajWymiarCzasu.MaximumSize = new System.Drawing.Size(999999, 23);
+            this.bwDrzewo_DodajWymiarCzasu.MinimumSize = new System.Drawing.Size(1, 23);
+            this.bwDrzewo_DodajWymiarCzasu.Name = "bwDrzewo_DodajWymiarCzasu";
+            this.bwDrzewo_DodajWymiarCzasu.Size = new System.Drawing.Size(22, 23);
+            this.bwDrzewo_DodajWymiarCzasu.TabIndex = 51;
+            this.toolTip.SetToolTip(this.bwDrzewo_DodajWymiarCzasu, "dodaj wymiar czasu");
+            this.bwDrzewo_DodajWymiarCzasu.Transparent = true;
+            this.bwDrzewo_DodajWymiarCzasu.Click += new System.EventHandler(this.bwDrzewo_DodajWymiarCzasu_Click);
+            // 
+            // bwDrzewo_DodajGlowny
+            // 
+            this.bwDrzewo_DodajGlowny.BackColor = System.Drawing.Color.Black;
+            this.bwDrzewo_DodajGlowny.BackgroundImage = global::MireMex.Properties.Resources.poziom_dodaj_glowny;
+            this.bwDrzewo_DodajGlowny.BackgroundImageInactive = global::MireMex.Properties.Resources.poziom_dodaj_glowny_nieaktywny;
+            this.bwDrzewo_DodajGlowny.Location = new System.Drawing.Point(3, 3);
+            this.bwDrzewo_DodajGlowny.MaximumSize = new System.Drawing.Size(999999, 23);
+            this.bwDrzewo_DodajGlowny.MinimumSize = new System.Drawing.Size(1, 23);
+            this.bwDrzewo_DodajGlowny.Name = "bwDrzewo_DodajGlowny";
+            this.bwDrzewo_DodajGlowny.Size = new System.Drawing.Size(22, 23);
+            this.bwDrzewo_DodajGlowny.TabIndex = 45;
+            this.toolTip.SetToolTip(this.bwDrzewo_DodajGlowny, "dodaj wymiar");
+            this.bwDrzewo_DodajGlowny.Transparent = true;
+            this.bwDrzewo_DodajGlowny.Click += new System.EventHandler(this.bwDrzewo_DodajGlowny_Click);
+            // 
+            // bwDrzewo_DodajPodrzedny
+            // 
+            this.bwDrzewo_DodajPodrzedny.BackColor = System.Drawing.Color.Black;
+            this.bwDrzewo_DodajPodrzedny.BackgroundImage = global::MireMex.Properties.Resources.poziom_dodaj_podrzedny;
+            this.bwDrzewo_DodajPodrzedny.BackgroundImageInactive = global::MireMex.Properties.Resources.poziom_dodaj_podrzedny_nieaktywny;
+            this.bwDrzewo_DodajPodrzedny.Location = new System.Drawing.Point(31, 3);
+            this.bwDrzewo_DodajPodrzedny.MaximumSize = new System.Drawing.Size(999999, 23);
+            this.bwDrzewo_DodajPodrzedny.MinimumSize = new System.Drawing.Size(1, 23);
+            this.bwDrzewo_DodajPodrzedny.Name = "bwDrzewo_DodajPodrzedny";
+            this.bwDrzewo_DodajPodrzedny.Size = new System.Drawing.Size(22, 23);
+            this.bwDrzewo_DodajPodrzedny.TabIndex = 48;
+            this.toolTip.SetToolTip(this.bwDrzewo_DodajPodrzedny, "dodaj  atrybut wymiaru");
+            this.bwDrzewo_DodajPodrzedny.Transparent = true;
+            this.bwDrzewo_DodajPodrzedny.Click += new System.EventHandler(this.bwDrzewo_DodajPodrzedny_Click);
+            // 
+            // bwDrzewo_Wlasciwosci
+            // 
+            this.bwDrzewo_Wlasciwosci.BackColor = System.Drawing.Color.Black;
+            this.bwDrzewo_Wlasciwosci.BackgroundImage = global::MireMex.Properties.Resources.poziom_wlasciwosci;
+            this.bwDrzewo_Wlasciwosci.BackgroundImageInactive = global::MireMex.Properties.Resources.poziom_wlasciwosci_nieaktywny;
+            this.bwDrzewo_Wlasciwosci.Location = new System.Drawing.Point(87, 3);
+            this.bwDrzewo_Wlasciwosci.MaximumSize = new System.Drawing.Size(999999, 23);
+            this.bwDrzewo_Wlasciwosci.MinimumSize = new System.Drawing.Size(1, 23);
+            this.bwDrzewo_Wlasciwosci.Name = "bwDrzewo_Wlasciwosci";
+            this.bwDrzewo_Wlasciwosci.Size = new System.Drawing.Size(22, 23);
+            this.bwDrzewo_Wlasciwosci.TabIndex = 49;
+            this.toolTip.SetToolTip(this.bwDrzewo_Wlasciwosci, "edytuj");
+            this.bwDrzewo_Wlasciwosci.Transparent = true;
+            this.bwDrzewo_Wlasciwosci.Click += new System.EventHandler(this.bwDrzewo_Wlasciwosci_Click);
+            // 
+            // bwDrzewo_Usun
+            // 
+            this.bwDrzewo_Usun.BackColor = System.Drawing.Color.Black;
+            this.bwDrzewo_Usun.BackgroundImage = global::MireMex.Properties.Resources.poziom_usun;
+            this.bwDrzewo_Usun.BackgroundImageInactive = global::MireMex.Properties.Resources.poziom_usun_nieaktywny;
+            this.bwDrzewo_Usun.Location = new System.Drawing.Point(59, 3);
+            this.bwDrzewo_Usun.MaximumSize = new System.Drawing.Size(999999, 23);
+            this.bwDrzewo_Usun.MinimumSize = new System.Drawing.Size(1, 23);
+            this.bwDrzewo_Usun.Name = "bwDrzewo_Usun";
+            this.bwDrzewo_Usun.Size = new System.Drawing.Size(22, 23);
+            this.bwDrzewo_Usun.TabIndex = 50;
+            this.toolTip.SetToolTip(this.bwDrzewo_Usun, "usuń wymiar/atrybut");
+            this.bwDrzewo_Usun.Transparent = true;
+            this.bwDrzewo_Usun.Click += new System.EventHandler(this.bwDrzewo_Usun_Click);
+            // 
+            // nodeMenu
+            // 
+            this.nodeMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.itemCzyscPowiazaneDane});
+            this.nodeMenu.Name = "nodeMenu";
+            this.nodeMenu.Size = new System.Drawing.Size(193, 26);
+            // 
+            // itemCzyscPowiazaneDane
+            // 
+            this.itemCzyscPowiazaneDane.Name = "itemCzyscPowiazaneDane";
+            this.itemCzyscPowiazaneDane.Size = new System.Drawing.Size(192, 22);
+            this.itemCzyscPowiazaneDane.Text = "Czyść powiązane dane";
+            this.itemCzyscPowiazaneDane.Click += new System.EventHandler(this.itemCzyscPowiazaneDane_Click);
+            // 
+            // toolTip
+            // 
+            this.toolTip.IsBalloon = true;
+            this.toolTip.ShowAlways = true;
+            this.toolTip.ToolTipIcon = System.Windows.Forms.ToolTipIcon.Info;
+            this.toolTip.ToolTipTitle = "Informacja";
+            // 
+            // tvWymiary
+            // 
+            this.tvWymiary.BackColor = System.Drawing.SystemColors.Window;
+            this.tvWymiary.Columns.Add(this.treeColumn1);
+            this.tvWymiary.Columns.Add(this.treeColumn2);
+            this.tvWymiary.ContextMenuStrip = this.nodeMenu;
+            this.tvWymiary.CurrentNode = null;
+            this.tvWymiary.Cursor = System.Windows.Forms.Cursors.Default;
+            this.tvWymiary.DefaultToolTipProvider = null;
+            this.tvWymiary.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tvWymiary.DragDropMarkColor = System.Drawing.Color.Black;
+            this.tvWymiary.LineColor = System.Drawing.SystemColors.ControlDark;
+            this.tvWymiary.Location = new System.Drawing.Point(0, 34);
+            this.tvWymiary.Model = null;
+            this.tvWymiary.Name = "tvWymiary";
+            this.tvWymiary.NodeControls.Add(this.nodeIcon1);
+            this.tvWymiary.NodeControls.Add(this.nodeTextBox1);
+            this.tvWymiary.NodeControls.Add(this.nodeIcon2);
+            this.tvWymiary.SelectedNode = null;
+            this.tvWymiary.Size = new System.Drawing.Size(393, 465);
+            this.tvWymiary.TabIndex = 56;
+            this.tvWymiary.Text = "treeViewAdv1";
+            this.tvWymiary.UseColumns = true;
+            this.tvWymiary.NodeMouseDoubleClick += new System.EventHandler<Aga.Controls.Tree.TreeNodeAdvMouseEventArgs>(this.tvWymiary_NodeMouseDoubleClick);
+            this.tvWymiary.SelectionChanged += new System.EventHandler(this.tvWymiary_SelectionChanged);
+            this.tvWymiary.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tvWymiary_KeyDown);
+            this.tvWymiary.Resize += new System.EventHandler(this.tvWymiary_Resize);
+            // 
+            // treeColumn1
+            // 
+            this.treeColumn1.Header = "Nazwa wymiaru";
+            this.treeColumn1.SortOrder = System.Windows.Forms.SortOrder.None;
+            this.treeColumn1.TooltipText = null;
+            this.treeColumn1.Width = 200;
+            // 
+            // treeColumn2
+            // 
+            this.treeColumn2.Header = "Typ wartości";
+            this.treeColumn2.SortOrder = System.Windows.Forms.SortOrder.None;
+            this.treeColumn2.TooltipText = null;
+            this.treeColumn2.Width = 100;
+            // 
+            // nodeIcon1
+            // 
+            this.nodeIcon1.DataPropertyName = "Ikona";
+            this.nodeIcon1.LeftMargin = 1;
+            this.nodeIcon1.ParentColumn = this.treeColumn1;
+            // 
+            // nodeTextBox1
+            // 
+            this.nodeTextBox1.DataPropertyName = "Nazwa";
+            this.nodeTextBox1.IncrementalSearchEnabled = true;
+            this.nodeTextBox1.LeftMargin = 3;
+            this.nodeTextBox1.ParentColumn = this.treeColumn1;
+            // 
+            // nodeIcon2
+            // 
+            this.nodeIcon2.DataPropertyName = "TypWartosciIkona";
+            this.nodeIcon2.LeftMargin = 1;
+            this.nodeIcon2.ParentColumn = this.treeColumn2;
+            // 
+            // EdytorWymiarowModelu
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(209)))), ((int)(((byte)(223)))), ((int)(((byte)(240)))));
+            this.Controls.Add(this.tvWymiary);
+            this.Controls.Add(this.panel2);
+            this.Name = "EdytorWymiarowModelu";
+            this.Size = new System.Drawing.Size(393, 499);
+            this.panel2.ResumeLayout(false);
+            this.pIkonyEdycjiObiektow.ResumeLayout(false);
+            this.pIkonyEdycjiAtrybutow.ResumeLayout(false);
+            this.nodeMenu.ResumeLayout(false);
+            this.ResumeLayout(false);
 
-            tvWymiary.Model = UtworzDrzewoWymiarow(model, displayContext);
-            tvWymiary.ExpandAll();
-            tvWymiary_SelectionChanged(tvWymiary, new EventArgs());
+		}
 
-            bwDrzewoBezObiektow.Transparent = false;
-            bwDrzewoZObiektami.Transparent = true;
-            pIkonyEdycjiObiektow.Visible = false;
+		#endregion
 
-            ZaznaczWezel(selectedNode, selectedWartoscAtrybutu, false);
-        }
+		private System.Windows.Forms.Panel panel2;
+		private Kontrolki.szButton bwDrzewo_Usun;
+		private Kontrolki.szButton bwDrzewo_DodajGlowny;
+		private Kontrolki.szButton bwDrzewo_Wlasciwosci;
+		private Kontrolki.szButton bwDrzewo_DodajPodrzedny;
+		private Aga.Controls.Tree.TreeViewAdv tvWymiary;
+		private Aga.Controls.Tree.NodeControls.NodeIcon nodeIcon1;
+		private Aga.Controls.Tree.NodeControls.NodeTextBox nodeTextBox1;
+		private Aga.Controls.Tree.NodeControls.NodeIcon nodeIcon2;
+		private Kontrolki.szButton bwDrzewoBezObiektow;
+        private Kontrolki.szButton bwDrzewoZObiektami;
+        private Kontrolki.szButton bwDrzewo_ObiektWymiaru_Usun;
+        private Kontrolki.szButton bwDrzewo_ObiektWymiaru_Dodaj;
+        private Kontrolki.szButton bwDrzewo_ObiektWymiaru_Importuj;
+		private Aga.Controls.Tree.TreeColumn treeColumn1;
+		private Aga.Controls.Tree.TreeColumn treeColumn2;
+		private System.Windows.Forms.Panel pIkonyEdycjiAtrybutow;
+		private System.Windows.Forms.Panel pIkonyEdycjiObiektow;
+		private Kontrolki.szButton bwDrzewo_DodajWymiarCzasu;
+		private System.Windows.Forms.ToolTip toolTip;
+		private System.Windows.Forms.ContextMenuStrip nodeMenu;
+		private System.Windows.Forms.ToolStripMenuItem itemCzyscPowiazaneDane;
+        private Kontrolki.SearchTextBox tbSzukaj;
 
-        private void bwDrzewoZObiektami_Click(object sender, EventArgs e)
-        {
-            #region zapamiętanie zaznaczonego węzła - wymiaru lub atrybutu wymiaru
-            string selectedNode = null;
-            bool selectedWartoscAtrybutu = false;
-            if (tvWymiary.CurrentNode != null)
-            {
-                selectedNode = ((Node)tvWymiary.CurrentNode.Tag).Text;
-                selectedWartoscAtrybutu = tvWymiary.CurrentNode.Tag is ObiektWymiaruNode;
-            }
-            #endregion
-
-            displayContext = DisplayContext.ObiektyWymiaruWidoczne;
-            tvWymiary.SelectionMode = TreeSelectionMode.Multi;
-            tvWymiary.Model = null;
-
-            tvWymiary.Model = UtworzDrzewoWymiarow(model, displayContext);
-            tvWymiary.ExpandAll();
-            tvWymiary_SelectionChanged(tvWymiary, new EventArgs());
-
-            bwDrzewoBezObiektow.Transparent = true;
-            bwDrzewoZObiektami.Transparent = false;
-            pIkonyEdycjiObiektow.Visible = true;
-
-            ZaznaczWezel(selectedNode, selectedWartoscAtrybutu, false);
-        }
-
-        private void tvWymiary_NodeMouseDoubleClick(object sender, TreeNodeAdvMouseEventArgs e)
-        {
-            if (e.Control.Equals(tvWymiary.NodeControls[1]))
-            {
-                tvWymiary.SelectedNode = e.Node;
-                bwDrzewo_Wlasciwosci_Click(tvWymiary, new EventArgs());
-            }
-        }
-        private void tvWymiary_Resize(object sender, EventArgs e)
-        {
-            this.tvWymiary.Columns[0].Width = this.tvWymiary.Width - 75 - 4;
-            this.tvWymiary.Columns[1].Width = 75;
-        }
-
-        private void tvWymiary_SelectionChanged(object sender, EventArgs e)
-        {
-            if (tvWymiary.CurrentNode != null)
-            {
-                if (tvWymiary.CurrentNode.Tag is ObiektWymiaruNode)
-                {
-                    ((NodeTextBox)tvWymiary.NodeControls[1]).EditEnabled =
-                       ((ObiektWymiaruNode)tvWymiary.CurrentNode.Tag).WartoscAtrybutuWymiaru.Wartosc != null &&
-                        !((WymiarNode)tvWymiary.CurrentNode.Parent.Tag).Wymiar.WymiarCzasu &&
-                        !((WymiarNode)tvWymiary.CurrentNode.Parent.Tag).Wymiar.Wspolny;
-
-                    nodeMenu.Enabled = model.Opublikowany;
-                }
-
-                if (tvWymiary.CurrentNode.Tag is WymiarNode)
-                {
-                    ((NodeTextBox)tvWymiary.NodeControls[1]).EditEnabled =
-                        !((WymiarNode)tvWymiary.CurrentNode.Tag).Wymiar.Wspolny;
-
-                    nodeMenu.Enabled = false;
-                }
-            }
-
-            AktualizujAktywnoscIkon();
-        }
-
-        private void tvWymiary_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode == Keys.Delete)
-                if (tvWymiary.CurrentNode != null)
-                {
-                    if (tvWymiary.CurrentNode.Tag is WymiarNode) bwDrzewo_Usun_Click(tvWymiary, new EventArgs());
-                    else bwDrzewo_ObiektWymiaru_Usun_Click(tvWymiary, new EventArgs());
-                }
-            if (e.KeyCode == Keys.Insert)
-                if (tvWymiary.CurrentNode != null)
-                {
-                    if (tvWymiary.CurrentNode.Tag is WymiarNode) bwDrzewo_DodajPodrzedny_Click(tvWymiary, new EventArgs());
-                    else bwDrzewo_ObiektWymiaru_Dodaj_Click(tvWymiary, new EventArgs());
-                }
-            if (e.KeyCode == Keys.F2)
-            {
-                if (tvWymiary.CurrentNode != null && tvWymiary.CurrentNode.Tag is ObiektWymiaruNode)
-                    if (((WymiarNode)tvWymiary.CurrentNode.Parent.Tag).Wymiar.WymiarCzasu ||
-                        ((WymiarNode)tvWymiary.CurrentNode.Parent.Tag).Wymiar.Wspolny) return;
-
-                if (tvWymiary.CurrentNode != null && tvWymiary.CurrentNode.Tag is WymiarNode)
-                    if (((WymiarNode)tvWymiary.CurrentNode.Tag).Wymiar.Wspolny) return;
-
-                NodeTextBox nap = (NodeTextBox)tvWymiary.NodeControls[1];
-                nap.EditEnabled = true;
-                nap.BeginEdit();
-                nap.EditEnabled = false;
-
-                if (ew != null) ew(true);
-            }
-        }
-        #endregion
-
-        #region AktualizujAktywnoscIkon
-        /// <summary>
-        /// Aktualizuje aktywność ikon dla edycji poszczególnych elementów wymiarów.
-        /// </summary>
-        private void AktualizujAktywnoscIkon()
-        {
-            if (tvWymiary.SelectedNodes.Count > 1)
-            {
-                bwDrzewo_DodajGlowny.Enabled = false;
-                bwDrzewo_DodajPodrzedny.Enabled = false;
-                bwDrzewo_Usun.Enabled = false;
-                bwDrzewo_Wlasciwosci.Enabled = false;
-                bwDrzewo_DodajWymiarCzasu.Enabled = false;
-                bwDrzewo_ObiektWymiaru_Dodaj.Enabled = false;
-                bwDrzewo_ObiektWymiaru_Usun.Enabled = false;
-                bwDrzewo_ObiektWymiaru_Importuj.Enabled = false;
-            }
-            else
-            {
-                bwDrzewo_DodajWymiarCzasu.Enabled = true;
-
-                if (tvWymiary.SelectedNode != null && tvWymiary.SelectedNode.Tag is WymiarNode)
-                {
-                    WymiarNode wn = (WymiarNode)tvWymiary.SelectedNode.Tag;
-                    bwDrzewo_DodajPodrzedny.Enabled = !wn.Wymiar.WymiarCzasu && !wn.Wymiar.Wspolny && wn.AtrybutWymiaru.AtrybutPodrzedny == null;
-                    bwDrzewo_Usun.Enabled = !((wn.Wymiar.WymiarCzasu && wn.AtrybutWymiaru.AtrybutNadrzedny != null) || (wn.Wymiar.Wspolny)) || (wn.AtrybutWymiaru.AtrybutNadrzedny == null);
-                    bwDrzewo_Wlasciwosci.Enabled = (!wn.Wymiar.WymiarCzasu || (wn.Wymiar.WymiarCzasu && wn.AtrybutWymiaru.AtrybutNadrzedny == null));
-                }
-                else
-                {
-                    bwDrzewo_DodajPodrzedny.Enabled = false;
-                    bwDrzewo_Usun.Enabled = false;
-                    bwDrzewo_Wlasciwosci.Enabled = (tvWymiary.SelectedNode != null && tvWymiary.SelectedNode.Tag is ObiektWymiaruNode);
-                }
-
-                bwDrzewo_DodajGlowny.Enabled = true;
-
-                if (displayContext == DisplayContext.ObiektyWymiaruNiewidoczne)
-                {
-                    bwDrzewo_ObiektWymiaru_Dodaj.Enabled = false;
-                    bwDrzewo_ObiektWymiaru_Importuj.Enabled = false;
-                    bwDrzewo_ObiektWymiaru_Usun.Enabled = false;
-                }
-                else
-                {
-                    if (tvWymiary.SelectedNode != null && tvWymiary.SelectedNode.Tag is WymiarNode)
-                    {
-                        WymiarNode wn = (tvWymiary.SelectedNode != null ? (WymiarNode)tvWymiary.SelectedNode.Tag : null);
-                        bwDrzewo_ObiektWymiaru_Dodaj.Enabled = wn != null && !wn.Wymiar.WymiarCzasu && !wn.Wymiar.Wspolny;
-                        bwDrzewo_ObiektWymiaru_Importuj.Enabled = wn != null && !wn.Wymiar.WymiarCzasu && !wn.Wymiar.Wspolny;
-                        bwDrzewo_ObiektWymiaru_Usun.Enabled = false;
-                    }
-                    else if (tvWymiary.SelectedNode != null && tvWymiary.SelectedNode.Tag is ObiektWymiaruNode)
-                    {
-                        WymiarNode wn = (tvWymiary.SelectedNode.Parent != null ? (WymiarNode)tvWymiary.SelectedNode.Parent.Tag : null);
-                        bwDrzewo_ObiektWymiaru_Dodaj.Enabled = wn != null && !wn.Wymiar.WymiarCzasu && !wn.Wymiar.Wspolny;
-                        bwDrzewo_ObiektWymiaru_Importuj.Enabled = wn != null && !wn.Wymiar.WymiarCzasu && !wn.Wymiar.Wspolny;
-                        bwDrzewo_ObiektWymiaru_Usun.Enabled = wn != null && !wn.Wymiar.WymiarCzasu && !wn.Wymiar.Wspolny &&
-                            ((ObiektWymiaruNode)tvWymiary.SelectedNode.Tag).WartoscAtrybutuWymiaru.Wartosc != null;
-                    }
-                    else
-                    {
-                        bwDrzewo_ObiektWymiaru_Dodaj.Enabled = false;
-                        bwDrzewo_ObiektWymiaru_Importuj.Enabled = false;
-                        bwDrzewo_ObiektWymiaru_Usun.Enabled = false;
-                    }
-                }
-            }
-        }
-        #endregion
-
-        private TreeModel UtworzDrzewoWymiarow(Model model, DisplayContext context)
-        {
-            TreeModel tm = new TreeModel();
-            foreach (Wymiar w in model.Wymiary)
-            {
-                if (w.Wspolny) w.Zablokowany = true;
-
-                WymiarNode wn = new WymiarNode(w, w.AtrybutWymiaru);
-                tm.Nodes.Add(wn);
-                wn.OdswiezGalezie(context == DisplayContext.ObiektyWymiaruWidoczne);
-            }
-            return tm;
-        }
-
-        #region metody wewnętrzne
-
-        /// <summary>
-        /// Dodaje wartość atrybutu wymiaru - wraz z typem tej wartości do wymiaru.
-        /// Na liście operacji do wykonania umieszcza polecenie dodania wartości obiektu wymiaru.
-        /// </summary>
-        /// <param name="wn">Wymiar, w którym dodawana będzie wartość.</param>
-        private void DodajWartoscAtrybutuWymiaru(WymiarNode wn, string wartosc)
-        {
-            WartoscAtrybutuWymiaru wawr = new WartoscAtrybutuWymiaru(model, wn.AtrybutWymiaru.NazwaSQL,
-                wn.AtrybutWymiaru.TypWartosci, int.MinValue, wartosc, int.MinValue, wn.AtrybutWymiaru.Wymiar.WymiarCzasu);
-
-            List<KreatorBazyDanych.Operacje.SkladnikHierarchii> hierarchia =
-                KreatorBazyDanych.Operacje.SkladnikHierarchii.PrzeksztalcWymiarNodeNaListeSkladnikowHierarchii(wn);
-            hierarchia.Add(new KreatorBazyDanych.Operacje.SkladnikHierarchii(wawr));
-
-            /// Dodanie wartości atrybutu wymiaru i operacji do wykonania
-            /// jeżeli wartość atrybutu dodawana jest do rodzica (zdefiniowano i jest)
-            if (wn.Parent is ObiektWymiaruNode)
-            {
-                ObiektWymiaruNode own = (ObiektWymiaruNode)wn.Parent;
-                wawr.WartoscAtrybutuWymiaruNadrzedna = own.WartoscAtrybutuWymiaru;
-                own.WartoscAtrybutuWymiaru.WartosciAtrybutuWymiaruPodrzedne.Add(wawr);
-
-                KreatorBazyDanych.Operacje.ListaOperacji.Instance.Operacje.Add(
-                    new KreatorBazyDanych.Operacje.WartoscAtrybutuWymiaru_Dodaj(hierarchia));
-            }
-            else
-            {
-                model.ListaWartosciAtrybutowWymiarow.Add(wawr);
-
-                KreatorBazyDanych.Operacje.ListaOperacji.Instance.Operacje.Add(
-                    new KreatorBazyDanych.Operacje.WartoscAtrybutuWymiaru_Dodaj(hierarchia));
-            }
-
-            wn.OdswiezGalezie(displayContext == DisplayContext.ObiektyWymiaruWidoczne);
-
-            ZaznaczWezel(wn.Nodes[wn.Nodes.Count - 1], true);
-        }
-
-        /// <summary>
-        /// Rekurencyjnie zbiera identyfikatory obiektów w wymiarze w postaci słownika.
-        /// </summary>
-        /// <param name="own">Obiekt wymiaru na którym iterujemy.</param>
-        /// <param name="lista">Lista identyfikatorów dla wymiarów.</param>
-        private void zbierzListeIdentyfikatorow(ObiektWymiaruNode own, string nazwaSQL, ref Dictionary<string, List<int>> lista)
-        {
-            if (own.Nodes.Count == 0)
-            {
-                nazwaSQL = own.WartoscAtrybutuWymiaru.NazwaSQLAtrybutWymiaru;
-                if (!lista.ContainsKey(nazwaSQL)) lista.Add(nazwaSQL, new List<int>());
-                lista[nazwaSQL].Add(own.WartoscAtrybutuWymiaru.Identyfikator);
-            }
-            else
-            {
-                foreach (ObiektWymiaruNode own2 in own.Nodes[0].Nodes)
-                    zbierzListeIdentyfikatorow(own2, nazwaSQL, ref lista);
-            }
-        }
-        #endregion
-
-        #region Menu kontekstowe
-
-        private void itemCzyscPowiazaneDane_Click(object sender, EventArgs e)
-        {
-            if (Lib.Komunikaty.ShowQuestionYesNo(
-                Lib.MenadzerJezykow.Instance.GetMsg(this, "CzyNaPewnoUsunacPowiazaneDane")) == DialogResult.Yes)
-            {
-                Dictionary<string, List<int>> wybierzOdowane = new Dictionary<string, List<int>>();
-                ObiektWymiaruNode own;
-                foreach (TreeNodeAdv node in tvWymiary.SelectedNodes)
-                {
-                    own = node.Tag as ObiektWymiaruNode;
-                    if (own != null)
-                        zbierzListeIdentyfikatorow(own, null, ref wybierzOdowane);
-                }
-
-                long cAll = 1;
-                string wymNazwaSQL;
-                foreach (string key in wybierzOdowane.Keys)
-                {
-                    wymNazwaSQL = key;
-                    cAll *= wybierzOdowane[wymNazwaSQL].Count;
-                }
-
-                if (cAll > 0 && (model.SerwerDanych.Polaczony(model.NazwaSQLBazy) || model.SerwerDanych.Polacz(model.NazwaSQLBazy)))
-                {
-                    bool msgError = false;
-                    for (long i = 0; i < cAll; i++)
-                    {
-                        Dictionary<string, int> tn = new Dictionary<string, int>();
-                        long reszta = i;
-
-                        foreach (string wn in wybierzOdowane.Keys)
-                        {
-                            wymNazwaSQL = wn;
-                            int p = (int)(reszta % wybierzOdowane[wymNazwaSQL].Count);
-                            reszta /= wybierzOdowane[wymNazwaSQL].Count;
-                            tn.Add(wymNazwaSQL, wybierzOdowane[wymNazwaSQL][p]);
-                        }
-
-                        if (!model.SerwerDanych.Instance.UsunDanePowiazane(model, tn))
-                            msgError = true;
-                    }
-
-                    if (msgError)
-                        Lib.Komunikaty.ShowError("Wystąpił błąd podczas usuwania danych powiązanych z obiektem wymiaru.");
-                    else
-                        Lib.Komunikaty.ShowInfo("Dane zostały usunięte.");
-
-                    model.SerwerDanych.Rozlacz();
-                }
-            }
-        }
-        #endregion
-
-        #region wyszukiwanie ala Excel
-
-        private void tbSzukaj_OnTextChanged()
-        {
-            string serachString = tbSzukaj.Text.ToLower().Trim();
-            TreeModel tm = (TreeModel)tvWymiary.Model;
-
-            bool znalezione = false;
-            foreach (Node node in tm.Nodes)
-            {
-                if (tbSzukaj_Szukaj(node, serachString, true))
-                {
-                    znalezione = true;
-                    break;
-                }
-            }
-
-            if (!znalezione)
-            {
-                foreach (Node node in tm.Nodes)
-                {
-                    if (tbSzukaj_Szukaj(node, serachString, false))
-                    {
-                        break;
-                    }
-                }
-            }
-        }
-
-        private void tbSzukaj_OnSearchNext()
-        {
-            string serachString = tbSzukaj.Text.ToLower().Trim();
-            if (tvWymiary.SelectedNode != null)
-            {
-                Node selectedNode = (Node)tvWymiary.SelectedNode.Tag;
-                if (selectedNode != null)
-                {
-                    // najpierw szukamy wśród dzieci
-                    foreach (Node node in selectedNode.Nodes)
-                    {
-                        if (tbSzukaj_Szukaj(node, serachString, true))
-                        {
-                            return;
-                        }
-                    }
-
-                    while (selectedNode != null)
-                    {
-                        Node node = selectedNode.NextNode;
-                        while (node != null)
-                        {
-                            if (tbSzukaj_Szukaj(node, serachString, true))
-                            {
-                                return;
-                            }
-
-                            node = node.NextNode;
-                        }
-                        selectedNode = selectedNode.Parent;
-                    }
-
-                    // teraz ponowne przeszukanie w dół
-                    selectedNode = (Node)tvWymiary.SelectedNode.Tag;
-                    foreach (Node node in selectedNode.Nodes)
-                    {
-                        if (tbSzukaj_Szukaj(node, serachString, true))
-                        {
-                            return;
-                        }
-                    }
-
-                    // ostatni krok to wyszukanie stringa w całości (nie wyrazu)
-                    while (selectedNode != null)
-                    {
-                        Node node = selectedNode.NextNode;
-                        while (node != null)
-                        {
-                            if (tbSzukaj_Szukaj(node, serachString, false))
-                            {
-                                return;
-                            }
-
-                            node = node.NextNode;
-                        }
-                        selectedNode = selectedNode.Parent;
-                    }
-                }
-            }
-        }
-
-        private bool tbSzukaj_Szukaj(Node node, string serachString, bool dokladnie)
-        {
-            if (node is ObiektWymiaruNode)
-            {
-                ObiektWymiaruNode own = (ObiektWymiaruNode)node;
-                if ((dokladnie && own.Nazwa.ToLower().Trim() == serachString) ||
-                    (!dokladnie && own.Nazwa.ToLower().Trim().Contains(serachString)))
-                {
-                    tvWymiary.SelectedNode = node.AdvNode;
-                    return true;
-                }
-            }
-            else
-            {
-                if ((dokladnie && node.Text.ToLower().Trim() == serachString) ||
-                    (!dokladnie && node.Text.ToLower().Trim().Contains(serachString)))
-                {
-                    tvWymiary.SelectedNode = node.AdvNode;
-                    return true;
-                }
-            }
-
-            foreach (Node subnode in node.Nodes)
-                if (tbSzukaj_Szukaj(subnode, serachString, dokladnie))
-                    return true;
-
-            return false;
-        }
-        #endregion
-
-        #region zaznaczanie węzła w drzewie
-
-        private void ZaznaczWezel(Node node, bool expandAll)
-        {
-            tvWymiary.SelectedNode = node.AdvNode;
-            if (expandAll) node.AdvNode.ExpandAll();
-        }
-
-        private void ZaznaczWezel(String nazwa, bool obiektWymiaru, bool expandAll)
-        {
-            TreeModel tm = (TreeModel)tvWymiary.Model;
-            foreach (Node root in tm.Nodes)
-                if (ZaznaczWezel(root, nazwa, obiektWymiaru, expandAll)) return;
-        }
-
-        private bool ZaznaczWezel(Node node, String nazwa, bool obiektWymiaru, bool expandAll)
-        {
-            if ((obiektWymiaru && node is ObiektWymiaruNode && ((ObiektWymiaruNode)node).Nazwa == nazwa) ||
-                (!obiektWymiaru && node is WymiarNode && ((WymiarNode)node).Nazwa == nazwa))
-            {
-                tvWymiary.SelectedNode = node.AdvNode;
-                if (expandAll) node.AdvNode.ExpandAll();
-                return true;
-            }
-
-            foreach (Node subnode in node.Nodes)
-                if (ZaznaczWezel(subnode, nazwa, obiektWymiaru, expandAll))
-                    return true;
-            return false;
-        }
-        #endregion
     }
 }
