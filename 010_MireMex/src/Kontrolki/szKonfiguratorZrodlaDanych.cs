@@ -80,12 +80,12 @@ namespace MireMex.Kontrolki
         /// Backing delegate for OdswiezListeZrodel. It is raised after every successful add, edit
         /// or delete so listeners can reload their source lists.
         /// </summary>
-        private OnUaktualnionoKonfiguracjeDelegate eh; 
+        private OnUaktualnionoKonfiguracjeDelegate odswiezListeZrodel; 
 
         public event OnUaktualnionoKonfiguracjeDelegate OdswiezListeZrodel
         {
-            add { eh += value; }
-            remove { eh -= value; }
+            add { odswiezListeZrodel += value; }
+            remove { odswiezListeZrodel -= value; }
         }
 
         Aga.Controls.Tree.TreeModel tvKonfiguracjaModel;
@@ -226,8 +226,8 @@ namespace MireMex.Kontrolki
                     frmDodajEdytujZrodloDanych.ZrodloDanych.Serwer is SerwerDanychMsSQL ? Resources.ikona_zrodla_baza_mssql : Resources.ikona_zrodla_baza_access, 
                     frmDodajEdytujZrodloDanych.ZrodloDanych));
 
-                if (eh != null)
-                    eh();
+                if (odswiezListeZrodel != null)
+                    odswiezListeZrodel();
             }
         }
 
@@ -258,8 +258,8 @@ namespace MireMex.Kontrolki
                     ((KonfiguracjaNode)tvKonfiguracja.CurrentNode.Tag).Text = frmDodajEdytujZrodloDanych.ZrodloDanych.NazwaZrodla;
                 }
 
-                if (eh != null)
-                    eh();
+                if (odswiezListeZrodel != null)
+                    odswiezListeZrodel();
             }
         }
 
@@ -279,8 +279,8 @@ namespace MireMex.Kontrolki
                 KonfiguracjaNode node = (KonfiguracjaNode)tvKonfiguracja.CurrentNode.Tag;
                 node.Parent.Nodes.Remove(node);
 
-                if (eh != null)
-                    eh();
+                if (odswiezListeZrodel != null)
+                    odswiezListeZrodel();
             }
         }
 
@@ -324,8 +324,8 @@ namespace MireMex.Kontrolki
                     frmZrodloKostek.ZrodloKostek.Serwer is SerwerKostekAnalysisServices ? Resources.ikona_zrodla_kostka_as : Resources.ikona_zrodla_kostka_lokalna,
                     frmZrodloKostek.ZrodloKostek));
 
-                if (eh != null)
-                    eh();
+                if (odswiezListeZrodel != null)
+                    odswiezListeZrodel();
             }
         }
 
@@ -352,8 +352,8 @@ namespace MireMex.Kontrolki
                     ((KonfiguracjaNode)tvKonfiguracja.CurrentNode.Tag).Text = frmZrodloKostek.ZrodloKostek.NazwaZrodla;
                 }
 
-                if (eh != null)
-                    eh();
+                if (odswiezListeZrodel != null)
+                    odswiezListeZrodel();
             }
         }
 
@@ -369,8 +369,8 @@ namespace MireMex.Kontrolki
                 KonfiguracjaNode node = (KonfiguracjaNode)tvKonfiguracja.CurrentNode.Tag;
                 node.Parent.Nodes.Remove(node);
 
-                if (eh != null)
-                    eh();
+                if (odswiezListeZrodel != null)
+                    odswiezListeZrodel();
             }
         }
 
@@ -406,8 +406,8 @@ namespace MireMex.Kontrolki
                     TypWezlaKonfiguracji.Zrodlo_Model, wyborModeluZrodla.ZrodloModel.NazwaZrodla,
                     Resources.ikona_zrodla_model, wyborModeluZrodla.ZrodloModel));
 
-                if (eh != null)
-                    eh();
+                if (odswiezListeZrodel != null)
+                    odswiezListeZrodel();
             }
         }
 
@@ -423,8 +423,8 @@ namespace MireMex.Kontrolki
                 KonfiguracjaNode node = (KonfiguracjaNode)tvKonfiguracja.CurrentNode.Tag;
                 node.Parent.Nodes.Remove(node);
 
-                if (eh != null)
-                    eh();
+                if (odswiezListeZrodel != null)
+                    odswiezListeZrodel();
             }
         }
 

@@ -14,7 +14,7 @@ namespace MireMex.Model.Struktura.Uprawnienia
         /// Backing field of CzyMoznaDodacGrupe, kept so bDodaj_Click can call the handlers and use
         /// their bool result.
         /// </summary>
-        private CzyMoznaDodacGrupeDelegate bs;
+        private CzyMoznaDodacGrupeDelegate czyMoznaDodacGrupe;
         private GrupaNode grupa;        
         private Panel panel1;
         private Button bAnuluj;
@@ -29,8 +29,8 @@ namespace MireMex.Model.Struktura.Uprawnienia
         /// </summary>
         public event CzyMoznaDodacGrupeDelegate CzyMoznaDodacGrupe
         {
-            add { bs += value; }
-            remove { bs -= value; }
+            add { czyMoznaDodacGrupe += value; }
+            remove { czyMoznaDodacGrupe -= value; }
         }
         
         /// <summary>
@@ -127,7 +127,7 @@ namespace MireMex.Model.Struktura.Uprawnienia
             // With no subscriber the group is accepted unchecked. With several subscribers, only
             // the last handler's result counts. grupa is null in the add constructor. A false
             // result keeps the dialog open.
-            if (bs == null || bs(this, grupa))
+            if (czyMoznaDodacGrupe == null || czyMoznaDodacGrupe(this, grupa))
             {
                 DialogResult = DialogResult.OK;
                 Close();

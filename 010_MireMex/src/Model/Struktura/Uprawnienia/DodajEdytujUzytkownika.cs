@@ -10,7 +10,7 @@ namespace MireMex.Model.Struktura.Uprawnienia
     /// </summary>
     public class DodajEdytujUzytkownika : Form
     {
-        private CzyMoznaDodacUzytkownikaDelegate bs;
+        private CzyMoznaDodacUzytkownikaDelegate czyMoznaDodacUzytkownika;
         private readonly UzytkownikNode uzytkownik;
         private readonly TextBox tbImie = new TextBox() { Name = "tbImie" };
         private readonly TextBox tbNazwisko = new TextBox() { Name = "tbNazwisko" };
@@ -24,8 +24,8 @@ namespace MireMex.Model.Struktura.Uprawnienia
         /// </summary>
         public event CzyMoznaDodacUzytkownikaDelegate CzyMoznaDodacUzytkownika
         {
-            add { bs += value; }
-            remove { bs -= value; }
+            add { czyMoznaDodacUzytkownika += value; }
+            remove { czyMoznaDodacUzytkownika -= value; }
         }
 
         public string Imie { get { return tbImie.Text; } }
@@ -101,7 +101,7 @@ namespace MireMex.Model.Struktura.Uprawnienia
         /// </summary>
         private void bDodaj_Click(object sender, EventArgs e)
         {
-            if (bs == null || bs(this, uzytkownik))
+            if (czyMoznaDodacUzytkownika == null || czyMoznaDodacUzytkownika(this, uzytkownik))
             {
                 DialogResult = DialogResult.OK;
                 Close();

@@ -16,11 +16,11 @@ namespace MireMex.Model.Struktura.Wymiary
         private DisplayContext displayContext;
 
         public delegate void OnModifiedDelegate(bool modified);
-        private OnModifiedDelegate ew;
+        private OnModifiedDelegate onModified;
         public event OnModifiedDelegate OnModified
         {
-            add { ew += value; }
-            remove { ew -= value; }
+            add { onModified += value; }
+            remove { onModified -= value; }
         }
 
         private Model model;
@@ -113,7 +113,7 @@ namespace MireMex.Model.Struktura.Wymiary
 
                     wn.OdswiezGalezie(displayContext == DisplayContext.ObiektyWymiaruWidoczne);
 
-                    if (ew != null) ew(true);
+                    if (onModified != null) onModified(true);
                 }
             }
         }
@@ -171,7 +171,7 @@ namespace MireMex.Model.Struktura.Wymiary
                         #endregion
                     }
 
-                    if (ew != null) ew(true);
+                    if (onModified != null) onModified(true);
                 }
                 else
                 {
@@ -317,7 +317,7 @@ namespace MireMex.Model.Struktura.Wymiary
                         ((TreeModel)tvWymiary.Model).Nodes.Remove(wn);
                     }
 
-                    if (ew != null) ew(true);
+                    if (onModified != null) onModified(true);
                 }
             }
         }
@@ -507,7 +507,7 @@ namespace MireMex.Model.Struktura.Wymiary
                         }
                     }
 
-                    if (ew != null) ew(true);
+                    if (onModified != null) onModified(true);
                 }
                 else //jeśli nie wymiar, to musi być kolumna z wartościami obiektów wymiaru
                 {
@@ -545,7 +545,7 @@ namespace MireMex.Model.Struktura.Wymiary
                 WymiarNode wn = (WymiarNode)(tm.Nodes[tm.Nodes.Count - 1]);
                 wn.OdswiezGalezie(displayContext == DisplayContext.ObiektyWymiaruWidoczne);
 
-                if (ew != null) ew(true);
+                if (onModified != null) onModified(true);
             }
         }
 
@@ -597,7 +597,7 @@ namespace MireMex.Model.Struktura.Wymiary
                         {
                             DodajWartoscAtrybutuWymiaru(wn, inputform.Value);
 
-                            if (ew != null) ew(true);
+                            if (onModified != null) onModified(true);
                         }
                         else
                         {
@@ -660,7 +660,7 @@ namespace MireMex.Model.Struktura.Wymiary
                         ZaznaczWezel(wn.Nodes[0], true);
                     }
 
-                    if (ew != null) ew(true);
+                    if (onModified != null) onModified(true);
                 }
                 else
                 {
@@ -741,7 +741,7 @@ namespace MireMex.Model.Struktura.Wymiary
 						}
 					}
 					
-					if(modif&& ew != null) ew(true);
+					if(modif&& onModified != null) onModified(true);
 				}
 				else
 				{
@@ -771,7 +771,7 @@ namespace MireMex.Model.Struktura.Wymiary
 						}
 					}
 
-					if(modif&& ew != null) ew(true);
+					if(modif&& onModified != null) onModified(true);
 				}
 			}
 			else
@@ -907,7 +907,7 @@ namespace MireMex.Model.Struktura.Wymiary
                 nap.BeginEdit();
                 nap.EditEnabled = false;
 
-                if (ew != null) ew(true);
+                if (onModified != null) onModified(true);
             }
         }
         #endregion
