@@ -148,7 +148,7 @@ namespace MireMex.Model.Publikacja
 				PostepPublikacji_ZmienKomunikat(Lang.GetMsg("OgraniczamDaneDoZdefiniowanegoObszaruWydruku", arkusz.WorksheetName));
 
 				// Obszar wydruku można zdefiniować tylko w arkuszu kalkulacyjnym
-				if ((int) arkusz.WorksheetType != -4167) continue;
+				if (arkusz.WorksheetType != SheetType.XlWorksheet) continue;
 
 				var obszarWydruku = ModulStartowy.Connector.GetPrintArea(arkusz.WorksheetObject);
 
@@ -273,7 +273,7 @@ namespace MireMex.Model.Publikacja
 			{
 				PostepPublikacji_Next();
 
-				if ((int)arkusz.WorksheetType != -4167)
+				if (arkusz.WorksheetType != SheetType.XlWorksheet)
 					continue;
 
 				var kolumny = UtworzListeUkrytychKolumn(arkusz);
@@ -320,7 +320,7 @@ namespace MireMex.Model.Publikacja
 				PostepPublikacji_ZmienKomunikat(Lang.GetMsg("PublikujeArkuszWSkoroszycie", arkusz.WorksheetName, Path.GetFileName(_elementPublikacji.SciezkaPublikacjiZamienioneZnaczniki)));
 
 				// Tylko arkusze 
-				if ((int)arkusz.WorksheetType != -4167) continue;
+				if (arkusz.WorksheetType != SheetType.XlWorksheet) continue;
 
 				ModulStartowy.Connector.WorksheetUnprotect(arkusz.WorksheetObject);
 
@@ -1167,9 +1167,9 @@ namespace MireMex.Model.Publikacja
 				ii ++;
 				_usedCells.Add(ii, new List<ExcelArea>());
 
-				// Only sheets of type -4167 hold cells; other sheet types still get an empty list
+				// Only worksheets hold cells; other sheet types still get an empty list
 				// so the 1-based indices stay aligned with _listaArkuszy.
-				if ((int)arkusz.WorksheetType != -4167)	// Nie wszystkie typy arkuszy zawierają komórki
+				if (arkusz.WorksheetType != SheetType.XlWorksheet)	// Nie wszystkie typy arkuszy zawierają komórki
 					continue;
 				
 				#region Pobranie danych z poszczególnych arkuszy
