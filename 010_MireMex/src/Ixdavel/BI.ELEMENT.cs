@@ -82,7 +82,7 @@ namespace Ixdavel {
 			if (oWartosc is ElementWartosc) {
 				ElementWartosc wartosc = (ElementWartosc)oWartosc;
 				Regex reg = new Regex("^[0-9]+$");
-				double wynikDouble = Conv.ToDouble((object)wartosc.Name);
+				double wynikDouble = Conv.ToDouble(wartosc.Name);
         // The after-hook runs on both paths; the third argument tells whether a proper element
         // value was found.
         BIHooks.InvokePublikacjaAfterHook("ELEMENT", nazwa_zrodla.ToString(), true, false);

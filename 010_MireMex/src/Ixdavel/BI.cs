@@ -221,8 +221,7 @@ namespace Ixdavel
           if (Conv.ToInt32(data, false, int.MinValue) == 1)
           { //istniej trigger zapisu danych
 
-            string _sb = sbUPDATE.ToString();
-            MireMex.Ixdavel.Przeliczanie.Instance.WykonajZapytanieUpdate(zrodloModel, _sb);
+            MireMex.Ixdavel.Przeliczanie.Instance.WykonajZapytanieUpdate(zrodloModel, sbUPDATE.ToString());
 
             object iloscZmienionych = MireMex.Ixdavel.Przeliczanie.Instance.WykonajZapytanie(MireMex.Ixdavel.Bufor.PozycjaBufora.TypZapytania.SQL_IMMEDIATE_SCALAR, zrodloModel, "select @@rowcount");
             if (Conv.ToInt32(iloscZmienionych) == 0 && daneModelu.PosiadaWersjonowanieMiar)
