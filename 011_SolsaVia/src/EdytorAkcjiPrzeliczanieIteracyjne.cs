@@ -125,15 +125,15 @@ namespace SolsaVia
                 XmlNodeList xmlNodeList = xmlDocument.SelectNodes("/daneSkoroszytu/listaMapowan/elem");
                 if (xmlNodeList == null)
                     return;
-                foreach (XmlNode xmlNode1 in xmlNodeList)
+                foreach (XmlNode mapowanie in xmlNodeList)
                 {
-                    XmlNode xmlNode2 = xmlNode1.SelectSingleNode("value/nazwaSwiataZmiennych");
+                    XmlNode nazwaSwiataZmiennych = mapowanie.SelectSingleNode("value/nazwaSwiataZmiennych");
                     // Entries without nazwaSwiataZmiennych are skipped in both the list and
                     // _mapowania, which keeps their indices equal.
-                    if (xmlNode2 != null)
+                    if (nazwaSwiataZmiennych != null)
                     {
-                        this._mapowania.Add(xmlNode1);
-                        this.clbMapowanie.Items.Add(xmlNode2.InnerText, false);
+                        this._mapowania.Add(mapowanie);
+                        this.clbMapowanie.Items.Add(nazwaSwiataZmiennych.InnerText, false);
                     }
                 }
             }
@@ -200,17 +200,17 @@ namespace SolsaVia
                 this.Enabled = false;
                 this.clbObiektyAtrybutuWymiaru.Items.Clear();
                 XmlNode zmapowanaKomorka = this._zmapowaneKomorki[indeksZaznaczonejKomorki];
-                XmlNode xmlNode1 = zmapowanaKomorka.SelectSingleNode("value/nazwaSQLAtrybutuWymiaru");
+                XmlNode nazwaSQLAtrybutuWymiaru = zmapowanaKomorka.SelectSingleNode("value/nazwaSQLAtrybutuWymiaru");
                 XmlNode mapowanie = this._mapowania[indeksZaznaczonegoMapowania];
-                XmlNode xmlNode2 = mapowanie.SelectSingleNode("value/nazwaSwiataZmiennych");
-                XmlNode xmlNode3 = mapowanie.SelectSingleNode("value/serwerDanych");
-                if (xmlNode3 != null && xmlNode2 != null && xmlNode1 != null && xmlNode3.Attributes != null)
+                XmlNode nazwaSwiataZmiennych = mapowanie.SelectSingleNode("value/nazwaSwiataZmiennych");
+                XmlNode serwerDanychXml = mapowanie.SelectSingleNode("value/serwerDanych");
+                if (serwerDanychXml != null && nazwaSwiataZmiennych != null && nazwaSQLAtrybutuWymiaru != null && serwerDanychXml.Attributes != null)
                 {
-                    XmlAttribute xmlAttribute = xmlNode3.Attributes["typSerwera"];
-                    if (xmlAttribute != null)
+                    XmlAttribute typSerwera = serwerDanychXml.Attributes["typSerwera"];
+                    if (typSerwera != null)
                     {
                         ISerwerDanych serwerDanych = (ISerwerDanych)null;
-                        string key = xmlAttribute.Value;
+                        string key = typSerwera.Value;
                         if (key != null)
                         {
                             // Only these two server types are recognised. Any other typSerwera
@@ -218,31 +218,31 @@ namespace SolsaVia
                             switch (key)
                             {
                                 case "MireMex.Model.Serwery.SerwerDanychMsAccess":
-                                    serwerDanych = (ISerwerDanych)SerwerDanychMsAccess.Deserialize(xmlNode3);
+                                    serwerDanych = (ISerwerDanych)SerwerDanychMsAccess.Deserialize(serwerDanychXml);
                                     break;
                                 case "MireMex.Model.Serwery.SerwerDanychMsSQL":
-                                    serwerDanych = (ISerwerDanych)SerwerDanychMsSQL.Deserialize(xmlNode3);
+                                    serwerDanych = (ISerwerDanych)SerwerDanychMsSQL.Deserialize(serwerDanychXml);
                                     break;
                             }
                         }
                         if (serwerDanych != null)
                         {
                             // The data source name is "_sz_" followed by the model name.
-                            string zrodloDanych = "_sz_" + xmlNode2.InnerText;
+                            string zrodloDanych = "_sz_" + nazwaSwiataZmiennych.InnerText;
                             // Rozlacz runs in finally only after a successful Polacz; a failed
                             // connection adds no rows.
                             if (serwerDanych.Polacz(zrodloDanych))
                             {
                                 try
                                 {
-                                    List<string> stringList = new List<string>()
+                                    List<string> tabele = new List<string>()
                   {
-                    xmlNode1.InnerText
+                    nazwaSQLAtrybutuWymiaru.InnerText
                   };
-                                    DataTable dataTable = serwerDanych.ExecuteQueryTable("select top 1 * from [" + NazwaSql(xmlNode1.InnerText) + "]");
+                                    DataTable dataTable = serwerDanych.ExecuteQueryTable("select top 1 * from [" + NazwaSql(nazwaSQLAtrybutuWymiaru.InnerText) + "]");
                                     // Column 1 starting with "_" marks a reference to a parent
                                     // table. The loop follows that chain upward until column 1 has
-                                    // no "_" prefix or the query returns no table. stringList ends
+                                    // no "_" prefix or the query returns no table. tabele ends
                                     // up ordered from the selected attribute table (level 0) to
                                     // the most distant parent.
                                     while (dataTable != null && dataTable.Columns[1].ColumnName.StartsWith("_"))
@@ -250,50 +250,50 @@ namespace SolsaVia
                                         // Strips the leading "_" and the last three characters.
                                         // For example, "_Region_id" (length 10) becomes
                                         // Substring(1, 6), which is "Region".
-                                        string innerText = dataTable.Columns[1].ColumnName.Substring(1, dataTable.Columns[1].ColumnName.Length - 1 - 3);
-                                        stringList.Add(innerText);
-                                        dataTable = serwerDanych.ExecuteQueryTable("select top 1 * from [" + NazwaSql(innerText) + "]");
+                                        string tabelaNadrzedna = dataTable.Columns[1].ColumnName.Substring(1, dataTable.Columns[1].ColumnName.Length - 1 - 3);
+                                        tabele.Add(tabelaNadrzedna);
+                                        dataTable = serwerDanych.ExecuteQueryTable("select top 1 * from [" + NazwaSql(tabelaNadrzedna) + "]");
                                     }
-                                    int num = 0;
-                                    string str1 = "";
-                                    string str2 = "";
-                                    string str3 = "";
-                                    foreach (string str4 in stringList)
+                                    int poziom = 0;
+                                    string zapytanie = "";
+                                    string opis = "";
+                                    string kolumny = "";
+                                    foreach (string tabela in tabele)
                                     {
-                                        string[] strArray = new string[6]
+                                        string[] czesci = new string[6]
                     {
-                      str3,
-                      str3 == "" ? "" : ",",
+                      kolumny,
+                      kolumny == "" ? "" : ",",
                       "t",
                       null,
                       null,
                       null
                     };
-                                        int num1 = num;
-                                        strArray[3] = num1.ToString();
-                                        strArray[4] = ".wartosc as w";
-                                        int num2 = num;
-                                        strArray[5] = num2.ToString();
+                                        int num1 = poziom;
+                                        czesci[3] = num1.ToString();
+                                        czesci[4] = ".wartosc as w";
+                                        int num2 = poziom;
+                                        czesci[5] = num2.ToString();
                                         // Accumulates the select list "t0.wartosc as w0,t1.wartosc
                                         // as w1,...", with one column per level.
-                                        str3 = string.Concat(strArray);
+                                        kolumny = string.Concat(czesci);
                                         // Prepends each level, so the description reads from the
                                         // outermost parent down to t0. With two levels it is
                                         // "t1.wartosc + ' - ' + t0.wartosc".
-                                        str2 = "t" + (object)num + ".wartosc" + (str2 == "" ? "" : " + ' - ' + ") + str2;
+                                        opis = "t" + (object)poziom + ".wartosc" + (opis == "" ? "" : " + ' - ' + ") + opis;
                                         // Builds the FROM clause. t0 is the selected attribute
                                         // table, and each tN is joined on tN.id =
                                         // t(N-1).[_nameN_id]. With two tables A and B this gives
                                         // "[A] t0 inner join [B] t1 on t1.id = t0.[_B_id]".
-                                        str1 = (str1 == "" ? str1 : str1 + " inner join ") + "[" + NazwaSql(str4) + "] t" + (object)num + (str1 == "" ? "" : " on t" + (object)num + ".id = t" + (object)(num - 1) + ".[_" + NazwaSql(str4) + "_id]");
-                                        ++num;
+                                        zapytanie = (zapytanie == "" ? zapytanie : zapytanie + " inner join ") + "[" + NazwaSql(tabela) + "] t" + (object)poziom + (zapytanie == "" ? "" : " on t" + (object)poziom + ".id = t" + (object)(poziom - 1) + ".[_" + NazwaSql(tabela) + "_id]");
+                                        ++poziom;
                                     }
                                     // Example with A and B: "select t0.id,t0.wartosc as
                                     // w0,t1.wartosc as w1, t1.wartosc + ' - ' + t0.wartosc as opis
                                     // from [A] t0 inner join ...".
-                                    str1 = "select t0.id," + str3 + ", " + str2 + " as opis from " + str1;
-                                    DataTable dataTable1 = serwerDanych.ExecuteQueryTable(str1);
-                                    if (dataTable1 != null)
+                                    zapytanie = "select t0.id," + kolumny + ", " + opis + " as opis from " + zapytanie;
+                                    DataTable wartosci = serwerDanych.ExecuteQueryTable(zapytanie);
+                                    if (wartosci != null)
                                     {
                                         // Keyed by row position, which equals the item's index in
                                         // clbObiektyAtrybutuWymiaru because both are filled in the
@@ -301,7 +301,7 @@ namespace SolsaVia
                                         // depend on that alignment.
                                         this._obiektyAtrybutowWymiarow = new Dictionary<int, Dictionary<int, string>>();
                                         int count = 0;
-                                        foreach (DataRow row in dataTable1.Rows)
+                                        foreach (DataRow row in wartosci.Rows)
                                         {
                                             this.clbObiektyAtrybutuWymiaru.Items.Add(row["id"] + " - " + row["opis"]);
                                             int index = 0;
@@ -309,7 +309,7 @@ namespace SolsaVia
                                             // Reads w0, w1, ... until a column is missing, so each
                                             // dictionary holds one value per chain level, keyed by
                                             // level.
-                                            while (dataTable1.Columns.Contains("w" + (object)index))
+                                            while (wartosci.Columns.Contains("w" + (object)index))
                                             {
                                                 dictionary.Add(index, Conv.ToString(row["w" + (object)index]));
                                                 ++index;
@@ -337,32 +337,32 @@ namespace SolsaVia
                     return;
                 // Detached while restoring so that programmatic checks do not run the handler.
                 this.clbObiektyAtrybutuWymiaru.ItemCheck -= new ItemCheckEventHandler(this.clbObiektyAtrybutuWymiaru_ItemCheck);
-                for (int index1 = 0; index1 < this.clbObiektyAtrybutuWymiaru.Items.Count; ++index1)
+                for (int pozycja = 0; pozycja < this.clbObiektyAtrybutuWymiaru.Items.Count; ++pozycja)
                 {
-                    Dictionary<int, string> dictionary1 = this._obiektyAtrybutowWymiarow[index1];
-                    bool flag = false;
-                    foreach (Dictionary<int, string> dictionary2 in this._akcja.ListaWartosci)
+                    Dictionary<int, string> obiekt = this._obiektyAtrybutowWymiarow[pozycja];
+                    bool zaznacz = false;
+                    foreach (Dictionary<int, string> zapisany in this._akcja.ListaWartosci)
                     {
-                        bool flag1 = dictionary1.Count == dictionary2.Count;
-                        if (flag1)
+                        bool zgodne = obiekt.Count == zapisany.Count;
+                        if (zgodne)
                         {
-                            foreach (int key in dictionary1.Keys)
+                            foreach (int key in obiekt.Keys)
                             {
-                                if (!dictionary2.ContainsKey(key) || dictionary1[key] != dictionary2[key])
+                                if (!zapisany.ContainsKey(key) || obiekt[key] != zapisany[key])
                                 {
-                                    flag1 = false;
+                                    zgodne = false;
                                     break;
                                 }
                             }
                         }
-                        if (flag1)
+                        if (zgodne)
                         {
-                            flag = true;
+                            zaznacz = true;
                             break;
                         }
                     }
-                    if (flag)
-                        this.clbObiektyAtrybutuWymiaru.SetItemChecked(index1, true);
+                    if (zaznacz)
+                        this.clbObiektyAtrybutuWymiaru.SetItemChecked(pozycja, true);
                 }
                 this.clbObiektyAtrybutuWymiaru.ItemCheck += new ItemCheckEventHandler(this.clbObiektyAtrybutuWymiaru_ItemCheck);
             }
@@ -383,9 +383,9 @@ namespace SolsaVia
                 this.Enabled = false;
                 if (!string.IsNullOrEmpty(this.tbAdres.Text))
                 {
-                    List<string> stringList = Menadzer.OdczytajNazwyArkuszy(this.tbAdres.Text);
+                    List<string> arkusze = Menadzer.OdczytajNazwyArkuszy(this.tbAdres.Text);
                     this.clbArkuszeDoZapisu.Items.Clear();
-                    foreach (string name in stringList)
+                    foreach (string name in arkusze)
                         this.clbArkuszeDoZapisu.Items.Add(name, false);
                     if (this._akcja.ListaZapisywanychArkuszy.Count > 0)
                     {
