@@ -209,7 +209,7 @@ namespace SolsaVia
                     XmlAttribute typSerwera = serwerDanychXml.Attributes["typSerwera"];
                     if (typSerwera != null)
                     {
-                        ISerwerDanych serwerDanych = (ISerwerDanych)null;
+                        ISerwerDanych serwerDanych = null;
                         string key = typSerwera.Value;
                         if (key != null)
                         {
@@ -218,10 +218,10 @@ namespace SolsaVia
                             switch (key)
                             {
                                 case "MireMex.Model.Serwery.SerwerDanychMsAccess":
-                                    serwerDanych = (ISerwerDanych)SerwerDanychMsAccess.Deserialize(serwerDanychXml);
+                                    serwerDanych = SerwerDanychMsAccess.Deserialize(serwerDanychXml);
                                     break;
                                 case "MireMex.Model.Serwery.SerwerDanychMsSQL":
-                                    serwerDanych = (ISerwerDanych)SerwerDanychMsSQL.Deserialize(serwerDanychXml);
+                                    serwerDanych = SerwerDanychMsSQL.Deserialize(serwerDanychXml);
                                     break;
                             }
                         }
@@ -269,23 +269,21 @@ namespace SolsaVia
                       null,
                       null
                     };
-                                        int num1 = poziom;
-                                        czesci[3] = num1.ToString();
+                                        czesci[3] = poziom.ToString();
                                         czesci[4] = ".wartosc as w";
-                                        int num2 = poziom;
-                                        czesci[5] = num2.ToString();
+                                        czesci[5] = poziom.ToString();
                                         // Accumulates the select list "t0.wartosc as w0,t1.wartosc
                                         // as w1,...", with one column per level.
                                         kolumny = string.Concat(czesci);
                                         // Prepends each level, so the description reads from the
                                         // outermost parent down to t0. With two levels it is
                                         // "t1.wartosc + ' - ' + t0.wartosc".
-                                        opis = "t" + (object)poziom + ".wartosc" + (opis == "" ? "" : " + ' - ' + ") + opis;
+                                        opis = "t" + poziom + ".wartosc" + (opis == "" ? "" : " + ' - ' + ") + opis;
                                         // Builds the FROM clause. t0 is the selected attribute
                                         // table, and each tN is joined on tN.id =
                                         // t(N-1).[_nameN_id]. With two tables A and B this gives
                                         // "[A] t0 inner join [B] t1 on t1.id = t0.[_B_id]".
-                                        zapytanie = (zapytanie == "" ? zapytanie : zapytanie + " inner join ") + "[" + NazwaSql(tabela) + "] t" + (object)poziom + (zapytanie == "" ? "" : " on t" + (object)poziom + ".id = t" + (object)(poziom - 1) + ".[_" + NazwaSql(tabela) + "_id]");
+                                        zapytanie = (zapytanie == "" ? zapytanie : zapytanie + " inner join ") + "[" + NazwaSql(tabela) + "] t" + poziom + (zapytanie == "" ? "" : " on t" + poziom + ".id = t" + (poziom - 1) + ".[_" + NazwaSql(tabela) + "_id]");
                                         ++poziom;
                                     }
                                     // Example with A and B: "select t0.id,t0.wartosc as
@@ -309,9 +307,9 @@ namespace SolsaVia
                                             // Reads w0, w1, ... until a column is missing, so each
                                             // dictionary holds one value per chain level, keyed by
                                             // level.
-                                            while (wartosci.Columns.Contains("w" + (object)index))
+                                            while (wartosci.Columns.Contains("w" + index))
                                             {
-                                                dictionary.Add(index, Conv.ToString(row["w" + (object)index]));
+                                                dictionary.Add(index, Conv.ToString(row["w" + index]));
                                                 ++index;
                                             }
                                             this._obiektyAtrybutowWymiarow.Add(count, dictionary);
@@ -540,11 +538,10 @@ namespace SolsaVia
                 this._akcja.Lokalizacja = this.tbAdres.Text;
                 XmlNode mapowanie = this._mapowania[this.clbMapowanie.CheckedIndices[0]];
                 this._akcja.UnikalnyKluczMapowania = mapowanie.SelectInnerText("key");
-                XmlSerializer owner = (XmlSerializer)(object)mapowanie.OwnerDocument;
+                XmlSerializer owner = (XmlSerializer)mapowanie.OwnerDocument;
                 // The model location is rebuilt from the chosen mapping's server node, identifier
                 // and name.
-                LokalizacjaModelu lokalizacjaModelu1 = new LokalizacjaModelu(LokalizacjaModelu.DeserializeSerwerDanych(owner, mapowanie.SelectSingleNode("value/serwerDanych")), Conv.ToInt32(mapowanie.SelectInnerText("value/identyfikatorSwiataZmiennych")), mapowanie.SelectInnerText("value/nazwaSwiataZmiennych"));
-                this._akcja.LokalizacjaModelu = lokalizacjaModelu1;
+                this._akcja.LokalizacjaModelu = new LokalizacjaModelu(LokalizacjaModelu.DeserializeSerwerDanych(owner, mapowanie.SelectSingleNode("value/serwerDanych")), Conv.ToInt32(mapowanie.SelectInnerText("value/identyfikatorSwiataZmiennych")), mapowanie.SelectInnerText("value/nazwaSwiataZmiennych"));
                 XmlNode zmapowanaKomorka = this._zmapowaneKomorki[this.clbZmapowanaKomorka.CheckedIndices[0]];
                 this._akcja.NazwaSQLAtrybutuWymiaru = zmapowanaKomorka.SelectInnerText("value/nazwaSQLAtrybutuWymiaru");
                 this._akcja.Typ = this.rbZapiszSkoroszyt.Checked ? AkcjaPrzeliczanieIteracyjne.TypZapisywaniaDanych.Skoroszyt : AkcjaPrzeliczanieIteracyjne.TypZapisywaniaDanych.Arkusze;
@@ -558,7 +555,7 @@ namespace SolsaVia
                     foreach (string checkedItem in this.clbArkuszeDoZapisu.CheckedItems)
                         this._akcja.ListaZapisywanychArkuszy.Add(checkedItem);
                 }
-                return (Akcja)this._akcja;
+                return this._akcja;
             }
         }
 
