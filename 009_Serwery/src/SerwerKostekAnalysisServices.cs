@@ -264,18 +264,18 @@ namespace Serwery
           // cleared them.
           if (this.Autoryzacja.AutoryzacjaUzytkownikOLAP == null && this.Autoryzacja.AutoryzacjaHasloOLAP == null)
           {
-            bool flag = false;
+            bool polaczono = false;
             // Repeats the dialog until a test connection succeeds or the user cancels.
             // TestujPolaczenie calls Polacz, which calls back here, but with the credentials now
             // set that inner call skips the prompt.
-            while (!flag)
+            while (!polaczono)
             {
               InputLoginIHaslo loginIHaslo = new InputLoginIHaslo(SerwerKostekAnalysisServices.Lang.GetMsg("WprowadzLoginIHasloDoSerweraAnalysisServices"));
               if (loginIHaslo.ShowDialog() == DialogResult.OK)
               {
                 this.Autoryzacja.AutoryzacjaUzytkownikOLAP = loginIHaslo.Login;
                 this.Autoryzacja.AutoryzacjaHasloOLAP = loginIHaslo.Haslo;
-                flag = this.TestujPolaczenie();
+                polaczono = this.TestujPolaczenie();
               }
               else
               {
@@ -323,16 +323,16 @@ namespace Serwery
       try
       {
         adomdCommand = new AdomdCommand(commandXML, this._connection);
-        bool flag = false;
+        bool ponow = false;
         try
         {
           adomdCommand.ExecuteNonQuery();
         }
         catch
         {
-          flag = true;
+          ponow = true;
         }
-        if (flag)
+        if (ponow)
         {
           if (this._connection != null)
           {
@@ -378,18 +378,18 @@ namespace Serwery
     {
       this._opisOstatniegoBledu = (string) null;
       AdomdCommand adomdCommand = (AdomdCommand) null;
-      object obj;
+      object wynik;
       try
       {
         adomdCommand = new AdomdCommand(commandMDX, this._connection);
-        bool flag = false;
-        object empty = null;
+        bool ponow = false;
+        object wartosc = null;
         try
         {
           AdomdDataReader adomdDataReader = adomdCommand.ExecuteReader();
           if (adomdDataReader.Read())
           {
-            empty = adomdDataReader[adomdDataReader.FieldCount - 1];
+            wartosc = adomdDataReader[adomdDataReader.FieldCount - 1];
           }
           adomdDataReader.Close();
           adomdDataReader.Dispose();
@@ -399,9 +399,9 @@ namespace Serwery
         }
         catch
         {
-          flag = true;
+          ponow = true;
         }
-        if (flag)
+        if (ponow)
         {
           if (this._connection != null)
           {
@@ -411,16 +411,16 @@ namespace Serwery
           AdomdDataReader adomdDataReader = adomdCommand.ExecuteReader();
           if (adomdDataReader.Read())
           {
-            empty = adomdDataReader[adomdDataReader.FieldCount - 1];
+            wartosc = adomdDataReader[adomdDataReader.FieldCount - 1];
           }
           adomdDataReader.Close();
           adomdDataReader.Dispose();
           adomdCommand.Dispose();
         }
-        if (empty is CellSet)
-          obj = (object) (empty as CellSet).Cells[0].Value;
+        if (wartosc is CellSet)
+          wynik = (object) (wartosc as CellSet).Cells[0].Value;
         else
-          obj = empty;
+          wynik = wartosc;
       }
       catch (AdomdConnectionException ex)
       {
@@ -445,7 +445,7 @@ namespace Serwery
         if (adomdCommand != null)
           adomdCommand.Dispose();
       }
-      return obj;
+      return wynik;
     }
 
     /// <summary>
