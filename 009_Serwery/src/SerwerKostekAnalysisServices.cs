@@ -71,7 +71,7 @@ namespace Serwery
 
     public SerwerKostekAnalysisServices(string nazwaSerwera, string adres, SerwerKostekAnalysisServicesAutoryzacja autoryzacja)
     {
-      this._connection = (AdomdConnection) null;
+      this._connection = null;
       this._nazwaSerwera = nazwaSerwera;
       this._adres = adres;
       this._autoryzacja = autoryzacja;
@@ -129,8 +129,8 @@ namespace Serwery
           this.MenadzerLogu_Add(this.GetType(), "Próba połączenia z serwerem OLAP nie powiodła się.", ex);
           this.Rozlacz();
           this.ImpersonacjaZwrotna(true);
-          this.Autoryzacja.AutoryzacjaUzytkownikOLAP = (string) null;
-          this.Autoryzacja.AutoryzacjaHasloOLAP = (string) null;
+          this.Autoryzacja.AutoryzacjaUzytkownikOLAP = null;
+          this.Autoryzacja.AutoryzacjaHasloOLAP = null;
           return false;
         }
       }
@@ -203,7 +203,7 @@ namespace Serwery
       }
       finally
       {
-        this._connection = (AdomdConnection) null;
+        this._connection = null;
       }
       // Reverts only for the two account types that impersonate; Windows sign-in never changed
       // identity.
@@ -252,7 +252,7 @@ namespace Serwery
     /// </summary>
     public ISerwer Klonuj()
     {
-      return (ISerwer) new SerwerKostekAnalysisServices(this._nazwaSerwera, this._adres, this._autoryzacja);
+      return new SerwerKostekAnalysisServices(this._nazwaSerwera, this._adres, this._autoryzacja);
     }
 
     private bool Impersonacja()
@@ -280,7 +280,7 @@ namespace Serwery
               else
               {
                 this.MenadzerLogu_Add(this.GetType(), "Użytkownik anulował wprowadzanie loginu lub hasła do serwera OLAP. Adres serwera OLAP: " + this.Adres);
-                this._connection = (AdomdConnection) null;
+                this._connection = null;
                 return false;
               }
             }
@@ -289,7 +289,7 @@ namespace Serwery
           if (!Tozsamosci.Instance.ImpersonateUser(this.Autoryzacja.AutoryzacjaUzytkownikOLAP, this.Adres, this.Autoryzacja.AutoryzacjaHasloOLAP))
           {
             this.MenadzerLogu_Add(this.GetType(), "Błąd podczas impersonacji użytkownika. Adres serwera: " + this.Adres + ", nazwa użytkownika: " + this.Autoryzacja.AutoryzacjaUzytkownikOLAP);
-            this._connection = (AdomdConnection) null;
+            this._connection = null;
             return false;
           }
           break;
@@ -297,7 +297,7 @@ namespace Serwery
           if (!Tozsamosci.Instance.ImpersonateUser(this.Autoryzacja.AutoryzacjaUzytkownikOLAP, this.Adres, this.Autoryzacja.AutoryzacjaHasloOLAP))
           {
             this.MenadzerLogu_Add(this.GetType(), "Błąd podczas impersonacji użytkownika. Adres serwera: " + this.Adres + ", nazwa użytkownika: " + this.Autoryzacja.AutoryzacjaUzytkownikOLAP);
-            this._connection = (AdomdConnection) null;
+            this._connection = null;
             return false;
           }
           break;
@@ -318,8 +318,8 @@ namespace Serwery
     /// </summary>
     public bool ExecuteNonQuery(string commandXML)
     {
-      this._opisOstatniegoBledu = (string) null;
-      AdomdCommand adomdCommand = (AdomdCommand) null;
+      this._opisOstatniegoBledu = null;
+      AdomdCommand adomdCommand = null;
       try
       {
         adomdCommand = new AdomdCommand(commandXML, this._connection);
@@ -345,19 +345,19 @@ namespace Serwery
       catch (AdomdConnectionException ex)
       {
         // Adds a note about the SQL Server Native Client when its version is below 9.0.
-        this._opisOstatniegoBledu = SerwerKostekAnalysisServices.Lang.GetMsg("BladPolaczenia", (object) this.Adres) + (MenadzerProviderow.GetSqlServerNativeClientVersion() < 9.0 ? Environment.NewLine + SerwerKostekAnalysisServices.Lang.GetMsg("BrakSQLNativeClient") : "");
-        this.MenadzerLogu_Add(this.GetType(), this._opisOstatniegoBledu, (Exception) ex);
+        this._opisOstatniegoBledu = SerwerKostekAnalysisServices.Lang.GetMsg("BladPolaczenia", this.Adres) + (MenadzerProviderow.GetSqlServerNativeClientVersion() < 9.0 ? Environment.NewLine + SerwerKostekAnalysisServices.Lang.GetMsg("BrakSQLNativeClient") : "");
+        this.MenadzerLogu_Add(this.GetType(), this._opisOstatniegoBledu, ex);
         return false;
       }
       catch (AdomdErrorResponseException ex)
       {
-        this._opisOstatniegoBledu = SerwerKostekAnalysisServices.Lang.GetMsg("BladZapytania", (object) ex.Message, (object) commandXML) + (MenadzerProviderow.GetSqlServerNativeClientVersion() < 9.0 ? Environment.NewLine + SerwerKostekAnalysisServices.Lang.GetMsg("BrakSQLNativeClient") : "");
-        this.MenadzerLogu_Add(this.GetType(), this._opisOstatniegoBledu, (Exception) ex);
+        this._opisOstatniegoBledu = SerwerKostekAnalysisServices.Lang.GetMsg("BladZapytania", ex.Message, commandXML) + (MenadzerProviderow.GetSqlServerNativeClientVersion() < 9.0 ? Environment.NewLine + SerwerKostekAnalysisServices.Lang.GetMsg("BrakSQLNativeClient") : "");
+        this.MenadzerLogu_Add(this.GetType(), this._opisOstatniegoBledu, ex);
         return false;
       }
       catch (Exception ex)
       {
-        this._opisOstatniegoBledu = SerwerKostekAnalysisServices.Lang.GetMsg("BladInny", (object) ex.Message, (object) commandXML) + (MenadzerProviderow.GetSqlServerNativeClientVersion() < 9.0 ? Environment.NewLine + SerwerKostekAnalysisServices.Lang.GetMsg("BrakSQLNativeClient") : "");
+        this._opisOstatniegoBledu = SerwerKostekAnalysisServices.Lang.GetMsg("BladInny", ex.Message, commandXML) + (MenadzerProviderow.GetSqlServerNativeClientVersion() < 9.0 ? Environment.NewLine + SerwerKostekAnalysisServices.Lang.GetMsg("BrakSQLNativeClient") : "");
         this.MenadzerLogu_Add(this.GetType(), this._opisOstatniegoBledu, ex);
         return false;
       }
@@ -376,8 +376,8 @@ namespace Serwery
     /// </summary>
     public object ExecuteScalar(string commandMDX)
     {
-      this._opisOstatniegoBledu = (string) null;
-      AdomdCommand adomdCommand = (AdomdCommand) null;
+      this._opisOstatniegoBledu = null;
+      AdomdCommand adomdCommand = null;
       object wynik;
       try
       {
@@ -418,27 +418,27 @@ namespace Serwery
           adomdCommand.Dispose();
         }
         if (wartosc is CellSet)
-          wynik = (object) (wartosc as CellSet).Cells[0].Value;
+          wynik = (wartosc as CellSet).Cells[0].Value;
         else
           wynik = wartosc;
       }
       catch (AdomdConnectionException ex)
       {
-        this._opisOstatniegoBledu = SerwerKostekAnalysisServices.Lang.GetMsg("BladPolaczenia", (object) this.Adres) + (MenadzerProviderow.GetSqlServerNativeClientVersion() < 9.0 ? Environment.NewLine + SerwerKostekAnalysisServices.Lang.GetMsg("BrakSQLNativeClient") : "");
-        this.MenadzerLogu_Add(this.GetType(), this._opisOstatniegoBledu, (Exception) ex);
-        return (object) ex.Message;
+        this._opisOstatniegoBledu = SerwerKostekAnalysisServices.Lang.GetMsg("BladPolaczenia", this.Adres) + (MenadzerProviderow.GetSqlServerNativeClientVersion() < 9.0 ? Environment.NewLine + SerwerKostekAnalysisServices.Lang.GetMsg("BrakSQLNativeClient") : "");
+        this.MenadzerLogu_Add(this.GetType(), this._opisOstatniegoBledu, ex);
+        return ex.Message;
       }
       catch (AdomdErrorResponseException ex)
       {
-        this._opisOstatniegoBledu = SerwerKostekAnalysisServices.Lang.GetMsg("BladZapytania", (object) ex.Message, (object) commandMDX) + (MenadzerProviderow.GetSqlServerNativeClientVersion() < 9.0 ? Environment.NewLine + SerwerKostekAnalysisServices.Lang.GetMsg("BrakSQLNativeClient") : "");
-        this.MenadzerLogu_Add(this.GetType(), this._opisOstatniegoBledu, (Exception) ex);
-        return (object) ex.Message;
+        this._opisOstatniegoBledu = SerwerKostekAnalysisServices.Lang.GetMsg("BladZapytania", ex.Message, commandMDX) + (MenadzerProviderow.GetSqlServerNativeClientVersion() < 9.0 ? Environment.NewLine + SerwerKostekAnalysisServices.Lang.GetMsg("BrakSQLNativeClient") : "");
+        this.MenadzerLogu_Add(this.GetType(), this._opisOstatniegoBledu, ex);
+        return ex.Message;
       }
       catch (Exception ex)
       {
-        this._opisOstatniegoBledu = SerwerKostekAnalysisServices.Lang.GetMsg("BladInny", (object) ex.Message, (object) commandMDX) + (MenadzerProviderow.GetSqlServerNativeClientVersion() < 9.0 ? Environment.NewLine + SerwerKostekAnalysisServices.Lang.GetMsg("BrakSQLNativeClient") : "");
+        this._opisOstatniegoBledu = SerwerKostekAnalysisServices.Lang.GetMsg("BladInny", ex.Message, commandMDX) + (MenadzerProviderow.GetSqlServerNativeClientVersion() < 9.0 ? Environment.NewLine + SerwerKostekAnalysisServices.Lang.GetMsg("BrakSQLNativeClient") : "");
         this.MenadzerLogu_Add(this.GetType(), this._opisOstatniegoBledu, ex);
-        return (object) ex.Message;
+        return ex.Message;
       }
       finally
       {
@@ -455,7 +455,7 @@ namespace Serwery
     public string ExecuteXmla(string commandXMLA)
     {
       if (!this.Impersonacja())
-        return (string) null;
+        return null;
       XmlaClient xmlaClient = new XmlaClient();
       try
       {
@@ -488,9 +488,8 @@ namespace Serwery
     {
       // A node with no children gives null instead of a server with empty fields.
       if (doc == null || node == null || node.ChildNodes.Count == 0)
-        return (SerwerKostekAnalysisServices) null;
-      SerwerKostekAnalysisServices kostekAnalysisServices = new SerwerKostekAnalysisServices(doc.GetAsString(node, "nazwaSerwera"), doc.GetAsString(node, "adres"), SerwerKostekAnalysisServicesAutoryzacja.Deserialize((object) null, doc, doc.GetChild(node, "autoryzacja")));
-      return kostekAnalysisServices;
+        return null;
+      return new SerwerKostekAnalysisServices(doc.GetAsString(node, "nazwaSerwera"), doc.GetAsString(node, "adres"), SerwerKostekAnalysisServicesAutoryzacja.Deserialize(null, doc, doc.GetChild(node, "autoryzacja")));
     }
 
     public override string ToString()
@@ -515,8 +514,8 @@ namespace Serwery
     public string CreateConnectionString(string nazwaHurtowni)
     {
       if (this.Autoryzacja.TypAutoryzacji == TypAutoryzacjiOLAP.taAutoryzacjaWidows)
-        return string.Format("Provider={0};Integrated Security=SSPI;Persist Security Info=True;Data Source={1}{2}", (object) MenadzerProviderow.GetMSOLAPProvider(), (object) this.Adres, nazwaHurtowni == null || nazwaHurtowni.Trim() == "" ? (object) "" : (object) (";Initial Catalog=" + nazwaHurtowni));
-      return string.Format("Provider={0};Data Source={1};User Id={2};Pwd={3}{4};Persist Security Info=True;Client Cache Size=25;Auto Synch Period=10000", (object) MenadzerProviderow.GetMSOLAPProvider(), (object) this.Adres, (object) ZabezpieczWartosc(this.Autoryzacja.AutoryzacjaUzytkownikOLAP), (object) ZabezpieczWartosc(this.Autoryzacja.AutoryzacjaHasloOLAP), nazwaHurtowni == null || nazwaHurtowni.Trim() == "" ? (object) "" : (object) (";Initial Catalog=" + nazwaHurtowni));
+        return string.Format("Provider={0};Integrated Security=SSPI;Persist Security Info=True;Data Source={1}{2}", MenadzerProviderow.GetMSOLAPProvider(), this.Adres, nazwaHurtowni == null || nazwaHurtowni.Trim() == "" ? "" : (";Initial Catalog=" + nazwaHurtowni));
+      return string.Format("Provider={0};Data Source={1};User Id={2};Pwd={3}{4};Persist Security Info=True;Client Cache Size=25;Auto Synch Period=10000", MenadzerProviderow.GetMSOLAPProvider(), this.Adres, ZabezpieczWartosc(this.Autoryzacja.AutoryzacjaUzytkownikOLAP), ZabezpieczWartosc(this.Autoryzacja.AutoryzacjaHasloOLAP), nazwaHurtowni == null || nazwaHurtowni.Trim() == "" ? "" : (";Initial Catalog=" + nazwaHurtowni));
     }
 
     /// <summary>

@@ -72,7 +72,7 @@ namespace Serwery
     public static SerwerKostekAnalysisServicesAutoryzacja Deserialize(object parentObject, Lib.Serializer.XmlSerializer doc, XmlNode node)
     {
       if (doc == null || node == null)
-        return (SerwerKostekAnalysisServicesAutoryzacja) null;
+        return null;
       // Throws if the type value is missing or not an enum member name.
       var typAutoryzacji = (TypAutoryzacjiOLAP) System.Enum.Parse(typeof(TypAutoryzacjiOLAP), doc.GetAsString(node, "typAutoryzacji"));
       var autorOLAP = (typAutoryzacji == TypAutoryzacjiOLAP.taInnyUzytkownik ? doc.GetAsString(node, "autoryzacjaUzytkownikOLAP") : null);
