@@ -312,8 +312,7 @@ namespace Ixdavel
               out sb_insert);
             if (blad != null) return blad;
 
-            string _sb_insert = sb_insert.ToString();
-            MireMex.Ixdavel.Przeliczanie.Instance.WykonajZapytanie(MireMex.Ixdavel.Bufor.PozycjaBufora.TypZapytania.SQL_IMMEDIATE_NONQUERY, zrodloModel, _sb_insert);
+            MireMex.Ixdavel.Przeliczanie.Instance.WykonajZapytanie(MireMex.Ixdavel.Bufor.PozycjaBufora.TypZapytania.SQL_IMMEDIATE_NONQUERY, zrodloModel, sb_insert.ToString());
 
             if (daneModelu.PosiadaWersjonowanieMiar)
               MireMex.Model.MenadzerModelu.Instance.PoprawAktualnoscWymiaruWersja(zrodloModel.SerwerDanych, zrodloModel.SerwerDanych_Katalog, tabelaIdentyfikatorowAktualizowanych2);
@@ -337,8 +336,7 @@ namespace Ixdavel
       if (daneModelu.PosiadaKontroleUprawnien && !uprawnieniaGrup[uzytkownik.Grupa.Nazwa].UprawnieniaMiar[daneModelu.ListaMiar[miara.ToString().ToLower()]].Odczyt)
         return ZMIARA_ZwrocBlad(Lang.GetMsg("BrakUprawnienDoOdczytu", miara.ToString()));
 
-      string _sbSelect = sb.ToString();
-      object dane = MireMex.Ixdavel.Przeliczanie.Instance.WykonajZapytanie(MireMex.Ixdavel.Bufor.PozycjaBufora.TypZapytania.SQL, zrodloModel, _sbSelect);
+      object dane = MireMex.Ixdavel.Przeliczanie.Instance.WykonajZapytanie(MireMex.Ixdavel.Bufor.PozycjaBufora.TypZapytania.SQL, zrodloModel, sb.ToString());
       if (dane == null || dane == DBNull.Value) return ZMIARA_ZwrocBlad(Lang.GetMsg("BrakDanychLubWystapilBlad"));
       return dane;
     }
