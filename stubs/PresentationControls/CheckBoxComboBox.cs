@@ -1,6 +1,7 @@
 // Stand-in for the PresentationControls library's CheckBoxComboBox: a drop-down list whose items
 // carry check boxes; picking an item in the list ticks or clears it, and the box shows the ticked
-// items. Only the members the add-in calls.
+// items. As in the library, a DropDownList keeps a hidden text item at index 0 of Items and of
+// CheckBoxItems, put back when the list is cleared. Only the members the add-in calls.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -46,6 +47,7 @@ namespace PresentationControls
 	public class CheckBoxComboBox : ComboBox
 	{
 		private readonly List<CheckBoxComboBoxItem> _pozycje = new List<CheckBoxComboBoxItem>();
+		private readonly string _ukryta = new string(' ', 1);
 
 		public CheckBoxComboBox()
 		{
@@ -59,6 +61,16 @@ namespace PresentationControls
 		public CheckBoxProperties CheckBoxProperties { get; set; }
 
 		public string DisplayMemberSingleItem { get; set; }
+
+		public new ObjectCollection Items
+		{
+			get
+			{
+				if (base.Items.Count == 0 || !ReferenceEquals(base.Items[0], _ukryta))
+					base.Items.Insert(0, _ukryta);
+				return base.Items;
+			}
+		}
 
 		/// <summary>One check box per entry of Items, at the same index.</summary>
 		public List<CheckBoxComboBoxItem> CheckBoxItems
@@ -84,14 +96,14 @@ namespace PresentationControls
 		{
 			List<string> teksty = new List<string>();
 			foreach (CheckBoxComboBoxItem p in CheckBoxItems)
-				if (p.Checked) teksty.Add(GetItemText(p.ComboBoxItem));
+				if (p.Checked && p.ComboBoxItem != (object)_ukryta) teksty.Add(GetItemText(p.ComboBoxItem));
 			return string.Join(", ", teksty.ToArray());
 		}
 
 		protected override void OnSelectionChangeCommitted(EventArgs e)
 		{
 			int i = SelectedIndex;
-			if (i >= 0)
+			if (i > 0)
 			{
 				SelectedIndex = -1;
 				CheckBoxItems[i].Checked = !CheckBoxItems[i].Checked;
@@ -103,6 +115,7 @@ namespace PresentationControls
 		{
 			e.DrawBackground();
 			Color kolor = (e.State & DrawItemState.Selected) != 0 ? SystemColors.HighlightText : CheckBoxProperties.ForeColor;
+			if (e.Index == 0 && (e.State & DrawItemState.ComboBoxEdit) == 0) return;
 			if (e.Index < 0 || (e.State & DrawItemState.ComboBoxEdit) != 0)
 			{
 				TextRenderer.DrawText(e.Graphics, TekstZaznaczonych(), Font, e.Bounds, kolor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
