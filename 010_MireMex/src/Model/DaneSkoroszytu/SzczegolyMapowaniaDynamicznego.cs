@@ -331,11 +331,7 @@ namespace MireMex.Model.DaneSkoroszytu
                     }
                     AtrybutWymiaru a = model.ZnajdzAtrybutWymiaruPoNazwieSQL(atrybut);
                     if (a == null)
-                    {
-                        Komunikaty.ShowError(string.Format("W modelu nie znaleziono wymiaru o nazwie '{0}'. Model uległ zmianie - konieczne jest przeprowadzenie ponownego mapowania", atrybut));
-                        ModulStartowy.Connector.ScreenUpdating(true);
-                        return false;
-                    }
+                        return ZglosBrakAtrybutu(atrybut);
                     struktura += (struktura == "" ? "" : ",") + "[" + a.NazwaSQL + "].[id] AS " + a.NazwaSQL + "_id";
                     struktura += (struktura == "" ? "" : ",") + "[" + a.NazwaSQL + "].[wartosc] AS " + a.NazwaSQL;
                     a = a.Leaf;
@@ -373,11 +369,7 @@ namespace MireMex.Model.DaneSkoroszytu
                     WartoscFiltraMapowaniaDynamicznego w = item;
                     AtrybutWymiaru a = model.ZnajdzAtrybutWymiaruPoNazwieSQL(w.NazwaAtrybutu);
                     if (a == null)
-                    {
-                        Komunikaty.ShowError(string.Format("W modelu nie znaleziono wymiaru o nazwie '{0}'. Model uległ zmianie - konieczne jest przeprowadzenie ponownego mapowania", w.NazwaAtrybutu));
-                        ModulStartowy.Connector.ScreenUpdating(true);
-                        return false;
-                    }
+                        return ZglosBrakAtrybutu(w.NazwaAtrybutu);
                     // Quotes in filter values are doubled for the SQL literal.
                     filtrySql += string.Format(" AND [{0}].[wartosc] = '{1}'", a.NazwaSQL, (w.WartoscAtrybutu ?? "").Replace("'", "''"));
                     a = a.Leaf;
@@ -488,11 +480,7 @@ namespace MireMex.Model.DaneSkoroszytu
                     }
                     AtrybutWymiaru a = model.ZnajdzAtrybutWymiaruPoNazwieSQL(atrybut);
                     if (a == null)
-                    {
-                        Komunikaty.ShowError(string.Format("W modelu nie znaleziono wymiaru o nazwie '{0}'. Model uległ zmianie - konieczne jest przeprowadzenie ponownego mapowania", atrybut));
-                        ModulStartowy.Connector.ScreenUpdating(true);
-                        return false;
-                    }
+                        return ZglosBrakAtrybutu(atrybut);
                     struktura += (struktura == "" ? "" : ",") + "[" + a.NazwaSQL + "].[id] AS " + a.NazwaSQL + "_id";
                     struktura += (struktura == "" ? "" : ",") + "[" + a.NazwaSQL + "].[wartosc] AS " + a.NazwaSQL;
                     a = a.Leaf;
@@ -526,11 +514,7 @@ namespace MireMex.Model.DaneSkoroszytu
                     WartoscFiltraMapowaniaDynamicznego w = item;
                     AtrybutWymiaru a = model.ZnajdzAtrybutWymiaruPoNazwieSQL(w.NazwaAtrybutu);
                     if (a == null)
-                    {
-                        Komunikaty.ShowError(string.Format("W modelu nie znaleziono wymiaru o nazwie '{0}'. Model uległ zmianie - konieczne jest przeprowadzenie ponownego mapowania", w.NazwaAtrybutu));
-                        ModulStartowy.Connector.ScreenUpdating(true);
-                        return false;
-                    }
+                        return ZglosBrakAtrybutu(w.NazwaAtrybutu);
                     filtrySql += string.Format(" AND [{0}].[wartosc] = '{1}'", a.NazwaSQL, (w.WartoscAtrybutu ?? "").Replace("'", "''"));
                     a = a.Leaf;
                     while (a != null)
@@ -765,6 +749,17 @@ namespace MireMex.Model.DaneSkoroszytu
             MenadzerObslugiZdarzenExcela.Instance.ReAttach(ModulStartowy.Connector);
 
             return true;
+        }
+
+        /// <summary>
+        /// Reports an attribute that the changed model no longer has, turns screen updating back on
+        /// and gives false, so Odswiez stops.
+        /// </summary>
+        private static bool ZglosBrakAtrybutu(string nazwa)
+        {
+            Komunikaty.ShowError(string.Format("W modelu nie znaleziono wymiaru o nazwie '{0}'. Model uległ zmianie - konieczne jest przeprowadzenie ponownego mapowania", nazwa));
+            ModulStartowy.Connector.ScreenUpdating(true);
+            return false;
         }
 
         /// <summary>
