@@ -738,14 +738,8 @@ namespace MireMex.Kontrolki
 					}
 				}
 			}
-			if (dragToolTip != null)
-			{
-				dragToolTip.Close();
-				dragToolTip.Dispose();
-				dragToolTip = null;
-			}
-			dragXY = -1;
-			this.Invalidate();
+			// Clears the tooltip and the drop marker as leaving the panel does.
+			OnDragLeave(EventArgs.Empty);
 			}catch(Exception ex)
 			{
                 Log.Add(this.GetType(), Lib.LogObjects.Kategoria.błąd, MenadzerJezykow.Instance.GetMsg(this, "BladOpuszczania"), ex);
