@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Aga.Controls.Tree;
 using MireMex.Model.AsystentImportu;
@@ -81,6 +82,45 @@ namespace Tests.MireMex.Model
 			Directory.Delete(katalog, true);
 
 			Assert.Equal(new[] { "insert into FK..obroty([konto],[data]) select '201','20230315'" }, serwer.Polecenia);
+		}
+
+		[Fact]
+		public void PodwojneKlikniecieWartosciZapisujeWpisanaStala()
+		{
+			using var projekt = new ProjektAsystentaImportu(int.MinValue, null);
+			var drzewo = (TreeViewAdv)typeof(ProjektAsystentaImportu).GetField("tvWymiary", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(projekt);
+			var wezel = new ProjektAsystentaImportu.StrukturaModelu("Waluta", "waluta", ProjektAsystentaImportu.StrukturaModelu.RodzajObiektuEnum.atrybutWymiaru);
+			drzewo.Model = new TreeModel();
+			drzewo.Model.Nodes.Add(wezel);
+			var klikniecie = new TreeNodeAdvMouseEventArgs(new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
+			typeof(TreeNodeAdvMouseEventArgs).GetProperty("Node").SetValue(klikniecie, wezel.AdvNode);
+			typeof(TreeNodeAdvMouseEventArgs).GetProperty("Control").SetValue(klikniecie, typeof(ProjektAsystentaImportu).GetField("ntbMapowaniaWartosc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(projekt));
+			var timer = new Timer { Interval = 200 };
+			timer.Tick += (s, e) => { foreach (var f in Application.OpenForms.OfType<global::MireMex.Dialogs.InputForm>().ToList()) { f.Value = "PLN"; f.DialogResult = DialogResult.OK; } };
+			timer.Start();
+			try { typeof(ProjektAsystentaImportu).GetMethod("tvWymiary_NodeMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(projekt, new object[] { drzewo, klikniecie }); }
+			finally { timer.Stop(); timer.Dispose(); }
+
+			Assert.Equal(ProjektAsystentaImportu.StrukturaModelu.RodzajMapowaniaEnum.wartoscStala, wezel.RodzajMapowania);
+			Assert.Equal("PLN", wezel.MapowanaWartosc);
+		}
+
+		[Fact]
+		public void WersjaDziesietnaZLiczbyCalkowitejJestWersjaBiezaca()
+		{
+			var model = new global::MireMex.Model.Model(7, int.MinValue, "Sprzedaz", "", false)
+			{
+				SerwerDanych = new SerwerTestowy { Skalar = 20 }, PosiadaWersjonowanieMiar = true,
+				RodzajWersjonowaniaMiar = global::MireMex.Model.RodzajWersjonowaniaMiar.WersjonowanieGlobalne,
+				RodzajNumerowaniaWersjonowaniaMiar = global::MireMex.Model.RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna
+			};
+			var typ = typeof(ProjektAsystentaImportu).Assembly.GetType("MireMex.Model.AsystentImportu.AsystentImportu_ImportFormatki");
+			var import = Activator.CreateInstance(typ);
+			typ.GetField("model", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(import, model);
+			var wersja = new global::MireMex.Model.AtrybutWymiaru(model, null, "wersja", TypWartosci.twLiczba, false, false);
+			var argumenty = new object[] { null, new[] { new[] { new object[] { wersja, 2.0 } } }, null, 1, "" };
+
+			Assert.True((bool)typ.GetMethod("TestujDaneArkusza_TestujWiersz_PoprawnaWersjaMiar", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(import, argumenty), (string)argumenty[4]);
 		}
 
 		/// <summary>

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using MireMex.Model;
 using MireMex.Model.Struktura;
@@ -53,6 +54,19 @@ namespace Tests.MireMex.Model
             narastajaco.Nazwa = "ObrotNarastajaco";
 
             Assert.Equal(DodajEdytujMiareNarastajaca.ZbudujFormuleWyliczeniowa(obrot, region, okres, null, "ObrotNarastajaco", false), narastajaco.FormulaWyliczeniowa);
+        }
+
+        [Fact]
+        public void GrupaZSamymUprawnieniemDoAtrybutuDostajeJeWLiscieUprawnien()
+        {
+            var typ = typeof(global::MireMex.Model.Model).Assembly.GetType("MireMex.Model.Struktura.Uprawnienia.UprawnieniaGrupyDoAtrybutowWymiarow");
+            object uprawnienia = typ.GetProperty("Instance").GetValue(null);
+            typ.GetMethod("DodajUprawnienie", new[] { typeof(string), typeof(string) }).Invoke(uprawnienia, new object[] { "TylkoAtrybut", "kraj" });
+            try
+            {
+                Assert.Equal(new[] { int.MinValue }, (List<int>)typ.GetMethod("PobierzUprawnienia").Invoke(uprawnienia, new object[] { "TylkoAtrybut", "kraj" }));
+            }
+            finally { typ.GetMethod("WyczyscListeUprawnien", new[] { typeof(string) }).Invoke(uprawnienia, new object[] { "TylkoAtrybut" }); }
         }
     }
 }

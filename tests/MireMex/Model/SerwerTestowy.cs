@@ -13,6 +13,7 @@ namespace Tests.MireMex.Model
 	internal class SerwerTestowy : M.ISerwerDanych, M.ISerwerKostek
 	{
 		public readonly List<string> Polecenia = new List<string>();
+		public object Skalar;
 		private int _proby;
 		public string NazwaSerwera { get; set; }
 		public void Aktualizuj(S.ISerwer serwer) { }
@@ -32,7 +33,7 @@ namespace Tests.MireMex.Model
 		public bool Polacz(string hurtownia, bool plikMusiIstniec, bool robRevert) => Polacz(hurtownia, plikMusiIstniec);
 		public int ExecuteNonQuery(string polecenie) { Polecenia.Add(polecenie); return 1; }
 		bool S.ISerwerKostek.ExecuteNonQuery(string polecenie) => ExecuteNonQuery(polecenie) == 1;
-		public object ExecuteScalar(string polecenie) => null;
+		public object ExecuteScalar(string polecenie) => Skalar;
 		public DataSet ExecuteQuery(string polecenie) => null;
 		public DataTable ExecuteQueryTable(string polecenie) => null;
 		public bool WyswietlajBledySQL() => false;

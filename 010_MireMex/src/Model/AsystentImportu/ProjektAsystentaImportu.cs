@@ -958,6 +958,7 @@ namespace MireMex.Model.AsystentImportu
 				if (input.ShowDialog() == DialogResult.OK)
 				{
 					smRoot.ResetujMapowanie(StrukturaModelu.RodzajMapowaniaEnum.wartoscStala);
+					smRoot.MapowanaWartosc = input.Value;
 				}
 				tvWymiary.Refresh();
 			}

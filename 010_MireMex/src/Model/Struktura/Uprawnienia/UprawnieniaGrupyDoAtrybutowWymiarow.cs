@@ -98,8 +98,8 @@ namespace MireMex.Model.Struktura.Uprawnienia
 
         /// <summary>
         /// Returns a new list, so changing it does not touch the cache. Example: ids 3 and 7 plus
-        /// the attribute right give [3, 7, int.MinValue]. The marker is checked inside the branch
-        /// below, so it is added only when the group also has an entry in listaUprawnien.
+        /// the attribute right give [3, 7, int.MinValue]. The marker is added whether or not the
+        /// group has an entry in listaUprawnien.
         /// </summary>
         public List<int> PobierzUprawnienia(string nazwaGrupy, string nazwaSQLAtrybutuWymiaru)
         {
@@ -110,9 +110,9 @@ namespace MireMex.Model.Struktura.Uprawnienia
                 Hashtable listaUprawnienGrupy = (Hashtable)this.listaUprawnien[nazwaGrupy];
                 if (listaUprawnienGrupy.ContainsKey(nazwaSQLAtrybutuWymiaru))
                     returnValue.AddRange((List<int>)listaUprawnienGrupy[nazwaSQLAtrybutuWymiaru]);
-                if (this.listaUprawnienAtrybutow.ContainsKey(nazwaGrupy) && this.listaUprawnienAtrybutow[nazwaGrupy].ContainsKey(nazwaSQLAtrybutuWymiaru) && this.listaUprawnienAtrybutow[nazwaGrupy][nazwaSQLAtrybutuWymiaru])
-                    returnValue.Add(int.MinValue);
             }
+            if (this.listaUprawnienAtrybutow.ContainsKey(nazwaGrupy) && this.listaUprawnienAtrybutow[nazwaGrupy].ContainsKey(nazwaSQLAtrybutuWymiaru) && this.listaUprawnienAtrybutow[nazwaGrupy][nazwaSQLAtrybutuWymiaru])
+                returnValue.Add(int.MinValue);
 
            return returnValue;
         }
