@@ -888,12 +888,7 @@ namespace Aktualizator
                                 NTAccount everyone = (NTAccount)everyoneSID.Translate(typeof(NTAccount));
                                 DirectoryInfo di = new DirectoryInfo(strPath + lf[i]);
                                 DirectorySecurity ds = di.GetAccessControl();
-                                ds.AddAccessRule(new FileSystemAccessRule(everyone, FileSystemRights.FullControl, InheritanceFlags.ContainerInherit, PropagationFlags.None, AccessControlType.Allow));
-                                ds.AddAccessRule(new FileSystemAccessRule(everyone, FileSystemRights.AppendData, InheritanceFlags.ContainerInherit, PropagationFlags.None, AccessControlType.Allow));
-                                ds.AddAccessRule(new FileSystemAccessRule(everyone, FileSystemRights.WriteData, InheritanceFlags.ContainerInherit, PropagationFlags.None, AccessControlType.Allow));
-                                ds.AddAccessRule(new FileSystemAccessRule(everyone, FileSystemRights.DeleteSubdirectoriesAndFiles, InheritanceFlags.ContainerInherit, PropagationFlags.None, AccessControlType.Allow));
                                 ds.AddAccessRule(new FileSystemAccessRule(everyone, FileSystemRights.ReadAndExecute, InheritanceFlags.ContainerInherit, PropagationFlags.None, AccessControlType.Allow));
-                                ds.AddAccessRule(new FileSystemAccessRule(everyone, FileSystemRights.Write, InheritanceFlags.ContainerInherit, PropagationFlags.None, AccessControlType.Allow));
                                 di.SetAccessControl(ds);
                             }
                             catch
@@ -916,7 +911,7 @@ namespace Aktualizator
                     if (File.Exists(InstallPath + p.LocalFolder + p.LocalName))
                         File.Delete(InstallPath + p.LocalFolder + p.LocalName);
                     File.Move(tempFolder + pliki_seq.ToString(), InstallPath + p.LocalFolder + p.LocalName);
-                    SetFullControlPermission(InstallPath + p.LocalFolder + p.LocalName);
+                    SetReadAndExecutePermission(InstallPath + p.LocalFolder + p.LocalName);
                 }
                 catch (Exception ex)
                 {
@@ -1131,10 +1126,10 @@ namespace Aktualizator
         }
 
         /// <summary>
-        /// Ustawia plikowi pełne uprawnienia dla wszystkich użytkowników
+        /// Ustawia plikowi uprawnienia odczytu i wykonania dla wszystkich użytkowników
         /// </summary>
         /// <param name="fileName"></param>
-        private static void SetFullControlPermission(string fileName)
+        private static void SetReadAndExecutePermission(string fileName)
         {
             try
             {
@@ -1142,7 +1137,7 @@ namespace Aktualizator
                 NTAccount everyone = (NTAccount)everyoneSID.Translate(typeof(NTAccount));
                 FileInfo myfileInfo = new FileInfo(fileName);
                 FileSecurity security = myfileInfo.GetAccessControl();
-                FileSystemAccessRule rights = new FileSystemAccessRule(everyone, FileSystemRights.FullControl, AccessControlType.Allow);
+                FileSystemAccessRule rights = new FileSystemAccessRule(everyone, FileSystemRights.ReadAndExecute, AccessControlType.Allow);
                 security.AddAccessRule(rights);
                 myfileInfo.SetAccessControl(security);
             }
