@@ -544,9 +544,9 @@ namespace ExcelConnector
                         {
                             continueWhile = false;
                         }
-                        var tagP = Convert.ToString(MyReflection.GetProperty(pivotTable, "Tag"));
                         if (continueWhile)
                         {
+                            var tagP = Convert.ToString(MyReflection.GetProperty(pivotTable, "Tag"));
                             var cacheIndex = Convert.ToInt32(MyReflection.GetProperty(pivotTable, "CacheIndex"));
                             // Besides the OLAP or MODEL prefix, the tag must equal the argument
                             // exactly, so the first matching table in sheet order is returned and

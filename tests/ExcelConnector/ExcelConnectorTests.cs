@@ -170,6 +170,26 @@ namespace Tests.ExcelConnector
 		}
 
 		[Fact]
+		public void TabelaPrzestawnaZDrugiegoArkuszaBezBleduWLogu()
+		{
+			// Pierwszy arkusz nie ma tabel przestawnych; szukana leży na drugim.
+			var k = Utworz(out var excel);
+			var wb = R.InvokeMethod(excel.Workbooks, "Add");
+			var arkusze = R.GetProperty(wb, "Worksheets");
+			var drugi = R.InvokeMethod(arkusze, "Add", Type.Missing, R.GetItem(arkusze, 1));
+			var bufor = R.InvokeMethod(R.InvokeMethod(wb, "PivotCaches"), "Create");
+			R.SetProperty(bufor, "Connection", "OLEDB;Provider=MSOLAP");
+			R.SetProperty(bufor, "CommandText", "Obroty");
+			var tabela = R.InvokeMethod(R.InvokeMethod(drugi, "PivotTables"), "Add", bufor, R.GetProperty(drugi, "Range", "B2"));
+			R.SetProperty(tabela, "Tag", "OLAP|Kostka");
+			global::Lib.Log.Pozycje.Clear();
+
+			Assert.Equal("Obroty", k.PobierzTabelePrzestawnaSkoroszytu(wb, "OLAP|Kostka").CommandText);
+			Assert.Null(k.PobierzTabelePrzestawnaSkoroszytu(wb, "OLAP|Brak"));
+			Assert.Empty(global::Lib.Log.Pozycje);
+		}
+
+		[Fact]
 		public void KopiaPodInnymRozszerzeniemNieUsuwaCudzegoPlikuONazwiePosredniej()
 		{
 			// Kopia .xls skoroszytu .xlsx przechodzi przez plik z rozszerzeniem źródła; ten, który już był, zostaje.
