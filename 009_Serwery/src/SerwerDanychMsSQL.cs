@@ -184,13 +184,10 @@ namespace Serwery
 
         public bool Polacz(string bazaDanych)
         {
-            // A failed connect blocks new attempts for 60 seconds; every call made inside that
-            // window moves the timestamp to now, so repeated calls keep the block alive until 60
-            // seconds pass with no call at all.
+            // A failed connect blocks new attempts for 60 seconds from that failure; calls made
+            // inside that window return false without moving it.
             if (((DateTime.Now - _ostatniaBlednaProbaPolaczenia).TotalSeconds) < 60)
             {
-                _ostatniaBlednaProbaPolaczenia = DateTime.Now;
-
                 return false;
             }
             else if (Polaczony(bazaDanych))

@@ -335,14 +335,12 @@ namespace Serwery
         public bool Polacz(string bazaDanych)
         {
             DateTime teraz = DateTime.Now;
-            // Every call made within 60 seconds of a failed attempt returns false and also resets
-            // the timestamp to now. A caller that keeps retrying more often than once a minute
-            // therefore never reaches the open call. The timestamp starts at DateTime.MinValue, so
-            // the first attempt is never held back.
+            // Every call made within 60 seconds of a failed attempt returns false without moving
+            // the timestamp, so the open is tried again once that minute has passed. The timestamp
+            // starts at DateTime.MinValue, so the first attempt is never held back.
             TimeSpan roznica = teraz.Subtract(_ostatniaBlednaProbaPolaczenia);
             if (roznica.TotalSeconds < 60)
             {
-                _ostatniaBlednaProbaPolaczenia = DateTime.Now;
                 return false;
             }
 

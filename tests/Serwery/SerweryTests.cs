@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Xml;
 using Lib.Serializer;
 using Serwery;
@@ -43,6 +45,23 @@ namespace Tests.Serwery
 			var serwer = new SerwerDanychMsSQL("SQL", "srv", new SerwerDanychMsSQLAutoryzacja(typ, login, haslo));
 
 			Assert.Equal(oczekiwany, serwer.UtworzConnectionString(false, "Baza"));
+		}
+
+		[Fact]
+		public void PonowienieWMinuciePoBledzieNiePrzedluzaBlokady()
+		{
+			// Po nieudanym połączeniu Polacz przez minutę odmawia bez próby; odmowy liczą się od tej chwili, nie od ostatniego wywołania.
+			var sql = new SerwerDanychMsSQL("SQL", "srv", new SerwerDanychMsSQLAutoryzacja(TypAutoryzacjiSQL.taAutoryzacjaWidows, null, null));
+			var access = new SerwerDanychMsAccess("Access", @"C:\Dane\Baza.mdb");
+			var blad = DateTime.Now.AddSeconds(-30);
+			Func<object, FieldInfo> pole = s => s.GetType().GetField("_ostatniaBlednaProbaPolaczenia", BindingFlags.Instance | BindingFlags.NonPublic);
+			pole(sql).SetValue(sql, blad);
+			pole(access).SetValue(access, blad);
+
+			Assert.False(sql.Polacz("Baza"));
+			Assert.False(access.Polacz("Baza"));
+			Assert.Equal(blad, pole(sql).GetValue(sql));
+			Assert.Equal(blad, pole(access).GetValue(access));
 		}
 
 		class Serwer : ISerwer
