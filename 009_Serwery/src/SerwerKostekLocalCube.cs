@@ -99,11 +99,11 @@ namespace Serwery
             // An open connection is reused as it is, whatever catalogue name is passed.
             if (Polaczony()) return true;
             Rozlacz();
-            String katalog = System.IO.Path.GetDirectoryName(Lokalizacja);
-            // The check is skipped only when GetDirectoryName returns null. A bare file name gives
-            // an empty directory, which Directory.Exists reports as missing, so no connection is
-            // tried. Without plikLokalnyMusiIstniec only the folder has to exist.
-            if (katalog != null && ((plikLokalnyMusiIstniec && !System.IO.File.Exists(Lokalizacja)) || !System.IO.Directory.Exists(katalog)))
+            String katalog = Uri.TryCreate(Lokalizacja, UriKind.Absolute, out Uri adres) && !adres.IsFile ? null : System.IO.Path.GetDirectoryName(Lokalizacja);
+            // Only a location with a folder is checked on disk: a URL or a logical name (no folder)
+            // goes straight to the connection. Without plikLokalnyMusiIstniec only the folder has
+            // to exist.
+            if (!string.IsNullOrEmpty(katalog) && ((plikLokalnyMusiIstniec && !System.IO.File.Exists(Lokalizacja)) || !System.IO.Directory.Exists(katalog)))
             {
                 return false;
             }
