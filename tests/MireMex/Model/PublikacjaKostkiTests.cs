@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using System.Xml;
 using MireMex.Model.Struktura;
 using Xunit;
@@ -42,6 +44,38 @@ namespace Tests.MireMex.Model
 			Assert.Equal(new[] { "_sz_Sprzedaz", "MireMex" }, teksty("//e:DataSources/e:DataSource/e:ID"));
 			Assert.EndsWith("Data Source=db1;Integrated Security=SSPI;Initial Catalog=_sz_Sprzedaz", teksty("//e:DataSources/e:DataSource/e:ConnectionString")[0]);
 			Assert.Contains("<Type>ProcessFull</Type>    <Object>      <DatabaseID>Sprzedaz</DatabaseID>", serwer.Polecenia[1]);
+		}
+
+		[Fact]
+		public void NieudanaPublikacjaModeluZostawiaZmianyNiezapisane()
+		{
+			var kultura = System.Threading.Thread.CurrentThread.CurrentCulture;
+			typeof(global::MireMex.ModulStartowy).GetField("_connector", BindingFlags.NonPublic | BindingFlags.Static)
+				.SetValue(null, new global::ExcelConnector.ExcelConnector(global::ExcelConnector.RCNames.Pl_WK, new global::Excel.Application()));
+			System.Threading.Thread.CurrentThread.CurrentCulture = kultura;
+			var model = new M.Model(7, int.MinValue, "Sprzedaż", "", false) { ModelBiznesowyNiewykorzystywany = true };
+			model.SerwerDanych = new M.Serwery.SerwerDanychMsSQL("srv", "127.0.0.1,1", new global::Serwery.SerwerDanychMsSQLAutoryzacja(global::Serwery.TypAutoryzacjiSQL.taAutoryzacjaWidows, null, null));
+			var wymiar = new M.Wymiar(model, "Region", "", false);
+			wymiar.AtrybutWymiaru = new M.AtrybutWymiaru(model, wymiar, "Kraj", TypWartosci.twTekst, false, false);
+			model.Wymiary.Add(wymiar);
+			model.Miary.Add(new M.Measure(model, TypWartosci.twMoneta, TypAgregacjiMiary.Sum, "Obrót", ""));
+			var edytor = EdytujStruktureModelu.GetInstance(model, EdytujStruktureModelu.EdytujModelContext.Projektowanie);
+			try
+			{
+				var projekt = (global::MireMex.Kontrolki.szProjektowanieModelu)typeof(EdytujStruktureModelu).GetField("kontrolkaProjektowanie", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(edytor);
+				projekt.Modified = true;
+
+				// Serwer nie odpowiada: użytkownik dostaje błąd, a zmiany zostają do zapisania.
+				Assert.NotEmpty(OknaModalne.Zamykaj(() => typeof(EdytujStruktureModelu).GetMethod("bProjektAktualizuj_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(edytor, new object[] { null, EventArgs.Empty })));
+				Assert.True(projekt.Modified);
+				Assert.False(((Button)edytor.Controls.Find("bProjektMapujModel", true).Single()).Enabled);
+			}
+			finally
+			{
+				edytor.OdepnijZdarzeniaOdExcela();
+				EdytujStruktureModelu.Opened = false;
+				global::MireMex.Model.Struktura.KreatorBazyDanych.Operacje.ListaOperacji.Instance.Operacje.Clear();
+			}
 		}
 	}
 }

@@ -336,6 +336,8 @@ namespace MireMex.Model.Struktura
                                         if (model.KostkaOLAP != null && model.KostkaOLAP.SerwerKostek is SerwerKostekLocalCube)
                                             ModulStartowy.Connector.EnableAllConnections(wylaczonePolaczenia);
                                     }
+                                    else
+                                        throw new Exception();
                                 }
                                 else
                                     throw new Exception(string.Format(MenadzerJezykow.Instance.GetMsg(this, "NieUdaloSiePolaczycZSerwerem"), model.SerwerDanych));
@@ -343,12 +345,18 @@ namespace MireMex.Model.Struktura
                             catch (Exception exept)
                             {
                                 Komunikaty.ShowError(MenadzerJezykow.Instance.GetMsg(this, "BladPodczasPublikowania"), exept);
+                                if (wylaczonePolaczenia != null)
+                                    ModulStartowy.Connector.EnableAllConnections(wylaczonePolaczenia);
+                                Cursor.Current = Cursors.Default;
+                                return;
                             }
                         }
                         catch (Exception exept)
                         {
                             Log.Add(this.GetType(), Kategoria.Fatal, MenadzerJezykow.Instance.GetMsg(this, "BladPodczasPublikowania"), exept);
                             Komunikaty.ShowError(MenadzerJezykow.Instance.GetMsg(this, "BladPodczasPublikowania"), exept);
+                            Cursor.Current = Cursors.Default;
+                            return;
                         }
                     }
                     finally
@@ -393,6 +401,8 @@ namespace MireMex.Model.Struktura
                     {
                         Log.Add(this.GetType(), Kategoria.Fatal, MenadzerJezykow.Instance.GetMsg(this, "BladPodczasPublikowania"), exept);
                         Komunikaty.ShowError(MenadzerJezykow.Instance.GetMsg(this, "BladPodczasPublikowania"), exept);
+                        Cursor.Current = Cursors.Default;
+                        return;
                     }
                     finally
                     {
