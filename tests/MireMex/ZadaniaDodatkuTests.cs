@@ -85,6 +85,28 @@ namespace Tests.MireMex
 		}
 
 		[Fact]
+		public void PasekFiltru_UsunietyPowstajePonownieZListami()
+		{
+			var filtr = new M.Filtr("Region", null, "[Region]", null, null, M.SposobWizualizacji.Plaski, new System.Collections.Generic.List<Obiekt>(), 2);
+			MenadzerFiltrow.Instancja.UtworzPasekFiltru(filtr);
+			MenadzerFiltrow.Instancja.UsunPasekFiltru(filtr);
+			MenadzerFiltrow.Instancja.UtworzPasekFiltru(filtr);
+			Assert.Equal(3, ((Excel.CommandBar)R.GetItem(excel.CommandBars, "Region")).Controls.Count);
+		}
+
+		[Fact]
+		public void XFILTR_PoziomBezWybranejWartosciDajeKomunikatBrakuWartosci()
+		{
+			R.InvokeMethod(excel.Workbooks, "Add");
+			object arkusz = R.GetProperty(excel, "ActiveSheet");
+			Func<string, object, object> komorka = (adres, wartosc) => { object k = R.GetProperty(arkusz, "Range", adres); R.SetProperty(k, "Value", wartosc); return k; };
+			var filtr = new M.Filtr("Rok", null, "[Rok]", null, null, M.SposobWizualizacji.Plaski, new System.Collections.Generic.List<Obiekt> { new Obiekt("2022") { NazwaWyswietlana = "2022" }, null }, 2);
+			Assert.True(MenadzerFiltrow.Instancja.DodajFiltr(filtr));
+			try { Assert.Equal(global::Ixdavel.BI.Lang.GetMsg("NieWybranoWartosci"), new global::Ixdavel.BI().XFILTR(komorka("A1", "Rok"), komorka("B1", 2d), komorka("C1", 0d), Missing.Value)); }
+			finally { MenadzerFiltrow.Instancja.UsunFiltr("Rok"); }
+		}
+
+		[Fact]
 		public void WlasciwosciSkoroszytu_UsunieteZrodloNieWracaPoZapisieIPonownymOtwarciu()
 		{
 			string plik = Path.Combine(Path.GetTempPath(), "Zrodla" + Guid.NewGuid().ToString("N") + ".xls");

@@ -496,6 +496,8 @@ namespace Ixdavel
 			}
 			else if (filtr.WybraneWartosci.Count > 0 && filtr.WybraneWartosci.Count >= lp_poziomu)
 			{
+				if (filtr.WybraneWartosci[lp_poziomu - 1] == null)
+					return Lang.GetMsg("NieWybranoWartosci");
 				if (przesuniecie is Missing || (przesuniecie is double && (double)przesuniecie == 0.0))
 				{
 					return filtr.WybraneWartosci[lp_poziomu - 1].NazwaWyswietlana;
@@ -721,6 +723,7 @@ namespace Ixdavel
 			IZrodlo zrodlo = null;
 			List<string> listZlozoneOperacje = new List<string>();
 			List<string> listZlozoneAdresy = new List<string>();
+			string bladPowiazanej = null;
 			//walidacja atrybutu nazwa_obiektu
 			if (nazwa_obiektu == Type.Missing || nazwa_obiektu == null || nazwa_obiektu.ToString() == "")
 			{
@@ -762,12 +765,12 @@ namespace Ixdavel
 					if ((!string.IsNullOrEmpty(Conv.ToString(nazwa_zrodla)) || !string.IsNullOrEmpty(zrodloRef)) &&
 						(zrodloRef == null || !zrodloRef.Equals("\"" + zrodlo.NazwaZrodla + "\"", StringComparison.InvariantCultureIgnoreCase)))
 					{
-						bi.BladZwrocWynik("W komórce wskazanej jako powiązana parametr ŹRÓDŁO jest nieprawidłowy");
+						bladPowiazanej = "W komórce wskazanej jako powiązana parametr ŹRÓDŁO jest nieprawidłowy";
 						break;
 					}
 					else if (string.IsNullOrEmpty(obiektRef))
 					{
-						bi.BladZwrocWynik("W komórce wskazanej jako powiązana parametr OBIEKT jest nieprawidłowy");
+						bladPowiazanej = "W komórce wskazanej jako powiązana parametr OBIEKT jest nieprawidłowy";
 						break;
 					}
 					else
@@ -777,10 +780,12 @@ namespace Ixdavel
 				}
 				else
 				{
-					bi.BladZwrocWynik("w komórce wskazanej jako powiązana nie ma poprawnej funkcji ELEMENT");
+					bladPowiazanej = "w komórce wskazanej jako powiązana nie ma poprawnej funkcji ELEMENT";
 					break;
 				}
 			}
+			if (bladPowiazanej != null)
+				return bi != null ? bi.BladZwrocWynik(bladPowiazanej) : bladPowiazanej;
 			string miara;
 			string nazwaWymiaruWynikowego;
 			string komunikatBledu;

@@ -859,6 +859,7 @@ namespace MireMex.Managers
             if (pokazDodatkoweZakladkiWeWlasciwosciachSkoroszytu)
                 doc.CreateNode(node, "PokazDodatkoweZakladkiWeWlasciwosciachSkoroszytu", pokazDodatkoweZakladkiWeWlasciwosciachSkoroszytu);
 
+            doc.CreateNode(node, "ProcesowanieKostekPokazKomunikatyWewnetrzne", procesowanieKostekPokazKomunikatyWewnetrzne);
             doc.CreateNode(node, "ZapisujWLoguBledowPelnaPostacMiary", zapisujWLoguBledowPelnaPostacMiary);
 
             doc.CreateNode(node, "MaksymalnaIloscWymiarowWIndeksieTabeliDane", maksymalnaIloscWymiarowWIndeksieTabeliDane);
@@ -1007,6 +1008,7 @@ namespace MireMex.Managers
                 retObj.drilowanieTransakcjiMaksymalnaIloscRekordow = doc.GetAsInt(node, "drilowanieTransakcjiMaksymalnaIloscRekordow", 0);
                 retObj.wykopyrtnij = doc.GetAsBool(node, "Wykopyrtnij");
                 retObj.pokazDodatkoweZakladkiWeWlasciwosciachSkoroszytu = doc.GetAsBool(node, "PokazDodatkoweZakladkiWeWlasciwosciachSkoroszytu");
+                retObj.procesowanieKostekPokazKomunikatyWewnetrzne = doc.GetAsBool(node, "ProcesowanieKostekPokazKomunikatyWewnetrzne");
                 retObj.zapisujWLoguBledowPelnaPostacMiary = doc.GetAsBool(node, "ZapisujWLoguBledowPelnaPostacMiary");
 
                 // The fallbacks 3 and 50 match the field initialisers.

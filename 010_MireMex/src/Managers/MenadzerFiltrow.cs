@@ -452,11 +452,11 @@ namespace MireMex.Managers
 
 			int id = ModulStartowy.Connector.MenadzerFiltrow_IleKontrolekPaskaFiltru(nazwaPaska);
 
-			// If the bar has no controls but the filter has levels, all bars are rebuilt and each
-			// level is filled.
+			// If the bar has no controls but the filter has levels, its bar is built, each level is
+			// filled and the selections are stored.
 			if (id == 0 && f.LiczbaPoziomow > 0)
 			{
-				UtworzPaskiFiltrow();
+				UtworzPasekFiltru(f);
 				pasek = ModulStartowy.Connector.MenadzerFiltrow_PobierzPasekFiltru(ModulStartowy.Connector.GetCallerWorkBook(), nazwaPaska);
 				for (int i = 1; i <= f.LiczbaPoziomow; i++)
 				{
@@ -464,6 +464,7 @@ namespace MireMex.Managers
 					if (o == null) continue;
 					WypelnijKontrolkeFiltru(f, i - 1);
 				}
+				if (!blokujPaski) UstawWartoscFiltru(f.Nazwa);
 				return;
 			}
 
@@ -542,9 +543,8 @@ namespace MireMex.Managers
 
 			string tag = UtworzTagKontrolki(f.Nazwa, poziom);
 
-			// Dictionary.Add throws if the tag is already present, so each level's control can be
-			// registered only once.
-			listyFiltrow.Add(tag, ModulStartowy.Connector.MenadzerFiltrow_UtworzControlDropDown(bar, tag, true, ""));
+			// A bar created again replaces the control registered under the same tag.
+			listyFiltrow[tag] = ModulStartowy.Connector.MenadzerFiltrow_UtworzControlDropDown(bar, tag, true, "");
 
 			// A buffer left from an earlier bar is reused after clearing.
 			if (!slowniki.ContainsKey(tag))

@@ -141,6 +141,8 @@ namespace Tests.MireMex.Core
 				Assert.Equal("Kostka", zrodloHaka);
 				Assert.Equal("007", Funkcja("ELEMENT", "Kostka", "[Czas].[Rok].&[2020].&[007]", false));
 				Assert.Equal("2020|007", Funkcja("ELEMENT", "Kostka", "[Czas].[Rok].&[2020].&[007]"));
+				// Komórka powiązana bez funkcji ELEMENT: błąd zamiast wartości.
+				Assert.Equal("w komórce wskazanej jako powiązana nie ma poprawnej funkcji ELEMENT", Funkcja("ELEMENT", "Kostka", "[Czas].[Rok].&[2020]", false, komorkaZrodla));
 			}
 			finally { BuforStruktury.Kostki.Remove("olap01~;~fin~;~obroty"); }
 		}

@@ -107,6 +107,7 @@ namespace Tests.MireMex
 			string kopia = File.Exists(plik) ? File.ReadAllText(plik) : null;
 			try
 			{
+				MenadzerKonfiguracji.Instance.Consts.ProcesowanieKostekPokazKomunikatyWewnetrzne = true;
 				var komunikaty = OknaModalne.Zamykaj(() =>
 				{
 					var okno = new Konfiguracja();
@@ -127,6 +128,7 @@ namespace Tests.MireMex
 				Assert.Equal("zapytania.txt", Kontrolka<TextBox>(ponownie, "tbNazwaPliku").Text);
 				Assert.Equal(ConstsClass.RodzajInformacjiOBledzie.Arg, Kontrolka<ComboBox>(ponownie, "cbInformacjaOBledzie").SelectedItem);
 				Assert.True(Kontrolka<RadioButton>(ponownie, "rbPytaj").Checked);
+				Assert.True(MenadzerKonfiguracji.Instance.Consts.ProcesowanieKostekPokazKomunikatyWewnetrzne);
 				ponownie.Dispose();
 			}
 			finally
