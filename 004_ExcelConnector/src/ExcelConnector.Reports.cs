@@ -868,7 +868,7 @@ namespace ExcelConnector
             try
             {
                 if (oParam != null)
-                    return Lib.Reflection.GetProperty(oParam, "Value");
+                    return oParam.GetType().InvokeMember("Value", System.Reflection.BindingFlags.GetProperty, null, oParam, null);
             }
             catch (Exception ex)
             {

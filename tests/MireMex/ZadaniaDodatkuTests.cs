@@ -102,7 +102,9 @@ namespace Tests.MireMex
 			Func<string, object, object> komorka = (adres, wartosc) => { object k = R.GetProperty(arkusz, "Range", adres); R.SetProperty(k, "Value", wartosc); return k; };
 			var filtr = new M.Filtr("Rok", null, "[Rok]", null, null, M.SposobWizualizacji.Plaski, new System.Collections.Generic.List<Obiekt> { new Obiekt("2022") { NazwaWyswietlana = "2022" }, null }, 2);
 			Assert.True(MenadzerFiltrow.Instancja.DodajFiltr(filtr));
-			try { Assert.Equal(global::Ixdavel.BI.Lang.GetMsg("NieWybranoWartosci"), new global::Ixdavel.BI().XFILTR(komorka("A1", "Rok"), komorka("B1", 2d), komorka("C1", 0d), Missing.Value)); }
+			try { Assert.Equal(global::Ixdavel.BI.Lang.GetMsg("NieWybranoWartosci"), new global::Ixdavel.BI().XFILTR(komorka("A1", "Rok"), komorka("B1", 2d), komorka("C1", 0d), Missing.Value));
+				// =XFILTR("Rok";1): nazwa wpisana wprost, przesunięcie i separator pominięte.
+				Assert.Equal("2022", new global::Ixdavel.BI().XFILTR("Rok", 1d, Missing.Value, Missing.Value)); }
 			finally { MenadzerFiltrow.Instancja.UsunFiltr("Rok"); }
 		}
 
