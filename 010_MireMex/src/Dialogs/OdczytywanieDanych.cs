@@ -750,12 +750,16 @@ namespace MireMex.Dialogs
 						#region Podstawienie wartości początkowej dla wersji modelu
 						object tWersje = model.SerwerDanych.ExecuteScalar(sqlAktualnaWersja);
 						// A version that is null, or does not parse after stripping separators, is
-						// replaced by this server value.
+						// replaced by this server value. With decimal numbering any other version
+						// is turned into tenths, the integer form of the server value, so "2"
+						// becomes 20.
 						int idWersji = Conv.ToInt32(tWersje, false, 1);
 						if (wartosciWymiarow.ContainsKey(atrybutWymiaruNode.AtrybutWymiaru.NazwaSQL))
 						{
 							if (wartosciWymiarow[atrybutWymiaruNode.AtrybutWymiaru.NazwaSQL] == null || Conv.ToInt32(Conv.ToString(wartosciWymiarow[atrybutWymiaruNode.AtrybutWymiaru.NazwaSQL]).Replace(",", "").Replace(".", "")) == Int32.MinValue)
 								wartosciWymiarow[atrybutWymiaruNode.AtrybutWymiaru.NazwaSQL] = idWersji;
+							else if (model.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna)
+								wartosciWymiarow[atrybutWymiaruNode.AtrybutWymiaru.NazwaSQL] = Conv.ToInt32(Math.Round(Conv.ToDouble(wartosciWymiarow[atrybutWymiaruNode.AtrybutWymiaru.NazwaSQL]) * 10));
 						}
 						else
 							wartosciWymiarow.Add(atrybutWymiaruNode.AtrybutWymiaru.NazwaSQL, idWersji);

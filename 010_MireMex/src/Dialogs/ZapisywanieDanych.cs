@@ -532,15 +532,17 @@ namespace MireMex.Dialogs
                                         var wersja = Int32.MinValue;
                                         var _wersja = wartosciWymiarow[_wezel.AtrybutWymiaru.NazwaSQL];
                                         // Commas and dots are removed before parsing, so a cell
-                                        // showing "2,3" or "2.3" is read as 23. That matches the
-                                        // integer form that is compared with the current version
-                                        // number.
-                                        if (_wersja != null) wersja = Lib.Conv.ToInt32(Lib.Conv.ToString(_wersja).Replace(",", "").Replace(".", ""));
+                                        // showing "2,3" or "2.3" is read as 23. With decimal
+                                        // numbering the cell is read in tenths, so "2" is read as
+                                        // 20. That matches the integer form that is compared with
+                                        // the current version number.
+                                        if (_wersja != null) wersja = model.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? Lib.Conv.ToInt32(Math.Round(Lib.Conv.ToDouble(_wersja) * 10)) : Lib.Conv.ToInt32(Lib.Conv.ToString(_wersja).Replace(",", "").Replace(".", ""));
 
-                                        // A cell with no usable version number takes the current
-                                        // version. Only an explicit, different number rejects the
+                                        // A cell with no usable version number, or with the
+                                        // current one, takes the current version in its integer
+                                        // form. Only an explicit, different number rejects the
                                         // cell.
-                                        if (wersja == Int32.MinValue)
+                                        if (wersja == Int32.MinValue || wersja == innaWersjaLiczba)
                                             wartosciWymiarow[_wezel.AtrybutWymiaru.NazwaSQL] = innaWersjaLiczba;
                                         else if (wersja != innaWersjaLiczba)
                                         {

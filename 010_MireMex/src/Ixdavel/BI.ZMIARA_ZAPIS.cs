@@ -130,9 +130,10 @@ namespace Ixdavel
                             czyZdefiniowanoWersje = true;
                             // Under global versioning the version is stored as an integer.
                             // Separators are stripped first, so "1,000" or "1.000" both become
-                            // 1000.
+                            // 1000. With decimal numbering it is stored in tenths, so "2" becomes
+                            // 20 and "1.5" becomes 15.
                             if (daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne)
-                                wartosc = Lib.Conv.ToString(Lib.Conv.ToInt32(wartosc.Replace(",", "").Replace(".", "")));
+                                wartosc = Lib.Conv.ToString(daneModelu.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? Lib.Conv.ToInt32(Math.Round(Lib.Conv.ToDouble(wartosc) * 10)) : Lib.Conv.ToInt32(wartosc.Replace(",", "").Replace(".", "")));
 
                             // Only rows with a nonzero _wersja_aktualna flag are updated, even
                             // when an explicit version is given.
@@ -241,7 +242,7 @@ namespace Ixdavel
                         {
                             czyZdefiniowanoWersje = true;
                             if (daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne)
-                                wartosc = Lib.Conv.ToString(Lib.Conv.ToInt32(wartosc.Replace(",", "").Replace(".", "")));
+                                wartosc = Lib.Conv.ToString(daneModelu.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? Lib.Conv.ToInt32(Math.Round(Lib.Conv.ToDouble(wartosc) * 10)) : Lib.Conv.ToInt32(wartosc.Replace(",", "").Replace(".", "")));
 
                             UPDATE.AppendFormat("and [_dane].[_wersja] = {0} and [_dane].[_wersja_aktualna] <> 0 ", KonwertujWartoscWzgledemTypu(TypWartosci.twLiczbaZmiennoprzecinkowa, wartosc));
                             continue;
@@ -386,12 +387,13 @@ namespace Ixdavel
                             wersja = MireMex.ModulStartowy.Connector.PodajWartoscParametru(wartosci[i]);
 
                     // Without an explicit version the row is inserted as version 1 and marked as
-                    // current.
+                    // current. With decimal numbering that number is written as 0.1, which is
+                    // stored as 1 in tenths.
                     if (wersja == null)
-                        wersja = "1";
+                        wersja = daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne && daneModelu.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? "0.1" : "1";
 
                     if (daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne)
-                        wersja = Lib.Conv.ToString(Lib.Conv.ToInt32(wersja.Replace(",", "").Replace(".", "")));
+                        wersja = Lib.Conv.ToString(daneModelu.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? Lib.Conv.ToInt32(Math.Round(Lib.Conv.ToDouble(wersja) * 10)) : Lib.Conv.ToInt32(wersja.Replace(",", "").Replace(".", "")));
                     
                     INSERT.Append(@"," + KonwertujWartoscWzgledemTypu(TypWartosci.twLiczbaZmiennoprzecinkowa, wersja) + ",1");
                 }
@@ -469,10 +471,10 @@ namespace Ixdavel
                             wersja = MireMex.ModulStartowy.Connector.PodajWartoscParametru(wartosci[i]);
 
                     if (wersja == null)
-                        wersja = "1";
+                        wersja = daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne && daneModelu.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? "0.1" : "1";
 
                     if (daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne)
-                        wersja = Lib.Conv.ToString(Lib.Conv.ToInt32(wersja.Replace(",", "").Replace(".", "")));
+                        wersja = Lib.Conv.ToString(daneModelu.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? Lib.Conv.ToInt32(Math.Round(Lib.Conv.ToDouble(wersja) * 10)) : Lib.Conv.ToInt32(wersja.Replace(",", "").Replace(".", "")));
 
                     INSERT.Append(@"," + KonwertujWartoscWzgledemTypu(TypWartosci.twLiczbaZmiennoprzecinkowa, wersja) + ",1");
                 }

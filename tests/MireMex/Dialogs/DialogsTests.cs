@@ -36,6 +36,24 @@ namespace Tests.MireMex
 		private static T Kontrolka<T>(Control okno, string nazwa) where T : Control => (T)okno.Controls.Find(nazwa, true).Single();
 
 		[Fact]
+		public void ZapisDanychPrzyjmujeBiezacaWersjeDziesietnaZLiczbyCalkowitejIZapisujeJaWDziesiatych()
+		{
+			var model = new global::MireMex.Model.Model(7, int.MinValue, "Sprzedaz", "", false)
+			{
+				SerwerDanych = new Tests.MireMex.Model.SerwerTestowy { Skalar = 20 }, PosiadaWersjonowanieMiar = true,
+				RodzajWersjonowaniaMiar = global::MireMex.Model.RodzajWersjonowaniaMiar.WersjonowanieGlobalne,
+				RodzajNumerowaniaWersjonowaniaMiar = global::MireMex.Model.RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna
+			};
+			var drzewo = new List<global::MireMex.Model.Struktura.Wymiary.AtrybutWymiaruNode> { new global::MireMex.Model.Struktura.Wymiary.AtrybutWymiaruNode(model,
+				new global::MireMex.Model.AtrybutWymiaru(model, null, "wersja", global::MireMex.Model.Struktura.TypWartosci.twLiczba, false, false)) };
+			var wartosci = new Dictionary<string, object> { { "wersja", 2.0 } };
+			var wynik = new ZapisywanieDanych.WynikZapisywaniaDanych(null);
+
+			Assert.True(ZapisywanieDanych.SprawdzPoprawnoscMapowaniaWymiarow(wynik, null, null, model, drzewo, wartosci));
+			Assert.Equal(20, wartosci["wersja"]);
+		}
+
+		[Fact]
 		public void FiltrBrideDexMapujeWierszArkuszaNaKolumnyImportuFK()
 		{
 			var kultura = System.Threading.Thread.CurrentThread.CurrentCulture;

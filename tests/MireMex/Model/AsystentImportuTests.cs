@@ -123,6 +123,29 @@ namespace Tests.MireMex.Model
 			Assert.True((bool)typ.GetMethod("TestujDaneArkusza_TestujWiersz_PoprawnaWersjaMiar", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(import, argumenty), (string)argumenty[4]);
 		}
 
+		[Fact]
+		public void ImportKataloguZapisujeWersjeDziesietnaZLiczbyCalkowitejWDziesiatych()
+		{
+			var model = new global::MireMex.Model.Model(7, int.MinValue, "Sprzedaz", "", false)
+			{
+				PosiadaWersjonowanieMiar = true, RodzajWersjonowaniaMiar = global::MireMex.Model.RodzajWersjonowaniaMiar.WersjonowanieGlobalne,
+				RodzajNumerowaniaWersjonowaniaMiar = global::MireMex.Model.RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna
+			};
+			var projekt = new ProjektImportu(new ZrodloDanych(Path.GetTempPath(), false, true, false, true, "_", ZnakDziesietny.przecinek, null),
+				new MiejsceDoceloweTabela("FK", "obroty", new List<string>()));
+			var typ = typeof(ProjektAsystentaImportu).Assembly.GetType("MireMex.Model.AsystentImportu.AsystentImportu_ImportKatalogu");
+			var import = Activator.CreateInstance(typ, new SerwerTestowy(), projekt);
+			var wersja = new global::MireMex.Model.AtrybutWymiaru(model, null, "wersja", TypWartosci.twLiczba, false, false);
+			typ.GetField("model", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(import, model);
+			typ.GetField("awWersja", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(import, wersja);
+			typ.GetField("staleWartosciAtrybutowWymiarowDlaPliku", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(import, new Dictionary<string, string> { { "wersja", "2" } });
+			var identyfikatory = new Dictionary<global::MireMex.Model.AtrybutWymiaru, int>();
+			typ.GetMethod("AgregujZawartoscPliku_OdczytajIdentyfikatoryAtrybutowWymiarow", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(import, new object[] { null, new Dictionary<string, Dictionary<int, Dictionary<string, int>>>(), identyfikatory });
+
+			Assert.Equal(20, identyfikatory[wersja]);
+		}
+
 		/// <summary>
 		/// Import katalogu przez MenadzerAsystentaImportu: wybór plików zatwierdza pliki zaznaczone domyślnie, pytania dostają odpowiedź "Tak";
 		/// zwraca okno podsumowania.

@@ -366,17 +366,19 @@ namespace MireMex.Model.AsystentImportu
             if (model.PosiadaWersjonowanieMiar)
             {
                 // Odczyt podanej wersji
+                // Without a mapped version, version 1 is used. Decimal numbering writes it as 0.1,
+                // which is stored as 1 in tenths.
                 object wersja = null;
                 if (staleWartosciAtrybutowWymiarowDlaPliku.ContainsKey("wersja"))
                     wersja = staleWartosciAtrybutowWymiarowDlaPliku["wersja"];
                 else if (indeksMapowanejKolumnyAtrybutuWymiaru.ContainsKey("wersja"))
                     wersja = file[indeksMapowanejKolumnyAtrybutuWymiaru["wersja"]];
                 else   
-                    wersja = 1;
+                    wersja = model.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne && model.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? (object)0.1 : 1;
 
                 // Przekształcenie wersji dla modeli z wersjonowaniem globalnym
                 if (model.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne)
-                    wersja = Conv.ToInt32(Conv.ToString(wersja).Replace(",", "").Replace(".", ""));
+                    wersja = model.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? Conv.ToInt32(Math.Round(Conv.ToDouble(wersja) * 10)) : Conv.ToInt32(Conv.ToString(wersja).Replace(",", "").Replace(".", ""));
 
                 // Zapisanie tablicy
                 tablicaWymiarow[tablicaWymiarow.Length - 1][0][1] = wersja;
@@ -666,17 +668,19 @@ namespace MireMex.Model.AsystentImportu
             if (model.PosiadaWersjonowanieMiar)
             {
                 // Odczyt podanej wersji
+                // Without a mapped version, version 1 is used. Decimal numbering writes it as 0.1,
+                // which is stored as 1 in tenths.
                 string wersja = null;
                 if (staleWartosciAtrybutowWymiarowDlaPliku.ContainsKey("wersja"))
                     wersja = staleWartosciAtrybutowWymiarowDlaPliku["wersja"];
                 else if (indeksMapowanejKolumnyAtrybutuWymiaru.ContainsKey("wersja"))
                     wersja = Conv.ToString(file[indeksMapowanejKolumnyAtrybutuWymiaru["wersja"]]);
                 else   
-                    wersja = "1";
+                    wersja = model.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne && model.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? "0.1" : "1";
 
                 // Przekształcenie wersji dla modeli z wersjonowaniem globalnym
                 if (model.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne)
-                    wersja = Conv.ToString(Conv.ToInt32(wersja.Replace(",", "").Replace(".", "")));
+                    wersja = Conv.ToString(model.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? Conv.ToInt32(Math.Round(Conv.ToDouble(wersja) * 10)) : Conv.ToInt32(wersja.Replace(",", "").Replace(".", "")));
                 
                 // Zapisanie tablicy
                 identyfikatoryAtrybotowWymiaru.Add(awWersja, Conv.ToInt32(wersja));          
