@@ -586,13 +586,13 @@ namespace MireMex.Kontrolki
                     else
                     {
                         // With Windows authentication no credentials go into the connection
-                        // string. Otherwise the user and password are written into it, and from
-                        // there into the exported file.
+                        // string. Otherwise the user is written into it, and from there into the
+                        // exported file; the password is not.
                         if (ksas.Autoryzacja.TypAutoryzacji == TypAutoryzacjiOLAP.taAutoryzacjaWidows)
                             ConnectionString = string.Format("Provider=" + MenadzerProviderow.GetMSOLAPProvider() + ";Data Source={0};Initial Catalog={1}", ksas.Adres, Katalog);
                         else
-                            ConnectionString = string.Format("Provider=" + MenadzerProviderow.GetMSOLAPProvider() + ";Data Source={0};User Id={1};Pwd={2};Initial Catalog={3}", ksas.Adres, 
-                                ksas.Autoryzacja.AutoryzacjaUzytkownikOLAP, ksas.Autoryzacja.AutoryzacjaHasloOLAP, Katalog);
+                            ConnectionString = string.Format("Provider=" + MenadzerProviderow.GetMSOLAPProvider() + ";Data Source={0};User Id={1};Initial Catalog={2}", ksas.Adres, 
+                                ksas.Autoryzacja.AutoryzacjaUzytkownikOLAP, Katalog);
                     }
 
                     // Placeholders are swapped with plain Replace, not string.Format, so other

@@ -54,6 +54,40 @@ namespace Tests.MireMex
 		}
 
 		[Fact]
+		public void EksportKostkiDoWebNieZapisujeHasla()
+		{
+			string plik = Sciezki.UserData + "Ixdavel\\Configuration.xml";
+			string kopia = File.Exists(plik) ? File.ReadAllText(plik) : null;
+			MenadzerKonfiguracji.Instance.DodajLokalneZrodlo(new ZrodloKostek("KostkaHaslo", new SerwerKostekAnalysisServices("KostkaHaslo", "127.0.0.1",
+				new global::Serwery.SerwerKostekAnalysisServicesAutoryzacja(global::Serwery.TypAutoryzacjiOLAP.taInnyUzytkownik, "jan", "Tajne123")), "Hurtownia", "Sprzedaz"));
+			var okno = new Form();
+			try
+			{
+				var zrodla = new szKonfiguratorZrodlaDanych();
+				okno.Controls.Add(zrodla);
+				zrodla.Init();
+				okno.Show();
+				var drzewo = Kontrolka<TreeViewAdv>(okno, "tvKonfiguracja");
+				drzewo.SelectedNode = ((TreeModel)drzewo.Model).Nodes[0].Nodes.Single(n => n.Text == "KostkaHaslo").AdvNode;
+				var timer = new Timer { Interval = 300 };
+				timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { var zapisz = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save"); if (zapisz != null) zapisz.PerformClick(); else f.DialogResult = DialogResult.OK; } };
+				timer.Start();
+				Kontrolka<Button>(okno, "bEksportujDoWeb").PerformClick();
+				timer.Dispose();
+				string strona = File.ReadAllText("KostkaHaslo.html");
+				Assert.Contains("User Id=jan", strona);
+				Assert.DoesNotContain("Tajne123", strona);
+			}
+			finally
+			{
+				okno.Dispose();
+				File.Delete("KostkaHaslo.html");
+				if (kopia == null) File.Delete(plik); else File.WriteAllText(plik, kopia);
+				MenadzerKonfiguracji.Refresh();
+			}
+		}
+
+		[Fact]
 		public void ZmianaNazwySerweraDanychPrzenosiKluczIDomyslny()
 		{
 			string plik = Sciezki.UserData + "Ixdavel\\Configuration.xml";
