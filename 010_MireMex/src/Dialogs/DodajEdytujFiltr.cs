@@ -79,7 +79,6 @@ namespace MireMex.Dialogs
             if (filtr == null)
                 return;
 
-            _wybraneWartosci = filtr.WybraneWartosci;
             tbNazwa.Text = filtr.Nazwa;
             if (cbZrodlo.Items.Contains(filtr.Zrodlo))
                 cbZrodlo.SelectedItem = filtr.Zrodlo;
@@ -89,8 +88,9 @@ namespace MireMex.Dialogs
             // fills the levels, so each lookup finds its items.
             ZaznaczHierarchie(filtr.Wymiar);
             ZaznaczSzczegolowosc(filtr.Szczegolowosc);
-            // Set last, because every level change clears the anchor label.
+            // Set last, because every level change clears the anchor label and the picked values.
             lbUchwyt.Text = filtr.Uchwyt;
+            _wybraneWartosci = filtr.WybraneWartosci;
         }
 
         private void ZaladujDane()

@@ -47,7 +47,7 @@ namespace MireMex.Dialogs
 			this.bWybierz.BackColor = System.Drawing.SystemColors.Control;
 			this.bWybierz.BackgroundImage = global::MireMex.Properties.Resources.model_edytuj;
 			this.bWybierz.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-			this.bWybierz.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.bWybierz.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.bWybierz.Location = new System.Drawing.Point(245, 12);
 			this.bWybierz.Name = "bWybierz";
 			this.bWybierz.Padding = new System.Windows.Forms.Padding(8, 0, 0, 0);

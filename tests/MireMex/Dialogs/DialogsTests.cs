@@ -155,5 +155,43 @@ namespace Tests.MireMex
 				MenadzerKonfiguracji.Refresh();
 			}
 		}
+
+		[Fact]
+		public void EdycjaFiltruZachowujeWybraneWartosci()
+		{
+			var excel = new global::Excel.Application();
+			var wb = R.InvokeMethod(excel.Workbooks, "Add");
+			typeof(global::MireMex.ModulStartowy).GetField("_connector", Statyczne).SetValue(null, new global::ExcelConnector.ExcelConnector(global::ExcelConnector.RCNames.Pl_WK, excel));
+			var zrodlo = new global::MireMex.Model.Zrodla.ZrodloKostek("Kostka", new global::MireMex.Model.Serwery.SerwerKostekAnalysisServices("olap", "olap01", new global::Serwery.SerwerKostekAnalysisServicesAutoryzacja(global::Serwery.TypAutoryzacjiOLAP.taAutoryzacjaWidows, null, null)), "fin", "Obroty");
+			MenadzerDanychSkoroszytu.Instance.Odczytaj(wb).ListaZrodel["kostka"] = zrodlo;
+			var h = new global::MireMex.BuforStruktury.Obiekty.Hierarchia("Rok", "[Czas].[Rok]");
+			h.Poziomy.Add(new global::MireMex.BuforStruktury.Obiekty.Poziom("Rok") { NazwaUnikalna = "[Czas].[Rok].[Rok]" });
+			var kostka = new global::MireMex.BuforStruktury.Obiekty.Kostka("Obroty");
+			kostka.Wymiary.Add(h.Wymiar = new global::MireMex.BuforStruktury.Obiekty.Wymiar("czas") { Hierarchie = new List<global::MireMex.BuforStruktury.Obiekty.Hierarchia> { h }, Zaladowany = true });
+			global::MireMex.BuforStruktury.BuforStruktury.Kostki["olap01~;~fin~;~obroty"] = kostka;
+			try
+			{
+				var wartosci = new List<global::MireMex.BuforStruktury.Obiekty.Obiekt> { new global::MireMex.BuforStruktury.Obiekty.Obiekt("2020") };
+				var okno = new DodajEdytujFiltr(new global::MireMex.Model.Filtr("F", zrodlo, "[Czas].[Rok]", "[Czas].[Rok].[Rok]", "", global::MireMex.Model.SposobWizualizacji.Plaski, wartosci, 1));
+				Assert.Equal(wartosci, okno.Filtr.WybraneWartosci);
+				okno.Dispose();
+			}
+			finally
+			{
+				global::MireMex.BuforStruktury.BuforStruktury.Kostki.Remove("olap01~;~fin~;~obroty");
+				MenadzerDanychSkoroszytu.Instance.Odswiez(wb);
+			}
+		}
+
+		[Fact]
+		public void WyborSwiataZmiennychBezSerweraNieZwracaOK()
+		{
+			var okno = new WyborSwiataZmiennych();
+			okno.Show();
+			Kontrolka<Button>(okno, "bWybierz").PerformClick();
+			Assert.Null(okno.SerwerDanych);
+			Assert.NotEqual(DialogResult.OK, okno.DialogResult);
+			okno.Dispose();
+		}
 	}
 }
