@@ -759,7 +759,7 @@ namespace MireMex.Dialogs
 							if (wartosciWymiarow[atrybutWymiaruNode.AtrybutWymiaru.NazwaSQL] == null || Conv.ToInt32(Conv.ToString(wartosciWymiarow[atrybutWymiaruNode.AtrybutWymiaru.NazwaSQL]).Replace(",", "").Replace(".", "")) == Int32.MinValue)
 								wartosciWymiarow[atrybutWymiaruNode.AtrybutWymiaru.NazwaSQL] = idWersji;
 							else if (model.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna)
-								wartosciWymiarow[atrybutWymiaruNode.AtrybutWymiaru.NazwaSQL] = Conv.ToInt32(Math.Round(Conv.ToDouble(wartosciWymiarow[atrybutWymiaruNode.AtrybutWymiaru.NazwaSQL]) * 10));
+								wartosciWymiarow[atrybutWymiaruNode.AtrybutWymiaru.NazwaSQL] = Model.Model.OdczytajNumerWersji(wartosciWymiarow[atrybutWymiaruNode.AtrybutWymiaru.NazwaSQL], model.RodzajWersjonowaniaMiar, model.RodzajNumerowaniaWersjonowaniaMiar);
 						}
 						else
 							wartosciWymiarow.Add(atrybutWymiaruNode.AtrybutWymiaru.NazwaSQL, idWersji);

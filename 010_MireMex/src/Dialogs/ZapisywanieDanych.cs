@@ -536,7 +536,7 @@ namespace MireMex.Dialogs
                                         // numbering the cell is read in tenths, so "2" is read as
                                         // 20. That matches the integer form that is compared with
                                         // the current version number.
-                                        if (_wersja != null) wersja = model.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? Lib.Conv.ToInt32(Math.Round(Lib.Conv.ToDouble(_wersja) * 10)) : Lib.Conv.ToInt32(Lib.Conv.ToString(_wersja).Replace(",", "").Replace(".", ""));
+                                        if (_wersja != null) wersja = Model.Model.OdczytajNumerWersji(_wersja, model.RodzajWersjonowaniaMiar, model.RodzajNumerowaniaWersjonowaniaMiar);
 
                                         // A cell with no usable version number, or with the
                                         // current one, takes the current version in its integer

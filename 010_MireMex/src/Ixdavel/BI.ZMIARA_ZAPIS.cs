@@ -133,7 +133,7 @@ namespace Ixdavel
                             // 1000. With decimal numbering it is stored in tenths, so "2" becomes
                             // 20 and "1.5" becomes 15.
                             if (daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne)
-                                wartosc = Lib.Conv.ToString(daneModelu.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? Lib.Conv.ToInt32(Math.Round(Lib.Conv.ToDouble(wartosc) * 10)) : Lib.Conv.ToInt32(wartosc.Replace(",", "").Replace(".", "")));
+                                wartosc = Lib.Conv.ToString(MireMex.Model.Model.OdczytajNumerWersji(wartosc, daneModelu.RodzajWersjonowaniaMiar, daneModelu.RodzajNumerowaniaWersjonowaniaMiar));
 
                             // Only rows with a nonzero _wersja_aktualna flag are updated, even
                             // when an explicit version is given.
@@ -242,7 +242,7 @@ namespace Ixdavel
                         {
                             czyZdefiniowanoWersje = true;
                             if (daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne)
-                                wartosc = Lib.Conv.ToString(daneModelu.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? Lib.Conv.ToInt32(Math.Round(Lib.Conv.ToDouble(wartosc) * 10)) : Lib.Conv.ToInt32(wartosc.Replace(",", "").Replace(".", "")));
+                                wartosc = Lib.Conv.ToString(MireMex.Model.Model.OdczytajNumerWersji(wartosc, daneModelu.RodzajWersjonowaniaMiar, daneModelu.RodzajNumerowaniaWersjonowaniaMiar));
 
                             UPDATE.AppendFormat("and [_dane].[_wersja] = {0} and [_dane].[_wersja_aktualna] <> 0 ", KonwertujWartoscWzgledemTypu(TypWartosci.twLiczbaZmiennoprzecinkowa, wartosc));
                             continue;
@@ -393,7 +393,7 @@ namespace Ixdavel
                         wersja = daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne && daneModelu.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? "0.1" : "1";
 
                     if (daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne)
-                        wersja = Lib.Conv.ToString(daneModelu.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? Lib.Conv.ToInt32(Math.Round(Lib.Conv.ToDouble(wersja) * 10)) : Lib.Conv.ToInt32(wersja.Replace(",", "").Replace(".", "")));
+                        wersja = Lib.Conv.ToString(MireMex.Model.Model.OdczytajNumerWersji(wersja, daneModelu.RodzajWersjonowaniaMiar, daneModelu.RodzajNumerowaniaWersjonowaniaMiar));
                     
                     INSERT.Append(@"," + KonwertujWartoscWzgledemTypu(TypWartosci.twLiczbaZmiennoprzecinkowa, wersja) + ",1");
                 }
@@ -474,7 +474,7 @@ namespace Ixdavel
                         wersja = daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne && daneModelu.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? "0.1" : "1";
 
                     if (daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne)
-                        wersja = Lib.Conv.ToString(daneModelu.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? Lib.Conv.ToInt32(Math.Round(Lib.Conv.ToDouble(wersja) * 10)) : Lib.Conv.ToInt32(wersja.Replace(",", "").Replace(".", "")));
+                        wersja = Lib.Conv.ToString(MireMex.Model.Model.OdczytajNumerWersji(wersja, daneModelu.RodzajWersjonowaniaMiar, daneModelu.RodzajNumerowaniaWersjonowaniaMiar));
 
                     INSERT.Append(@"," + KonwertujWartoscWzgledemTypu(TypWartosci.twLiczbaZmiennoprzecinkowa, wersja) + ",1");
                 }

@@ -118,7 +118,7 @@ namespace Ixdavel
 						atrybut_wersja_pusty = true;
 
 						if (daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne)
-							WARTOSC = Conv.ToString(daneModelu.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? Conv.ToInt32(Math.Round(Conv.ToDouble(WARTOSC) * 10)) : Conv.ToInt32(WARTOSC.Replace(",", "").Replace(".", "")));
+							WARTOSC = Conv.ToString(MireMex.Model.Model.OdczytajNumerWersji(WARTOSC, daneModelu.RodzajWersjonowaniaMiar, daneModelu.RodzajNumerowaniaWersjonowaniaMiar));
 
 						SELECT.AppendFormat("and [_dane].[_wersja] = {0} ",
 							KonwertujWartoscWzgledemTypu(TypWartosci.twLiczba, WARTOSC));
@@ -243,7 +243,7 @@ namespace Ixdavel
 						atrybut_wersja_pusty = true;
 
 						if (daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne)
-							WARTOSC = Conv.ToString(daneModelu.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? Conv.ToInt32(Math.Round(Conv.ToDouble(WARTOSC) * 10)) : Conv.ToInt32(WARTOSC.Replace(",", "").Replace(".", "")));
+							WARTOSC = Conv.ToString(MireMex.Model.Model.OdczytajNumerWersji(WARTOSC, daneModelu.RodzajWersjonowaniaMiar, daneModelu.RodzajNumerowaniaWersjonowaniaMiar));
 
 						SELECT.AppendFormat("and [_dane].[_wersja] = {0} ",
 							KonwertujWartoscWzgledemTypu(TypWartosci.twLiczba, WARTOSC));

@@ -2128,6 +2128,19 @@ namespace MireMex.Model
                 return @"[_wersja]";
         }
 
+        /// <summary>
+        /// Reads a version given in a cell, file or function argument as its stored number. Under
+        /// global versioning with decimal numbering that is tenths, so "2" gives 20 and "1.5"
+        /// gives 15; otherwise the separators are removed, so "1.000" gives 1000. A value that
+        /// does not parse gives int.MinValue.
+        /// </summary>
+        public static int OdczytajNumerWersji(object wersja, RodzajWersjonowaniaMiar rodzajWersjonowania, RodzajNumerowaniaWersjonowaniaMiar rodzajNumerowania)
+        {
+            if (rodzajWersjonowania == RodzajWersjonowaniaMiar.WersjonowanieGlobalne && rodzajNumerowania == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna)
+                return Lib.Conv.ToInt32(Math.Round(Lib.Conv.ToDouble(wersja) * 10));
+            return Lib.Conv.ToInt32(Lib.Conv.ToString(wersja).Replace(".", "").Replace(",", ""));
+        }
+
         private string PublikujKostkeOLAP_ObjectDefinition_Database_DataSourceViews_DataSourceView_Schema_Wymiary()
         {
             StringBuilder oddsvsre = new StringBuilder();

@@ -481,7 +481,7 @@ namespace MireMex.Model.AsystentImportu
                     object wartosc = tablicaWymiarow[i][j][1];
 
                     if (aw.Nazwa == "wersja")
-                        _Wersja = wartosc == null ? int.MinValue : model.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? Lib.Conv.ToInt32(Math.Round(Lib.Conv.ToDouble(wartosc) * 10)) : Lib.Conv.ToInt32(Lib.Conv.ToString(wartosc).Replace(".", "").Replace(",", ""));
+                        _Wersja = wartosc == null ? int.MinValue : Model.OdczytajNumerWersji(wartosc, model.RodzajWersjonowaniaMiar, model.RodzajNumerowaniaWersjonowaniaMiar);
                     else
                         defAtrWym.Add(aw.NazwaSQL, Lib.Conv.ToString(wartosc));
                 }
@@ -945,7 +945,7 @@ namespace MireMex.Model.AsystentImportu
                 // separators removed, or, under global versioning with decimal numbering, in
                 // tenths, the same way as in the version check. For example, "1.5" is stored as
                 // 15, and "2" as 20 in tenths.
-                identyfikatoryAtrybotowWymiaru.Add(awWersja, model.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne && model.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? Lib.Conv.ToInt32(Math.Round(Lib.Conv.ToDouble(row[columnIndex]) * 10)) : Lib.Conv.ToInt32(Lib.Conv.ToString(row[columnIndex]).Replace(".", "").Replace(",", "")));
+                identyfikatoryAtrybotowWymiaru.Add(awWersja, Model.OdczytajNumerWersji(row[columnIndex], model.RodzajWersjonowaniaMiar, model.RodzajNumerowaniaWersjonowaniaMiar));
                 columnIndex++;
             }
 

@@ -378,7 +378,7 @@ namespace MireMex.Model.AsystentImportu
 
                 // Przekształcenie wersji dla modeli z wersjonowaniem globalnym
                 if (model.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne)
-                    wersja = model.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? Conv.ToInt32(Math.Round(Conv.ToDouble(wersja) * 10)) : Conv.ToInt32(Conv.ToString(wersja).Replace(",", "").Replace(".", ""));
+                    wersja = Model.OdczytajNumerWersji(wersja, model.RodzajWersjonowaniaMiar, model.RodzajNumerowaniaWersjonowaniaMiar);
 
                 // Zapisanie tablicy
                 tablicaWymiarow[tablicaWymiarow.Length - 1][0][1] = wersja;
@@ -680,7 +680,7 @@ namespace MireMex.Model.AsystentImportu
 
                 // Przekształcenie wersji dla modeli z wersjonowaniem globalnym
                 if (model.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne)
-                    wersja = Conv.ToString(model.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? Conv.ToInt32(Math.Round(Conv.ToDouble(wersja) * 10)) : Conv.ToInt32(wersja.Replace(",", "").Replace(".", "")));
+                    wersja = Conv.ToString(Model.OdczytajNumerWersji(wersja, model.RodzajWersjonowaniaMiar, model.RodzajNumerowaniaWersjonowaniaMiar));
                 
                 // Zapisanie tablicy
                 identyfikatoryAtrybotowWymiaru.Add(awWersja, Conv.ToInt32(wersja));          
