@@ -515,7 +515,7 @@ namespace Lib
 		/// <summary>
 		/// Do jakiej dokładności może się różnić wartość od innej
 		/// </summary>
-		private const double Epsilon = 1e-323;
+		private const double Epsilon = 1e-9;
 
 		public static bool AlmostEqual(double a, double b)
 		{

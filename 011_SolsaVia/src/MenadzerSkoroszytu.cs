@@ -260,8 +260,7 @@ namespace SolsaVia
         }
 
         /// <summary>
-        /// Any exception is swallowed, and the shared serializer is returned anyway, holding
-        /// only what this workbook's read gave before the failure.
+        /// Any exception returns null, so null means the workbook's data could not be read.
         /// </summary>
         public XmlSerializer OdczytajDaneSkoroszytu(string strFileName)
         {
@@ -287,6 +286,7 @@ namespace SolsaVia
             }
             catch
             {
+                return null;
             }
             finally
             {

@@ -65,6 +65,13 @@ namespace Tests.Lib
 		}
 
 		[Fact]
+		public void AlmostEqualPomijaBladZaokraglenia()
+		{
+			Assert.True(Conv.AlmostEqual(0.1 + 0.2, 0.3));
+			Assert.False(Conv.AlmostEqual(0.3, 0.3001));
+		}
+
+		[Fact]
 		public void DataZWierszaDanychNieZalezyOdKultury()
 		{
 			var kultura = Thread.CurrentThread.CurrentCulture;

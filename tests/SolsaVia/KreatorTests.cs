@@ -88,6 +88,14 @@ namespace Tests.SolsaVia
 		}
 
 		[Fact]
+		public void NieudanyOdczytSkoroszytuZwracaNull()
+		{
+			MenadzerSkoroszytu.Menadzer.RejestrujObiektExcela(new global::Excel.Application());
+
+			Assert.Null(MenadzerSkoroszytu.Menadzer.OdczytajDaneSkoroszytu(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xls")));
+		}
+
+		[Fact]
 		public void IdUsunietegoTriggeraPonizejNajwyzszegoNieWraca()
 		{
 			var zadanie = new IxdavelZadanie("5");
