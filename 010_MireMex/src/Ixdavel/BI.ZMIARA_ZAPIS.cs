@@ -387,12 +387,10 @@ namespace Ixdavel
                             wersja = MireMex.ModulStartowy.Connector.PodajWartoscParametru(wartosci[i]);
 
                     // Without an explicit version the row is inserted as version 1 and marked as
-                    // current. With decimal numbering that number is written as 0.1, which is
-                    // stored as 1 in tenths.
+                    // current; 1 is its stored number in every numbering, so it is not converted.
                     if (wersja == null)
-                        wersja = daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne && daneModelu.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? "0.1" : "1";
-
-                    if (daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne)
+                        wersja = "1";
+                    else if (daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne)
                         wersja = Lib.Conv.ToString(MireMex.Model.Model.OdczytajNumerWersji(wersja, daneModelu.RodzajWersjonowaniaMiar, daneModelu.RodzajNumerowaniaWersjonowaniaMiar));
                     
                     INSERT.Append(@"," + KonwertujWartoscWzgledemTypu(TypWartosci.twLiczbaZmiennoprzecinkowa, wersja) + ",1");
@@ -471,9 +469,8 @@ namespace Ixdavel
                             wersja = MireMex.ModulStartowy.Connector.PodajWartoscParametru(wartosci[i]);
 
                     if (wersja == null)
-                        wersja = daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne && daneModelu.RodzajNumerowaniaWersjonowaniaMiar == RodzajNumerowaniaWersjonowaniaMiar.LiczbyZCzesciaDziesietna ? "0.1" : "1";
-
-                    if (daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne)
+                        wersja = "1";
+                    else if (daneModelu.RodzajWersjonowaniaMiar == RodzajWersjonowaniaMiar.WersjonowanieGlobalne)
                         wersja = Lib.Conv.ToString(MireMex.Model.Model.OdczytajNumerWersji(wersja, daneModelu.RodzajWersjonowaniaMiar, daneModelu.RodzajNumerowaniaWersjonowaniaMiar));
 
                     INSERT.Append(@"," + KonwertujWartoscWzgledemTypu(TypWartosci.twLiczbaZmiennoprzecinkowa, wersja) + ",1");
